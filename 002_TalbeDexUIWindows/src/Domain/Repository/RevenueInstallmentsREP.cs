@@ -1,0 +1,32 @@
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository.Response;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Classes;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace TalbeDex.UI.Windows.Domain.Repository
+{
+    class RevenueInstallmentsREP : IRevenueInstallmentsREP
+    {
+        /// <summary>
+        /// Errors come back inside the wrapper and are not thrown, so callers must check Error
+        /// themselves.
+        /// </summary>
+        public Task<RequestResponse<List<Data.RevenueInstallmentDto>>> Find(SearchRevenueInstallmentMOD searchMOD, int start, int limit, string direction, string sort)
+        {
+            // start and limit page the results. The sort direction goes under the key "dir",
+            // unlike the remote-transaction search, which uses "direction".
+            QueryObject param1 = new QueryObject("searchDto", searchMOD);
+            QueryObject param2 = new QueryObject("start", start.ToString());
+            QueryObject param3 = new QueryObject("limit", limit.ToString());
+            QueryObject param4 = new QueryObject("dir", direction);
+            QueryObject param5 = new QueryObject("sort", sort);
+            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/revenueInstallment/", param1, param2, param3, param4, param5).Uri);
+            _request.Method = "POST";
+            return HttpHelper.GetResponseAsync<List<Data.RevenueInstallmentDto>>(_request);
+        }
+    }
+}

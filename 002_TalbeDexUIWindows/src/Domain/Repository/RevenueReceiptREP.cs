@@ -1,0 +1,25 @@
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository.Response;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Classes;
+using System;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace TalbeDex.UI.Windows.Domain.Repository
+{
+    class RevenueReceiptREP : IRevenueReceiptREP
+    {
+        /// <summary>
+        /// Any request error stays inside the returned wrapper. Callers check it before reading the
+        /// encoded content.
+        /// </summary>
+        public Task<RequestResponse<EncodedResponseMOD>> generateReceipt(RevenueReceiptMOD receiptMod)
+        {
+            QueryObject param1 = new QueryObject("receiptDto", receiptMod);
+            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", param1).Uri);
+            _request.Method = "POST";
+            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(_request);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using TalbeDex.UI.Windows.Data;
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository.Response;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Classes;
+using System;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace TalbeDex.UI.Windows.Domain.Repository
+{
+    public class TerminalREP : ITerminalREP
+    {
+        /// <summary>
+        /// localVersion is sent under the key "currentVersion". Errors are returned in the wrapper,
+        /// not thrown.
+        /// </summary>
+        public Task<RequestResponse<RealTimeInfoDTO>> CheckRealTimeInfoAsync(string localVersion, string updatedVersion)
+        {
+            QueryObject param1 = new QueryObject("currentVersion", localVersion);
+            QueryObject param2 = new QueryObject("updatedVersion", updatedVersion);
+            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/checkRealTimeInfo", param1, param2).Uri);
+            _request.Method = "GET";
+            return HttpHelper.GetResponseAsync<RealTimeInfoDTO>(_request);
+        }
+
+        /// <summary>
+        /// The request carries no parameters. The terminal to take offline is left for the local
+        /// service to determine.
+        /// </summary>
+        public Task<RequestResponse<ErrorMOD>> SetOfflineAsync()
+        {
+            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/setTerminalOffline").Uri);
+            _request.Method = "POST";
+
+            return HttpHelper.GetResponseAsync<ErrorMOD>(_request);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using TalbeDex.UI.Windows.Helper.Classes;
+using TalbeDex.UI.Windows.Helper.Enums;
+using System;
+using System.Linq;
+using System.Windows.Markup;
+
+namespace TalbeDex.UI.Windows.Helper
+{
+    /// <summary>
+    /// Custom markup extension to get Enum Values to bind to xaml from vm.
+    /// </summary>
+    public class EnumerationExtension : MarkupExtension
+    {
+        private Type _enumType;
+        
+        public EnumerationExtension(Type enumType)
+        {
+            if (enumType == null)
+                throw new ArgumentNullException("enumType");
+
+            EnumType = enumType;
+        }
+
+        public Type EnumType
+        {
+            get { return this._enumType; }
+            private set
+            {
+                if (this._enumType == value)
+                    return;
+
+                // Nullable enums are accepted. The check uses the underlying enum, but the
+                // original type is what gets stored.
+                var enumType = Nullable.GetUnderlyingType(value) ?? value;
+
+                if (enumType.IsEnum == false)
+                    throw new ArgumentException("Type must be an Enum.");
+
+                this._enumType = value;
+            }
+        }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            // The result has one ComboboxItem per defined value, in the order Enum.GetValues
+            // returns them, which is by underlying value.
+            var enumValues = Enum.GetValues(EnumType)
+            .Cast<object>().Select(enumValue => new ComboboxItem
+            {
+                Value = enumValue,
+                Desc = GetDescription(enumValue)
+            }).ToArray();
+
+            return enumValues;
+        }
+
+        private string GetDescription(object value)
+        {
+            // The I18n attribute's Message is used as the translation key. Without that attribute,
+            // the member name itself is looked up.
+            if (!(EnumType.GetField(value.ToString()).GetCustomAttributes(typeof(I18nAttribute), true).FirstOrDefault() is I18nAttribute desc))
+            {
+                return TranslationHelper.GetUIString(value.ToString());
+            }
+
+            return TranslationHelper.GetUIString(desc.Message);
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Services;
+using TalbeDex.UI.Windows.Setup;
+using MahApps.Metro.Controls.Dialogs;
+using Microsoft.Practices.ServiceLocation;
+using System.Windows;
+
+namespace TalbeDex.UI.Windows.View.Modules.Main
+{
+    public partial class CloseOrMinimizeDialog : TalbeDex.UI.Windows.Helper.GenericDialog
+    {
+        public CloseOrMinimizeDialog(object context = null) : base(context)
+        {
+            InitializeComponent();
+            // Each construction logs one view hit, so building the dialog ahead of time still
+            // counts as a visit.
+            AnalyticsLogger.SendAnalyticsViewHitAsync("Dialog_Fechar_App");
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Windows.Controls;
+using System.Collections.ObjectModel;
+
+using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.UI.Windows.Helper.Exceptions;
+using TalbeDex.UI.Windows.Notification;
+using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.View.Controls.SplitButton;
+
+using log4net;
+
+using Microsoft.Practices.ServiceLocation;
+
+namespace TalbeDex.UI.Windows.View.Modules.Sale
+{
+    /// <summary>
+    /// Interaction logic for ApprovedSalePage.xaml
+    /// </summary>
+    public partial class ApprovedSalePage : UserControl
+    {
+        public ApprovedSalePage()
+        {
+            this.InitializeComponent();
+            // The view model is resolved from the service locator, not from DataContext, so it
+            // must be registered before this page is built.
+            var viewModel = ServiceLocator.Current.GetInstance<ApprovedSaleVM>();
+
+            var items = new ObservableCollection<DropDownButtonItem>();
+
+            items.Add(new DropDownButtonItem
+            {
+                Title = TranslationHelper.GetUIString(MessagesEnum.TransactionReceipt),
+                    Command = viewModel.ReceiptActionCommand
+            });
+
+            // The split receipt option is added only for catalog transactions; the flag is read
+            // once here, so a later change does not update the menu.
+            if (viewModel.IsCatalogTransaction)
+            {
+                items.Add(new DropDownButtonItem
+                {
+                    Title = TranslationHelper.GetUIString(MessagesEnum.SplitReceipt),
+                        Command = viewModel.SplitReceiptActionCommand
+                });
+            }
+
+            this.ReceiptDropDownButton.ItemsSource = items;
+
+            AnalyticsLogger.SendAnalyticsViewHitAsync("Transacao_Aprovada");
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Windows;
+using System.Windows.Controls;
+using TalbeDex.UI.Windows.Handlers;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Interfaces;
+
+namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
+{
+    /// <summary>
+    /// Interaction logic for AwaitingCardNumberDialog.xaml
+    /// </summary>
+    public partial class AwaitingCardNumberDialog : GenericDialog, IFocusable
+    {
+        /// <summary>
+        /// The context goes to GenericDialog as given and may be null.
+        /// </summary>
+        public AwaitingCardNumberDialog(object context = null) : base(context)
+        {
+            InitializeComponent();
+
+            // This must run after InitializeComponent, because FocusElement returns uiCardNumber,
+            // which is created there.
+            LayoutUpdated += new FocusOnLayoutUpdateHandler(this).OnLayoutUpdate;
+        }
+
+        /// <summary>
+        /// The layout-update handler reads this to decide which control receives keyboard focus.
+        /// </summary>
+        public UIElement FocusElement => uiCardNumber;
+
+    }
+}

@@ -1,0 +1,20 @@
+using System.CodeDom.Compiler;
+using System.Windows;
+using TalbeDex.UI.Windows.Helper;
+
+namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
+{
+    /// <summary>
+    /// Interaction logic for TypedOrCardDialog.xaml
+    /// </summary>
+    public partial class TypedOrCardDialog : GenericDialog
+    {
+        /// <summary>
+        /// The context is passed to GenericDialog unchanged and may be omitted.
+        /// </summary>
+        public TypedOrCardDialog(object context = null) : base(context)
+        {
+            InitializeComponent();
+        }
+    }
+}
