@@ -1,0 +1,2 @@
+using Xunit;
+namespace TalbeDex.Tests { public class SmokeTests { [Fact] public void Builds() { } } }
