@@ -1,0 +1,37 @@
+// Stand-in for WPFLocalizeExtension's LocalizeDictionary: holds the application's culture and
+// makes it the culture of the current and of new threads.
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Threading;
+
+namespace WPFLocalizeExtension.Engine
+{
+    public class LocalizeDictionary : INotifyPropertyChanged
+    {
+        private CultureInfo _culture = CultureInfo.CurrentUICulture;
+
+        private LocalizeDictionary()
+        {
+        }
+
+        public static LocalizeDictionary Instance { get; } = new LocalizeDictionary();
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public CultureInfo Culture
+        {
+            get { return _culture; }
+            set
+            {
+                if (value == null) throw new ArgumentNullException(nameof(value));
+                _culture = value;
+                Thread.CurrentThread.CurrentCulture = value;
+                Thread.CurrentThread.CurrentUICulture = value;
+                CultureInfo.DefaultThreadCurrentCulture = value;
+                CultureInfo.DefaultThreadCurrentUICulture = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Culture)));
+            }
+        }
+    }
+}
