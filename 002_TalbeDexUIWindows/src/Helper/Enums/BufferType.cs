@@ -6,6 +6,7 @@ namespace TalbeDex.UI.Windows.Helper.Enums
     public enum BufferType
     {
         Print,
-        Close
+        Close,
+        Integrator
     }
 }

@@ -36,7 +36,12 @@ namespace TalbeDex.UI.Windows.Helper.Enums
 
         [I18n(MessagesEnum.OtherProcessor)]
         [Description("revenue_other_processor")]
-        OtherProcessor = 6
+        OtherProcessor = 6,
+
+        /// <summary>
+        /// Its installments keep the values and dates as entered (RevenueMOD).
+        /// </summary>
+        ONE_TIME_PAYMENT = 7
     }
 
 }
