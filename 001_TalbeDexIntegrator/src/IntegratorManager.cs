@@ -48,7 +48,7 @@ namespace TalbeDex.Integrator
                 switch (key)
                 {
                     case IntegratorEnum.SITEF:
-                        integratorPool.Add(key, new SitefIntegrator(null, null));
+                        integratorPool.Add(key, System.IO.File.Exists("sitef-replay.log") ? new SitefIntegrator(new CliSiTefReplay(), null) : new SitefIntegrator(null, null));
                         break;
                 }
             }

@@ -73,7 +73,7 @@ namespace TalbeDex.Integrator.DalsaTra
         public int VerificaPresencaPinPad()
         {
             log.Info("VerificaPresencaPinPadVerificaPresencaPinPad");
-            return 0;
+            return 1;
         }
     }
 }

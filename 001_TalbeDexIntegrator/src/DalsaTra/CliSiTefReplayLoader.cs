@@ -113,7 +113,7 @@ namespace TalbeDex.Integrator.DalsaTra
         {
             var dictionary = new Dictionary<string, string>();
 
-            var lines = iniciaFuncao.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            var lines = iniciaFuncao.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
             return GetGroupOfParameters(lines);
         }
@@ -124,7 +124,7 @@ namespace TalbeDex.Integrator.DalsaTra
 
             foreach (var line in lines)
             {
-                var innerLines = line.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                var innerLines = line.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
                 var dictionary = GetGroupOfParameters(innerLines);
                 dictionaries.Add(dictionary);

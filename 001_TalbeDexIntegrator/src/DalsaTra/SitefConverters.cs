@@ -61,16 +61,16 @@ namespace TalbeDex.Integrator.DalsaTra
         }
 
         /// <summary>
-        /// acquirer must equal an InstitutionName property name such as "Cielo". The name match
-        /// ignores case and surrounding spaces.
+        /// acquirer names an InstitutionName property such as "Cielo"; with no such property or no
+        /// name, nothing matches and None is returned. The name match ignores case and surrounding spaces.
         /// </summary>
         public static CardNetworkEnum InstitutionNameConverter( string value, string acquirer, PaymentMethodEnum cardType )
         {
-            value = value.Trim();
+            value = value?.Trim();
 
             return Core.Enums.EnumExtensions.GetEnumFromAttribute<CardNetworkEnum, InstitutionName>( attribute =>
             {
-                object acquirerValue = typeof( InstitutionName ).GetProperty( acquirer ).GetValue( attribute, null );
+                object acquirerValue = typeof( InstitutionName ).GetProperty( acquirer )?.GetValue( attribute, null );
 
                 if ( acquirerValue == null )
                 {

@@ -168,6 +168,8 @@ namespace TalbeDex.Integrator.DalsaTra
                     VerifyPinPad();
                 }
             } while (retorno == -1);
+            if (retorno != 10000)
+                return retorno;
             Continua = 0;
 
             log.Info(BuildSentDataLog(buffer));
@@ -607,7 +609,7 @@ namespace TalbeDex.Integrator.DalsaTra
                                 index = Array.FindIndex(values, row => row.ToUpper().Contains(cardTypeOptions.PaymentMean.ToUpper()));
                                 if (index == -1)
                                 {
-                                    var paymentMean = _transactionOutDTO.Acquirer.GetAttribute<SitefPaymentMeanAttribute>();
+                                    var paymentMean = _transactionOutDTO.Acquirer.GetAttribute<SitefPaymentMeanAttribute>() ?? transaction.Acquirer.GetAttribute<SitefPaymentMeanAttribute>();
                                     if (transaction.Installments > 1)
                                     {
                                         index = Array.FindIndex(values, row => row.ToUpper().Contains(paymentMean.Financed.ToUpper())); //parcelado

@@ -19,7 +19,7 @@ namespace TalbeDex.Integrator.DalsaTra
         public string ReceiptMerchant { get; set; }
 
         /// <summary>
-        /// Kept as text; TransactionResult parses it with invariant culture.
+        /// Kept as text in the current culture; TransactionResult parses it in the same culture.
         /// </summary>
         public string Ammount { get; set; }
         public PaymentMethodEnum CardType { get; set; }

@@ -44,9 +44,9 @@ namespace TalbeDex.Integrator.Core.Data
 
             if (response.Ammount != null)
             {
-                // Invariant culture with NumberStyles.Any so "12.50" parses as 12.50 whatever the
-                // machine locale; a non-numeric string throws FormatException.
-                TransactionValue = decimal.Parse(response.Ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
+                // Current culture, the one the amount was written in ("12,50" under pt-BR); a
+                // non-numeric string throws FormatException.
+                TransactionValue = decimal.Parse(response.Ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture);
             }
 
             AuthorizationNumber = response.AuthorizationNumber;

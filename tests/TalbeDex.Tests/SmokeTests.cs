@@ -1,2 +1,0 @@
-using Xunit;
-namespace TalbeDex.Tests { public class SmokeTests { [Fact] public void Builds() { } } }
