@@ -22,9 +22,19 @@ namespace TalbeDex.UI.Windows.View.Modules.Sale
         public ApprovedSalePage()
         {
             this.InitializeComponent();
-            // The view model is resolved from the service locator, not from DataContext, so it
-            // must be registered before this page is built.
-            var viewModel = ServiceLocator.Current.GetInstance<ApprovedSaleVM>();
+            // The drop-down is built from the view model navigation shows, which the DataTemplate
+            // sets as DataContext after construction.
+            DataContextChanged += (sender, args) => BuildReceiptItems(args.NewValue as ApprovedSaleVM);
+
+            AnalyticsLogger.SendAnalyticsViewHitAsync("Transacao_Aprovada");
+        }
+
+        private void BuildReceiptItems(ApprovedSaleVM viewModel)
+        {
+            if (viewModel == null)
+            {
+                return;
+            }
 
             var items = new ObservableCollection<DropDownButtonItem>();
 
@@ -46,8 +56,6 @@ namespace TalbeDex.UI.Windows.View.Modules.Sale
             }
 
             this.ReceiptDropDownButton.ItemsSource = items;
-
-            AnalyticsLogger.SendAnalyticsViewHitAsync("Transacao_Aprovada");
         }
     }
 }
