@@ -1,11 +1,16 @@
 // Stand-in for Hardcodet.NotifyIcon.Wpf's TaskbarIcon: an icon in the notification area (over
-// System.Windows.Forms.NotifyIcon) with left-click and balloon-tip-click events and balloon tips.
+// System.Windows.Forms.NotifyIcon) with left-click and balloon-tip-click events, balloon tips and
+// its ContextMenu on right-click.
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Forms = System.Windows.Forms;
 
 [assembly: XmlnsDefinition("http://www.hardcodet.net/taskbar", "Hardcodet.Wpf.TaskbarNotification")]
@@ -44,6 +49,10 @@ namespace Hardcodet.Wpf.TaskbarNotification
                 if (e.Button == Forms.MouseButtons.Left)
                 {
                     RaiseEvent(new RoutedEventArgs(TrayLeftMouseUpEvent, this));
+                }
+                else if (e.Button == Forms.MouseButtons.Right && ContextMenu != null)
+                {
+                    ShowContextMenu();
                 }
             };
             _notifyIcon.BalloonTipClicked += (sender, e) => RaiseEvent(new RoutedEventArgs(TrayBalloonTipClickedEvent, this));
@@ -111,6 +120,21 @@ namespace Hardcodet.Wpf.TaskbarNotification
             _notifyIcon.Dispose();
         }
 
+        /// <summary>Opens ContextMenu at the mouse; its window is brought to the front so a click elsewhere closes it.</summary>
+        private void ShowContextMenu()
+        {
+            ContextMenu.Placement = PlacementMode.MousePoint;
+            ContextMenu.IsOpen = true;
+            var source = PresentationSource.FromVisual(ContextMenu) as HwndSource;
+            if (source != null)
+            {
+                SetForegroundWindow(source.Handle);
+            }
+        }
+
+        [DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr hWnd);
+
         private void UpdateVisible()
         {
             _notifyIcon.Visible = Visibility == Visibility.Visible && _notifyIcon.Icon != null;
@@ -128,10 +152,30 @@ namespace Hardcodet.Wpf.TaskbarNotification
             {
                 return null;
             }
-            var uri = new Uri(source.ToString(), UriKind.RelativeOrAbsolute);
-            if (uri.IsAbsoluteUri && uri.IsFile)
+            string address = source.ToString();
+            Uri uri;
+            if (Uri.TryCreate(address, UriKind.Absolute, out uri) && uri.IsFile)
             {
                 return new Icon(uri.LocalPath);
+            }
+            if (uri == null || uri.Scheme != "pack")
+            {
+                if (!address.StartsWith("/", StringComparison.Ordinal))
+                {
+                    // An image not loaded from an address: drawn into a bitmap and made an icon.
+                    var encoder = new PngBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create((BitmapSource)source));
+                    using (var png = new MemoryStream())
+                    {
+                        encoder.Save(png);
+                        png.Position = 0;
+                        using (var bitmap = new Bitmap(png))
+                        {
+                            return Icon.FromHandle(bitmap.GetHicon());
+                        }
+                    }
+                }
+                uri = new Uri(address, UriKind.Relative);
             }
             using (Stream stream = Application.GetResourceStream(uri).Stream)
             {

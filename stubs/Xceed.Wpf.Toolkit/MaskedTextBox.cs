@@ -1,5 +1,5 @@
 // Stand-in for Xceed.Wpf.Toolkit's MaskedTextBox: a TextBox whose text follows a mask, kept in a
-// System.ComponentModel.MaskedTextProvider ('_' marks the empty places).
+// System.ComponentModel.MaskedTextProvider ('_' marks the empty places; empty text while nothing is entered).
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
@@ -137,7 +137,8 @@ namespace Xceed.Wpf.Toolkit
 
         private void ShowProviderText()
         {
-            string display = MaskedTextProvider.ToDisplayString();
+            // With nothing entered the box is empty rather than a row of '_'.
+            string display = MaskedTextProvider.AssignedEditPositionCount == 0 ? string.Empty : MaskedTextProvider.ToDisplayString();
             if (Text == display)
             {
                 return;
