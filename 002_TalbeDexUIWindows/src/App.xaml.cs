@@ -24,7 +24,7 @@ using System.Reactive.Linq;
 using System.Globalization;
 using TalbeDex.Integrator.Model;
 using Formatting = Newtonsoft.Json.Formatting;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Squirrel;
 using TalbeDex.UI.Windows.View.Utils;
 using Microsoft.Win32;

@@ -1,5 +1,5 @@
 using MahApps.Metro.Controls.Dialogs;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading.Tasks;
 
 namespace TalbeDex.UI.Windows.Helper

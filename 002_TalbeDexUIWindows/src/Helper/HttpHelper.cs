@@ -8,7 +8,7 @@ using TalbeDex.UI.Windows.Properties;
 using TalbeDex.UI.Windows.Tablet.Data;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using TalbeDex.UI.Windows.ViewModel.Modules.Catalog;
 using TalbeDex.UI.Windows.ViewModel.Modules.History;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ using TalbeDex.UI.Windows.ViewModel.Modules.Main;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Linq;
 using System.Net;

@@ -14,7 +14,7 @@ using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence;
 using GalaSoft.MvvmLight.Ioc;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Splat;
 
 namespace TalbeDex.UI.Windows.ViewModel

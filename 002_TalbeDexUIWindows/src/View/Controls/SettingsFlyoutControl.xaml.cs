@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using MahApps.Metro.Controls;
 

@@ -2,7 +2,7 @@ using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Services;
 using TalbeDex.UI.Windows.Setup;
 using MahApps.Metro.Controls.Dialogs;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows;
 
 namespace TalbeDex.UI.Windows.View.Modules.Main

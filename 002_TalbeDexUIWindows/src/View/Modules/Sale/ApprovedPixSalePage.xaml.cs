@@ -1,4 +1,4 @@
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;

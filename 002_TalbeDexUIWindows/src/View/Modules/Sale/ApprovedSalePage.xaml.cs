@@ -10,7 +10,7 @@ using TalbeDex.UI.Windows.View.Controls.SplitButton;
 
 using log4net;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale
 {

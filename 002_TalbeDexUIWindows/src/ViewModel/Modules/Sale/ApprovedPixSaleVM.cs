@@ -10,7 +10,7 @@ using log4net;
 using MahApps.Metro.Controls.Dialogs;
 using System.Reflection;
 using System.Windows.Input;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Threading.Tasks;
 using TalbeDex.Integrator.Core.Helper;
 

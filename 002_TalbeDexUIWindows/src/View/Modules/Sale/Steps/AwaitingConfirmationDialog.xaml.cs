@@ -10,7 +10,7 @@ using log4net;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
 {

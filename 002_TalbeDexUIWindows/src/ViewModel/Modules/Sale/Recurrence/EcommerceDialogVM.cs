@@ -8,7 +8,7 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows.Input;
 using log4net;
