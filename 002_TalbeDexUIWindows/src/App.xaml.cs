@@ -222,8 +222,8 @@ namespace TalbeDex.UI.Windows
 		public void InitApp (StartupEventArgs e)
 		{
 			//Leitura dos argumentos da linha de comando
-			var opts = new CommandLineOptions();
-			if (CommandLine.Parser.Default.ParseArguments (e.Args, opts) == false)
+			var opts = (CommandLine.Parser.Default.ParseArguments<CommandLineOptions> (e.Args) as CommandLine.Parsed<CommandLineOptions>)?.Value;
+			if (opts == null)
 			{
 				_logger.Info ("Não foi possivel interpretar os argumentos de entrada:");
 				foreach (var arg in e.Args)

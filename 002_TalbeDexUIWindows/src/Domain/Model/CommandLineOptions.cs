@@ -8,7 +8,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
     /// </summary>
     public class CommandLineOptions
     {
-        [Option("background", DefaultValue=false,
+        [Option("background", Default=false,
           HelpText = "Indica que a aplicação deve ser iniciada em plano de fundo (default: false)")]
 
         public bool Background { get; set; }

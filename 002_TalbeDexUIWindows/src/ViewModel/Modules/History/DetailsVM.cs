@@ -97,7 +97,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 _selectedSupplier = value;
                 // Any change of supplier closes the receipt flyout, since the PDF it shows belongs
                 // to the previous supplier.
-                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
                 RaisePropertyChanged("SelectedSupplier");
             }
         }
@@ -277,7 +277,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
         private void NavigateBack()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
             _navigationService.GoBack();
         }
 
@@ -375,7 +375,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 // supplier, so SupplierId would throw and fall into the error dialog below.
                 var receiptPath = await DocumentHelper.generateSplitReceiptPdf(Details.TransactionNumber, SelectedSupplier.SupplierId);
                 ReceiptPath = receiptPath;
-                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.SHOW_RECEIPT_FLYOUT));
+                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.SHOW_RECEIPT_FLYOUT, null));
             }
             catch (Exception ex)
             {
@@ -423,23 +423,23 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             // ReceiptPath is the last PDF built by OnViewSplitReceiptClick; it is null before any
             // split receipt was built.
             _printHelper.PrintPdfDocument(ReceiptPath);
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnOpenReceiptLocationClick()
         {
             DocumentHelper.openReceiptFolderPath(ReceiptPath);
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnCloseReceiptFlyoutClick()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnCloseErrorDialogClick()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
         }
 
         async System.Threading.Tasks.Task ShowEmailOrSmsDialogAsync()

@@ -359,7 +359,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async Task CloseStepsDialog()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
 
             // Gives the close notification half a second to take effect before the caller shows
             // the next view or dialog.
@@ -672,7 +672,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async void OnRiskyTransactionCancelSelected()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
             // Set before releasing the monitor, because the waiting task in ShowRiskyDialogAsync
             // reads this field as soon as Wait returns.
             _dialogResponse = false;

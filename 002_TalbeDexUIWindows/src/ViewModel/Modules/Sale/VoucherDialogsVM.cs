@@ -304,7 +304,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             // cleared so the next dialog opens empty.
             EmailMOD.Email = string.Empty;
 
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
             // This must be set before Notify, because the waiting task returns _sendReceipt as
             // soon as it is woken.
             _sendReceipt = true;
@@ -324,7 +324,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             _phone = PhoneMOD.Phone;
             PhoneMOD.Phone = string.Empty;
 
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
             _sendReceipt = true;
             await Task.Run(() =>
             {
@@ -340,7 +340,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         public async void OnCancelSelected()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
             // A false result makes the e-mail or SMS flow return without sending anything.
             _sendReceipt = false;
             await Task.Run(() =>
