@@ -16,17 +16,13 @@ using TalbeDex.UI.Windows.ViewModel;
 using System.Reflection;
 using System.Windows;
 using WPFLocalizeExtension.Engine;
-using TalbeDex.UI.Windows.Helper.UpdateChecker;
 using MahApps.Metro;
 using log4net.Core;
-using TalbeDex.UI.Windows.Domain.Model.Users;
 using System.Reactive.Linq;
 using System.Globalization;
-using TalbeDex.Integrator.Model;
 using Formatting = Newtonsoft.Json.Formatting;
 using CommonServiceLocator;
 using Squirrel;
-using TalbeDex.UI.Windows.View.Utils;
 using Microsoft.Win32;
 
 namespace TalbeDex.UI.Windows

@@ -5,7 +5,6 @@ using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper.Classes;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Properties;
-using TalbeDex.UI.Windows.Tablet.Data;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using CommonServiceLocator;

@@ -3,7 +3,6 @@ using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Properties;
-using TalbeDex.UI.Windows.Tablet.Data;
 using log4net;
 using System;
 using System.Reflection;

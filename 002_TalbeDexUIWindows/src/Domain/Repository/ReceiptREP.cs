@@ -3,7 +3,6 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
-using TalbeDex.UI.Windows.Helper.Settings;
 using System;
 using System.IO;
 using System.Net;

@@ -2,7 +2,6 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
-using TalbeDex.UI.Windows.Localization.Lang;
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -8,7 +8,6 @@ using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
 using log4net;
-using TalbeDex.UI.Windows.Helper.Settings;
 using System.IO;
 
 namespace TalbeDex.UI.Windows.Domain.Repository

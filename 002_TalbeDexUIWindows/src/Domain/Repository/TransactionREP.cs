@@ -7,7 +7,6 @@ using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
 using log4net;
-using TalbeDex.UI.Windows.Helper.Settings;
 using System.Net;
 using System.IO;
 

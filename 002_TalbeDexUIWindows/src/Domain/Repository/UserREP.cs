@@ -5,7 +5,6 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
-using TalbeDex.UI.Windows.Helper.Settings;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Extensions;

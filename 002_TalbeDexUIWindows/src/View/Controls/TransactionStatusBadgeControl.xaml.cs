@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Messaging;
 
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
-using TalbeDex.UI.Windows.ViewModel.Messages;
 
 namespace TalbeDex.UI.Windows.View.Controls {
 

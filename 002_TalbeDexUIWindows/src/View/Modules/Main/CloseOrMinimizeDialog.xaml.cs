@@ -1,6 +1,5 @@
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Services;
-using TalbeDex.UI.Windows.Setup;
 using MahApps.Metro.Controls.Dialogs;
 using CommonServiceLocator;
 using System.Windows;

@@ -1,11 +1,7 @@
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Messages;
-using TalbeDex.UI.Windows.Helper.Printing;
-using TalbeDex.UI.Windows.Resources;
 using TalbeDex.UI.Windows.Services;
-using TalbeDex.UI.Windows.View.Controls.CustomDialog;
-using TalbeDex.UI.Windows.ViewModel.Locators;
 using TalbeDex.UI.Windows.ViewModel.Modules.Main;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;

@@ -2,8 +2,6 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 
 using TalbeDex.UI.Windows.Helper.Enums;
-using TalbeDex.UI.Windows.Helper.Exceptions;
-using TalbeDex.UI.Windows.Notification;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.View.Controls.SplitButton;

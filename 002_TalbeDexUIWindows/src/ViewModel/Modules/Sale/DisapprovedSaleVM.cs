@@ -1,8 +1,6 @@
 using TalbeDex.UI.Windows.Data;
-using TalbeDex.UI.Windows.Helper.Constants;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Navigation;
-using TalbeDex.UI.Windows.Utility;
 using System.Threading;
 using System.Windows;
 using TalbeDex.UI.Windows.Helper.Printer;
@@ -10,15 +8,10 @@ using GalaSoft.MvvmLight.Ioc;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using TalbeDex.UI.Windows.Helper.I18n;
 using MahApps.Metro.Controls.Dialogs;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Interfaces;
 using TalbeDex.UI.Windows.Helper;
 using GalaSoft.MvvmLight.Messaging;
-using TalbeDex.Integrator.Messaging;
 using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Domain.Model;
-using TalbeDex.UI.Windows.Domain.Model.Enum;
-using TalbeDex.UI.Windows.Integrator.Receive;
-using TalbeDex.UI.Windows.Service;
 using TalbeDex.Integrator.Core.Helper;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale

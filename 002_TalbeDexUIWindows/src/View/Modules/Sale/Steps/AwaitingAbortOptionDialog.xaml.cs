@@ -4,8 +4,6 @@ using log4net;
 
 using TalbeDex.UI.Windows.Handlers;
 using TalbeDex.UI.Windows.Helper;
-using TalbeDex.UI.Windows.Helper.Commons;
-using TalbeDex.UI.Windows.Notification;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
 {

@@ -3,8 +3,6 @@ using System.Windows.Threading;
 
 using TalbeDex.UI.Windows.Handlers;
 using TalbeDex.UI.Windows.Helper;
-using TalbeDex.UI.Windows.Helper.Commons;
-using TalbeDex.UI.Windows.Notification;
 
 using log4net;
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using TalbeDex.UI.Windows.Handlers;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Interfaces;
-using TalbeDex.UI.Windows.Helper.Validations;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
 {

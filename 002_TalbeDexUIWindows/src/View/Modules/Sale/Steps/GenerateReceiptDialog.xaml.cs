@@ -2,7 +2,6 @@ using System.Windows;
 
 using TalbeDex.UI.Windows.Handlers;
 using TalbeDex.UI.Windows.Helper;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Steps;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
 {

@@ -1,11 +1,6 @@
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Messages;
-using TalbeDex.UI.Windows.Helper.Printing;
-using TalbeDex.UI.Windows.Resources;
-using TalbeDex.UI.Windows.View.Controls.CustomDialog;
-using TalbeDex.UI.Windows.ViewModel.Locators;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Steps;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows;

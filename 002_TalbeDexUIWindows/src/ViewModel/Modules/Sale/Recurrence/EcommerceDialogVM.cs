@@ -16,7 +16,6 @@ using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
 using Command = TalbeDex.UI.Windows.Helper.Command;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Finish;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
 {
