@@ -11,6 +11,7 @@ using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.View.Modules;
 using TalbeDex.UI.Windows.ViewModel;
 using System.Reflection;

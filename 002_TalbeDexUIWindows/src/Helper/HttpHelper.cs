@@ -4,6 +4,7 @@ using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper.Classes;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Properties;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;

@@ -2,6 +2,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
 {
     using Helper;
     using Helper.Enums;
+    using TalbeDex.Integrator.Core.Enums;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;

@@ -7,6 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 
 namespace TalbeDex.UI.Windows.View.Controls {
 

@@ -2,6 +2,7 @@ using System.Windows.Input;
 using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Navigation;
 using System.Collections.Generic;
 using System.ComponentModel;

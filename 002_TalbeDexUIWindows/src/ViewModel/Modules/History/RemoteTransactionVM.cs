@@ -10,9 +10,9 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using System.ComponentModel;
 using TalbeDex.UI.Windows.Helper.Extensions;
-using static TalbeDex.UI.Windows.Helper.Enums.EnumExtensions;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 {

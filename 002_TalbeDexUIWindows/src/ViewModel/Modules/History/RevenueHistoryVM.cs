@@ -9,6 +9,7 @@ using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Helper.Extensions;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.History

@@ -7,6 +7,7 @@ using TalbeDex.UI.Windows.Domain.Model;
 using System.Windows.Input;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper.Extensions;

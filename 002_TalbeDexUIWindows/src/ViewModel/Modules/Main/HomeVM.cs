@@ -5,7 +5,6 @@ using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
-using Command = TalbeDex.UI.Windows.Helper.Command;
 using GalaSoft.MvvmLight;
 
 

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using System;
-using Command = TalbeDex.UI.Windows.Helper.Command;
 
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Main

@@ -14,7 +14,6 @@ using System.Windows.Input;
 using log4net;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
-using Command = TalbeDex.UI.Windows.Helper.Command;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
