@@ -8,7 +8,7 @@ namespace TalbeDex.UI.Windows.Helper
     /// </summary>
     public class CustomDialogMessage<T> : MessageBase
     {
-        public CustomDialogMessage(T message, string title, object sender = null, object target = null) :
+        public CustomDialogMessage(T message, string title = null, object sender = null, object target = null) :
             base(sender, target)
         {
             Message = message;

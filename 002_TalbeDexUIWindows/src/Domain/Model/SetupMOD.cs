@@ -46,17 +46,17 @@ namespace TalbeDex.UI.Windows.Domain.Model
                 // Copies known integrator fields into their own properties; unmatched fields are
                 // ignored. Assigning null throws here, and properties already set are not cleared
                 // when a field is absent.
-                foreach (var field in _integratorFields)
+                foreach (var integratorField in _integratorFields)
                 {
-                    if (IntegratorFieldEnum.SitefId.ToString().Equals(field.Field))
+                    if (IntegratorFieldEnum.SitefId.ToString().Equals(integratorField.Field))
                     {
-                        SitefStoreId = field.FieldValue;
-                    } else if (IntegratorFieldEnum.VespagueUser.ToString().Equals(field.Field))
+                        SitefStoreId = integratorField.FieldValue;
+                    } else if (IntegratorFieldEnum.VespagueUser.ToString().Equals(integratorField.Field))
                     {
-                        VespagueUser = field.FieldValue;
-                    } else if (IntegratorFieldEnum.VespaguePass.ToString().Equals(field.Field))
+                        VespagueUser = integratorField.FieldValue;
+                    } else if (IntegratorFieldEnum.VespaguePass.ToString().Equals(integratorField.Field))
                     {
-                        VespaguePass = field.FieldValue;
+                        VespaguePass = integratorField.FieldValue;
                     }
                 }
             }

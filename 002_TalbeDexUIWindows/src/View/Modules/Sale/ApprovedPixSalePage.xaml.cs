@@ -17,7 +17,7 @@ namespace TalbeDex.UI.Windows.View.Modules.Sale
 			InitializeComponent ();
 			// The resolved view model is discarded, and the analytics hit is not awaited.
 			_ = ServiceLocator.Current.GetInstance<ApprovedPixSaleVM> ();
-			_ = AnalyticsLogger.SendAnalyticsViewHitAsync ("TransacaoPix_Aprovada");
+			AnalyticsLogger.SendAnalyticsViewHitAsync ("TransacaoPix_Aprovada");
 		}
 	}
 

@@ -231,7 +231,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 Installments = TransactionData.InstallmentsNumber,
                 ReferenceNumber = TransactionData.TransactionNumber,
                 Acquirer = TransactionData.Acquirer,
-                CardNetwork = TransactionData.PaymentBrand,
+                CardNetwork = (CardNetworkEnum)TransactionData.PaymentBrand,
                 CardType = TransactionData.Type == "C" ? CardTypeEnum.Credit : CardTypeEnum.Debit,
                 Sequential = 0,
                 IsMenuSale = false
@@ -375,7 +375,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 TransactionData.TransactionReceipt = request.Response.TransactionReceipt;
                 _transaction = request.Response;
                 this._offlineBuffer.Delete(TransactionBufferData.TransactionNumber);
-                _printHelper.Print(string.Format(I18n.StringFormats.ReceiptNameFormat, TransactionData.TransactionNumber), TransactionData.TransactionReceipt, null);
+                _printHelper.Print(string.Format(Helper.I18n.StringFormats.ReceiptNameFormat, TransactionData.TransactionNumber), TransactionData.TransactionReceipt, null);
 
                 // Confirmation goes to the integrator only after the buffer entry is removed and
                 // the receipt is sent to print.

@@ -8,6 +8,7 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.I18n;
 using TalbeDex.UI.Windows.Helper.Printer;
 using TalbeDex.UI.Windows.Navigation;
+using TalbeDex.UI.Windows.View.Modules.Sale;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using TalbeDex.UI.Windows.ViewModel.Modules.Cancellation;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;

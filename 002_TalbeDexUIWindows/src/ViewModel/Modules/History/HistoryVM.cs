@@ -266,7 +266,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // The All status sends no status filter at all. Any other status is sent as its
             // numeric value in text form.
-            SearchMOD.StatusMerchant = Status == TransactionStatusMerchantEnum.All ? null : ((int)Status).ToString();
+            SearchMOD.StatusMerchant = Status == TransactionStatusMerchantEnum.NONE ? null : ((int)Status).ToString();
 
             SearchTransactions();
         }

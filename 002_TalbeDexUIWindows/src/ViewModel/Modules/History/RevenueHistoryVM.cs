@@ -157,7 +157,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // NONE means no category filter and is sent as null; any other category is sent as its
             // numeric enum value in text form.
-            SearchMOD.RevenueCategory = (this.RevenueCategory == RevenueCategoryEnum.NONE ? null : ((Int32)_revenueCategory).ToString());
+            SearchMOD.RevenueCategory = (this.RevenueCategory == RevenueCategoryEnum.None ? null : ((Int32)_revenueCategory).ToString());
             SearchMOD.ClientName = this.ClientName.Trim();
             // The chosen order carries both the direction and the sort field as attributes; each
             // is then turned into the string from its Description attribute for the query.

@@ -152,7 +152,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             SearchMOD.ReceiptPeriod = DateTimeHelper.CalculateDateTimeInterval(Date);
             // NONE clears the category filter (null); any other category is sent as its numeric
             // enum value in text form.
-            SearchMOD.RevenueCategory = (this.RevenueCategory == RevenueCategoryEnum.NONE ? null : ((Int32)_revenueCategory).ToString());
+            SearchMOD.RevenueCategory = (this.RevenueCategory == RevenueCategoryEnum.None ? null : ((Int32)_revenueCategory).ToString());
             SearchMOD.ClientName = this.ClientName.Trim();
             // Direction and sort field both come from attributes on the chosen order, then become
             // query strings through their Description attributes.

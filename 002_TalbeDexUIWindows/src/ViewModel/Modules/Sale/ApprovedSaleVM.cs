@@ -6,6 +6,7 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Printer;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.View.Controls.SplitButton;
+using TalbeDex.UI.Windows.View.Modules.Sale;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using TalbeDex.UI.Windows.ViewModel.Integrator;
 using GalaSoft.MvvmLight;

@@ -43,7 +43,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         private readonly IPropertiesHelper _propertiesHelper;
         private readonly IIntegrator _integrator;
         private readonly IOfflineBuffer _offlineBuffer;
-        private Core.Helper.IMonitor _monitor;
+        private TalbeDex.Integrator.Core.Helper.IMonitor _monitor;
         private bool _dialogResponse;
         private bool _sendReceipt;
         private SaleAttributesMOD _saleAttributesMOD;
@@ -247,8 +247,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                     Installments = TransactionData.InstallmentsNumber,
                     ReferenceNumber = TransactionData.TransactionNumber,
                     Acquirer = TransactionData.Acquirer,
-                    CardNetwork = TransactionData.PaymentBrand,
-                    CardType = TransactionData.Type == "C" ? CardTypeEnum.Credit : CardTypeEnum.Debt,
+                    CardNetwork = (CardNetworkEnum)TransactionData.PaymentBrand,
+                    CardType = TransactionData.Type == "C" ? CardTypeEnum.Credit : CardTypeEnum.Debit,
                     Sequential = 0,
                     IsMenuSale = false,
                     Date = TransactionData.TransactionDate

@@ -6,6 +6,7 @@ using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.I18n;
 using TalbeDex.UI.Windows.Helper.Printer;
+using TalbeDex.UI.Windows.View.Modules.Sale;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
