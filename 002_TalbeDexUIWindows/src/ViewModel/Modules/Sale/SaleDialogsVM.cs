@@ -20,7 +20,7 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using MahApps.Metro.Controls.Dialogs;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
@@ -43,7 +43,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         private readonly IPropertiesHelper _propertiesHelper;
         private readonly IIntegrator _integrator;
         private readonly IOfflineBuffer _offlineBuffer;
-        private Core.Helper.IMonitor _monitor;
+        private TalbeDex.Integrator.Core.Helper.IMonitor _monitor;
         private bool _dialogResponse;
         private bool _sendReceipt;
         private SaleAttributesMOD _saleAttributesMOD;
@@ -247,8 +247,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                     Installments = TransactionData.InstallmentsNumber,
                     ReferenceNumber = TransactionData.TransactionNumber,
                     Acquirer = TransactionData.Acquirer,
-                    CardNetwork = TransactionData.PaymentBrand,
-                    CardType = TransactionData.Type == "C" ? CardTypeEnum.Credit : CardTypeEnum.Debt,
+                    CardNetwork = (CardNetworkEnum)TransactionData.PaymentBrand,
+                    CardType = TransactionData.Type == "C" ? CardTypeEnum.Credit : CardTypeEnum.Debit,
                     Sequential = 0,
                     IsMenuSale = false,
                     Date = TransactionData.TransactionDate
@@ -359,7 +359,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async Task CloseStepsDialog()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
 
             // Gives the close notification half a second to take effect before the caller shows
             // the next view or dialog.
@@ -672,7 +672,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async void OnRiskyTransactionCancelSelected()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
             // Set before releasing the monitor, because the waiting task in ShowRiskyDialogAsync
             // reads this field as soon as Wait returns.
             _dialogResponse = false;

@@ -3,14 +3,12 @@ using System.Windows.Threading;
 
 using TalbeDex.UI.Windows.Handlers;
 using TalbeDex.UI.Windows.Helper;
-using TalbeDex.UI.Windows.Helper.Commons;
-using TalbeDex.UI.Windows.Notification;
 
 using log4net;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale.Steps
 {

@@ -8,15 +8,13 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows.Input;
 using log4net;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
-using Command = TalbeDex.UI.Windows.Helper.Command;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Finish;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
 {
