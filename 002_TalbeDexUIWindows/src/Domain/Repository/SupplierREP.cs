@@ -1,0 +1,29 @@
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Classes;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace TalbeDex.UI.Windows.Domain.Repository
+{
+    public class SupplierREP : ISupplierREP
+    {
+        /// <summary>
+        /// Unwraps the response: a request error is thrown and only the list is returned.
+        /// </summary>
+        public async Task<List<SupplierMOD>> getSuppliers(string transactionNumber)
+        {
+            QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
+            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getSuppliers", param1).Uri);
+            _request.Method = "GET";
+
+            var requestResult = await HttpHelper.GetResponseAsync<List<SupplierMOD>>(_request);
+            if (requestResult.Error != null)
+            {
+                throw requestResult.Error;
+            }
+            return requestResult.Response;
+        }
+    }
+}

@@ -1,0 +1,85 @@
+// Stands in for the back end's plan-fee computation (getPlanFees): each brand's installments for
+// the value sent, from the brand table of merchant.json.
+using System.Globalization;
+using System.Text.Json.Nodes;
+
+namespace TalbeDexApi
+{
+    public static class Fees
+    {
+        /// <summary>What the customer pays in total for value in n installments of this brand.</summary>
+        public static decimal Total(JsonObject brand, decimal value, int n)
+        {
+            int free = (int)brand["InterestFreeInstallments"];
+            decimal r = (decimal)brand["MonthlyInterest"] / 100m;
+            if (n <= free || r == 0) return value;
+            double installment = (double)value * (double)r / (1 - Math.Pow(1 + (double)r, -n));
+            return Math.Round((decimal)installment * n, 2);
+        }
+
+        public static JsonObject Installment(JsonObject brand, decimal value, int n, bool recurrence = false)
+        {
+            decimal total = Total(brand, value, n);
+            decimal each = Math.Round(total / n, 2);
+            return new JsonObject
+            {
+                ["Value"] = each,
+                ["RawValue"] = each.ToString(CultureInfo.InvariantCulture),
+                ["Tax"] = n <= (int)brand["InterestFreeInstallments"] ? "0" : ((decimal)brand["MonthlyInterest"]).ToString(CultureInfo.InvariantCulture),
+                ["CustomerInterest"] = total - value,
+                ["InstallmentNumber"] = n,
+                ["IsRecurrence"] = recurrence,
+                ["AcquirerId"] = (string)brand["AcquirerId"],
+                ["CppbatId"] = (string)brand["CppbatId"]
+            };
+        }
+
+        public static JsonObject BrandInstallments(JsonObject brand, decimal value)
+        {
+            int max = brand["Type"]?.GetValue<string>() == "D" ? 1 : (int)brand["MaxInstallments"];
+            decimal fee = (decimal)brand["MerchantFee"] / 100m;
+            var installments = new JsonArray();
+            var receipts = new JsonArray();
+            for (int n = 1; n <= max; n++)
+            {
+                installments.Add(Installment(brand, value, n));
+                receipts.Add(Math.Round(value * (1 - fee) / n, 2));
+            }
+            bool recurrence = (bool?)brand["RecurrenceEnabled"] ?? false;
+            return new JsonObject
+            {
+                ["PaymentBrandDescription"] = (string)brand["PaymentBrandDescription"],
+                ["PaymentBrandDescriptionForView"] = (string)brand["PaymentBrandDescriptionForView"],
+                ["Type"] = (string)brand["Type"],
+                ["CppbatId"] = (string)brand["CppbatId"],
+                ["AcquirerId"] = (string)brand["AcquirerId"],
+                ["PvBillName"] = (string)brand["PvBillName"],
+                ["Receipts"] = receipts,
+                ["Installments"] = installments,
+                ["RecurrenceEnabled"] = recurrence,
+                ["RecurrenceInstallment"] = recurrence ? Installment(brand, value, 1, true) : null
+            };
+        }
+
+        public static JsonObject PlanFees(Store store, decimal value)
+        {
+            var pinpad = new JsonArray();
+            var ecommerce = new JsonArray();
+            foreach (var b in store.Config["brands"].AsArray().Select(b => b.AsObject()))
+            {
+                if ((bool?)b["Pinpad"] ?? true) pinpad.Add(BrandInstallments(b, value));
+                if ((bool?)b["Ecommerce"] ?? false) ecommerce.Add(BrandInstallments(b, value));
+            }
+            var plan = store.Config["planFees"].AsObject();
+            return new JsonObject
+            {
+                ["PinpadDto"] = pinpad,
+                ["EcommerceDto"] = ecommerce,
+                ["CurrencyRate"] = (string)plan["CurrencyRate"],
+                ["CurrencyTax"] = (string)plan["CurrencyTax"],
+                ["CatastropheModeOn"] = (string)plan["CatastropheModeOn"],
+                ["CatastropheURL"] = (string)plan["CatastropheURL"]
+            };
+        }
+    }
+}

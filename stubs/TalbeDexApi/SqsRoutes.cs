@@ -1,0 +1,103 @@
+// Stands in for Amazon SQS, the queue of remote sales: the two calls of the program's
+// AmazonSQSClientWrapper (ReceiveMessage with its message attributes, DeleteMessage) in the AWS JSON
+// 1.0 protocol that AWSSDK.SQS 4.x speaks (POST / with X-Amz-Target), with the MD5 checksums of the
+// body and of the message attributes that the SDK verifies. Any credentials are accepted.
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+
+namespace TalbeDexApi
+{
+    public static class SqsRoutes
+    {
+        private static readonly TimeSpan VisibilityTimeout = TimeSpan.FromSeconds(30);
+
+        public static void Map(WebApplication app, Store store)
+        {
+            app.MapPost("/", async (HttpContext c) =>
+            {
+                string target = c.Request.Headers["X-Amz-Target"].ToString();
+                var body = JsonNode.Parse(await new StreamReader(c.Request.Body).ReadToEndAsync())?.AsObject() ?? new JsonObject();
+                string queueUrl = (string)body["QueueUrl"] ?? "";
+                string queueId = queueUrl.TrimEnd('/').Split('/').Last();
+                JsonObject answer;
+                lock (store.Lock)
+                {
+                    if (!store.Queues.TryGetValue(queueId, out var queue)) store.Queues[queueId] = queue = new List<SqsMessage>();
+                    switch (target)
+                    {
+                        case "AmazonSQS.ReceiveMessage":
+                            answer = Receive(queue, body);
+                            break;
+                        case "AmazonSQS.DeleteMessage":
+                            queue.RemoveAll(m => m.ReceiptHandle != null && m.ReceiptHandle == (string)body["ReceiptHandle"]);
+                            answer = new JsonObject();
+                            break;
+                        default:
+                            return Results.Text("{\"__type\":\"com.amazon.coral.service#UnknownOperationException\"}", "application/x-amz-json-1.0", null, 400);
+                    }
+                }
+                c.Response.Headers["x-amzn-RequestId"] = Guid.NewGuid().ToString();
+                return Results.Text(answer.ToJsonString(), "application/x-amz-json-1.0");
+            });
+        }
+
+        private static JsonObject Receive(List<SqsMessage> queue, JsonObject request)
+        {
+            int max = (int?)request["MaxNumberOfMessages"] ?? 1;
+            var names = request["MessageAttributeNames"]?.AsArray().Select(n => (string)n).ToList() ?? new List<string>();
+            bool all = names.Contains("All") || names.Contains(".*");
+            var messages = new JsonArray();
+            foreach (var m in queue.Where(m => m.InvisibleUntil <= DateTime.Now).Take(max))
+            {
+                m.ReceiptHandle = Guid.NewGuid().ToString("N");
+                m.InvisibleUntil = DateTime.Now + VisibilityTimeout;
+                var attributes = m.Attributes.Where(a => all || names.Contains(a.Key)).ToDictionary(a => a.Key, a => a.Value);
+                var message = new JsonObject
+                {
+                    ["MessageId"] = m.MessageId,
+                    ["ReceiptHandle"] = m.ReceiptHandle,
+                    ["MD5OfBody"] = Md5(Encoding.UTF8.GetBytes(m.Body)),
+                    ["Body"] = m.Body
+                };
+                if (attributes.Count > 0)
+                {
+                    message["MD5OfMessageAttributes"] = AttributesMd5(attributes);
+                    var json = new JsonObject();
+                    foreach (var a in attributes) json[a.Key] = new JsonObject { ["DataType"] = "String", ["StringValue"] = a.Value };
+                    message["MessageAttributes"] = json;
+                }
+                messages.Add(message);
+            }
+            return messages.Count == 0 ? new JsonObject() : new JsonObject { ["Messages"] = messages };
+        }
+
+        private static string Md5(byte[] data) => Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant();
+
+        /// <summary>
+        /// SQS's checksum of message attributes: for each attribute in name order, the name, the data
+        /// type (each as a 4-byte big-endian length and its UTF-8 bytes), the transport byte 1 (string)
+        /// and the value (length and bytes); the MD5 of all that.
+        /// </summary>
+        public static string AttributesMd5(Dictionary<string, string> attributes)
+        {
+            var buffer = new MemoryStream();
+            void Put(string s)
+            {
+                var bytes = Encoding.UTF8.GetBytes(s);
+                var length = BitConverter.GetBytes(bytes.Length);
+                if (BitConverter.IsLittleEndian) Array.Reverse(length);
+                buffer.Write(length);
+                buffer.Write(bytes);
+            }
+            foreach (var a in attributes.OrderBy(a => a.Key, StringComparer.Ordinal))
+            {
+                Put(a.Key);
+                Put("String");
+                buffer.WriteByte(1);
+                Put(a.Value);
+            }
+            return Md5(buffer.ToArray());
+        }
+    }
+}
