@@ -20,7 +20,7 @@ namespace TalbeDex.UI.Windows.Threading
 				}
 				catch (TException exception)
 				{
-					if (shouldRetry(exception))
+					if (!shouldRetry(exception))
 					{
 						break;
 					}

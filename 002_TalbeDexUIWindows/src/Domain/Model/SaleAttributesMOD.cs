@@ -130,9 +130,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
                 if (value != null)
                 {
                     _phoneNumber = Regex.Replace(value, @"[_]", string.Empty);
-                    // Raises "Phonenumber" with a lower-case n, which differs from the property
-                    // name.
-                    RaisePropertyChanged("Phonenumber");
+                    RaisePropertyChanged("PhoneNumber");
                 }
             }
         }

@@ -55,7 +55,7 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             {
                 throw requestResult.Error;
             }
-            if (requestResult == null)
+            if (requestResult.Response == null)
             {
                 // The message includes the requested id so the failing lookup can be identified.
                 throw new Exception("GetTransactionAsync[transactionId=" + transactionId + "] = null");

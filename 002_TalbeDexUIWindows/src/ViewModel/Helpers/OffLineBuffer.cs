@@ -116,7 +116,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Helpers
                     });
                     // A failed integrator result turns the status into PENDENTE, which then takes
                     // the close path on the server below, not the cancel path.
-                    if (integratorResult.Status != OperationStatusEnum.SUCCESS)
+                    if (integratorResult.Status != OperationStatusEnum.Success)
                     {
                         log.Error("Transacao pendente no integrador " + transaction.TransactionNumber);
                         transaction.Status = TransactionBufferStatus.PENDENTE;
@@ -152,8 +152,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Helpers
                 {
                     var closeData = new CloseTransactionDTO();
                     closeData.Update(t.Transaction);
-                    var closeResult = await _transactionREP.CloseTransactionAsync(closeData);
-                    if (closeResult.Error != null)
+                    // CloseTransactionAsync throws its error, so the fault of the task is read.
+                    var closeError = await _transactionREP.CloseTransactionAsync(closeData).ContinueWith(task => task.Exception);
+                    if (closeError != null)
                     {
                         // The error is only logged; the entry is still removed below.
                         log.Error("Erro ao fechar pendencia no servidor. Transacao " + transaction.TransactionNumber +

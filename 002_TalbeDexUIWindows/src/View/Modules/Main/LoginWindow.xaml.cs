@@ -18,6 +18,8 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
             InitializeComponent();
             AnalyticsLogger.SendAnalyticsViewHitAsync("Login");
             Loaded += SetFocus;
+            // A PasswordBox offers no bindable text, so each change is handed on to the view model.
+            uiPassword.PasswordChanged += (sender, args) => ViewModel.ViewModelLocator.Login.Credentials.Password = uiPassword.Password;
 
             // Registration waits for Loaded and is undone on Unloaded, so a closed login window
             // stops reacting to later LOGIN messages.

@@ -237,9 +237,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 IsMenuSale = false
             };
             var result = await Task.Run(() => _integrator.CancelTransaction(integratorCancelData, reporter));
-            // An expired configuration clears the stored token, so the next run requests setup
-            // data with the flag set.
-            if (result.Message.Equals(IntegratorResultEnum.ConfigExpired.ToString()))
+            // A configuration the terminal could not start with clears the stored token, so the
+            // next run requests setup data with the flag set.
+            if (result.Message.Equals(IntegratorResultEnum.ResultUnableToInitializeSitefFunction.ToString()))
             {
                 _propertiesHelper.TlsToken = string.Empty;
             }
@@ -269,7 +269,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
 
                 // Without typed sale enabled the operator is never asked. Card entry is chosen
                 // automatically and a processing dialog is shown meanwhile.
-                case IntegratorStateEnum.AwaitingTypedOrCard:
+                case IntegratorStateEnum.TypedOrCard:
                     if (_propertiesHelper.HasTypedSale)
                     {
                         dialog = new TypedOrCardDialog(this);
@@ -282,7 +282,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                     break;
 
                 case IntegratorStateEnum.AwaitingCardNumber:
-                case IntegratorStateEnum.AwaitingPaymentBrand:
+                case IntegratorStateEnum.AwaitingCardNumberAllowBack:
                     dialog = new AwaitingCardNumberDialog(this);
                     break;
                 case IntegratorStateEnum.AwaitingExpireDate:
@@ -291,22 +291,22 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 case IntegratorStateEnum.AwaitingSecurityCode:
                     dialog = new AwaitingSecurityCodeDialog(this);
                     break;
-                case IntegratorStateEnum.AwaitingInsertCard:
+                case IntegratorStateEnum.InsertCard:
                     InsertCardText = "InsertCardMessage";
                     dialog = new InsertCardDialog(this);
                     break;
-                case IntegratorStateEnum.AwaitingInsertCardOrTag:
+                case IntegratorStateEnum.InsertOrTapCard:
                     InsertCardText = "InsertOrTapCardMessage";
                     dialog = new InsertCardDialog(this);
                     break;
-                case IntegratorStateEnum.AwaitingLastFourDigits:
+                case IntegratorStateEnum.AwaitingLastFour:
                     dialog = new AwaitingLastFourDialog(this);
                     break;
                 case IntegratorStateEnum.AwaitingPassword:
-                case IntegratorStateEnum.PasswordRetry:
+                case IntegratorStateEnum.AwaitingPasswordNonAbortable:
                     dialog = new AwaitingPasswordDialog(this);
                     break;
-                case IntegratorStateEnum.AwaitingRemoveCard:
+                case IntegratorStateEnum.RemoveCard:
                     dialog = new RemoveCardDialog(this);
                     break;
                 case IntegratorStateEnum.AwaitingAbortOption:
@@ -315,10 +315,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 case IntegratorStateEnum.AwaitingAbortConfirmation:
                     dialog = new AwaitingAbortConfirmationDialog(this);
                     break;
-                case IntegratorStateEnum.Error:
+                case IntegratorStateEnum.TransactionFailed:
                     ErrorMessage = TranslationHelper.GetUIString(((IntegratorResponse)state).Message);
                     dialog = new ErrorDialog(this);
                     break;
+                case IntegratorStateEnum.AwaitingConfirmationOption:
                 case IntegratorStateEnum.AwaitingUserConfirmation:
                     ErrorMessage = ((IntegratorResponse)state).GatewayMessage;
                     dialog = new AwaitingConfirmationDialog(this);
@@ -329,7 +330,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                     // the await completes before the code below runs.
                     await this.UpdateAndPrint(state);
                     break;
-                case IntegratorStateEnum.PrintFailed:
+                case IntegratorStateEnum.OperationSuccessPrintFailed:
                     dialog = new PrintFailedDialog(this);
                     break;
             }
@@ -388,13 +389,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
         public void OnCardSelect()
         {
             IsBusy = true;
-            this._integrator.Notify(TransactionOptionEnum.Card);
+            this._integrator.Notify(1);
         }
 
         public void OnTypedSelect()
         {
             IsBusy = true;
-            this._integrator.Notify(TransactionOptionEnum.Typed);
+            this._integrator.Notify(2);
         }
 
         public void OnInserCardCancelCommand()
@@ -411,7 +412,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
         {
             if (ValidationHelper.IsCardNumber(SaleAttributesMOD.CardNumber) != ValidationResult.Success) return;
             IsBusy = true;
-            this._integrator.NotifyCardData(SaleAttributesMOD.CardNumber);
+            this._integrator.NotifyCardData(SaleAttributesMOD.CardNumber, null, null);
         }
 
         private void OnCardNumberCancelSelected()
@@ -462,19 +463,19 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
         private void OnConfirmCancelNoSelected()
         {
             IsBusy = true;
-            this._integrator.Notify(AbortOptionEnum.Continue);
+            this._integrator.Notify(AbortOptionEnum.No);
         }
 
         private void OnConfirmCancelYesSelected()
         {
             IsBusy = true;
-            this._integrator.Notify(AbortOptionEnum.Abort);
+            this._integrator.Notify(AbortOptionEnum.Yes);
         }
 
         private void OnConfirmCancelTypeSelected()
         {
             IsBusy = true;
-            this._integrator.Notify(AbortOptionEnum.Retype);
+            this._integrator.Notify(AbortOptionEnum.Type);
         }
 
         private void OnErrorOkSelected()
@@ -486,13 +487,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
         private void OnConfirmYesSelected()
         {
             IsBusy = true;
-            this._integrator.Notify(ConfirmationEnum.Positive);
+            this._integrator.Notify(ConfirmationEnum.Yes);
         }
 
         private void OnConfirmNoSelected()
         {
             IsBusy = true;
-            this._integrator.Notify(ConfirmationEnum.Negative);
+            this._integrator.Notify(ConfirmationEnum.No);
         }
 
         #endregion Step-Actions

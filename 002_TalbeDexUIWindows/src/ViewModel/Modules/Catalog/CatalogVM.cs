@@ -195,8 +195,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Catalog
                     // Each change to the query restarts a one-shot timer: a 200 ms delay, and a
                     // period of -1 so it does not repeat. While the user keeps typing, the refresh
                     // keeps moving back, so only the last keystroke within 200 ms filters the
-                    // list.
-                    timer.Change(System.TimeSpan.FromMilliseconds(200), System.TimeSpan.FromMilliseconds(-1));
+                    // list. Before the catalog is loaded there is no timer and nothing to filter.
+                    timer?.Change(System.TimeSpan.FromMilliseconds(200), System.TimeSpan.FromMilliseconds(-1));
                 }
             }
         }

@@ -331,11 +331,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 ViewState = DetailsPageStates.Reprinting;
 
                 var response = await ReprintDialogsVM.Create(Details).GetIntegratorReceipt();
-                if (response.Status != OperationStatusEnum.OK)
+                if (response.Status != OperationStatusEnum.Success)
                 {
-                    // A request-too-old result clears the stored TLS token before the error is
+                    // A too-old-to-reprint result clears the stored TLS token before the error is
                     // shown.
-                    if (response.Message.Equals(IntegratorResultEnum.INTEGRATOR_REQUEST_TOO_OLD.ToString()))
+                    if (response.Message.Equals(IntegratorResultEnum.ResultInvalidDateToReprintReceipt.ToString()))
                     {
                         _propertiesHelper.TlsToken = string.Empty;
                     }
@@ -397,7 +397,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             if (!Details.VoucherExists)
             {
                 var response = await ReprintDialogsVM.Create(Details).GetIntegratorReceipt();
-                if (response.Status != OperationStatusEnum.OK)
+                if (response.Status != OperationStatusEnum.Success)
                 {
                     MessengerInstance.Send<CustomDialogMessage<string>>(new CustomDialogMessage<string>(TranslationHelper.GetUIString(response.Message), TranslationHelper.GetUIString(MessagesEnum.Error), this));
                     return;

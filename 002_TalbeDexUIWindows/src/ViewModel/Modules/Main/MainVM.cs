@@ -54,9 +54,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
             set
             {
                 alwaysMinimize = value;
-                // Raises "AlwaysMinimizeSettings", not "AlwaysMinimize", so a binding to
-                // AlwaysMinimize is not told of the change.
-                RaisePropertyChanged("AlwaysMinimizeSettings");
+                RaisePropertyChanged("AlwaysMinimize");
 
             }
         }

@@ -363,6 +363,15 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 // Switches the dialog to busy; on failure the state stays busy and the dialog
                 // stays open, with the error shown in a separate dialog.
                 ViewState = CardStates.DialogBusy;
+                // The sale's revenue is made from its transaction number when its first receipt
+                // is asked for; its id is kept on the transaction for the next one.
+                if (TransactionData.RevenueId == null)
+                {
+                    var revenue = await ServiceLocator.Current.GetInstance<Domain.Repository.IRevenueREP>().AddRevenueForTransaction(TransactionData.TransactionNumber);
+                    if (revenue.Error != null) throw revenue.Error;
+                    TransactionData.RevenueId = revenue.Response.RevenueId;
+                }
+                this.RevenueReceiptMOD.RevenueId = TransactionData.RevenueId;
                 await RevenueReceiptHelper.GenerateReceipt(this.RevenueReceiptMOD);
                 
                 CloseReceiptDialog();

@@ -1065,6 +1065,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                     NewTransactionMOD.ClientPhone = RemoteTransaction.ClientPhone;
                     NewTransactionMOD.RemoteTransactionId = RemoteTransaction.Id;
                     SplitPaymentsData = RemoteTransaction.Splits;
+                    NewTransactionMOD.SplitPaymentsData = SplitPaymentsData;
                     // The brand must be selected before the installment number, because selecting
                     // it builds InstallmentValues.
                     SelectPaymentBrand(RemoteTransaction.PaymentBrand);
@@ -1181,9 +1182,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             _propertiesHelper.TlsToken = setup.TlsToken;
 
             this.TransactionCategoryMOD = setup.TransactionCategory;
-            // First throws when no config has category 3. That exception ends in InitializeAsync's
-            // general catch, which clears the sale.
-            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).First();
+            // A merchant without a category-3 config gets null here.
+            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).FirstOrDefault();
             OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 6).ToList();
             CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 1).ToList();
             CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 2).ToList();

@@ -25,8 +25,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
     public class RecurrenceDialogsVM : ViewModelBase
     {
         /// <summary>
-        /// Dialog host passed to the coordinator when showing and hiding dialogs; it is only set by
-        /// the Create overload that takes transaction data.
+        /// Dialog host passed to the coordinator when showing and hiding dialogs; the Create
+        /// overload that takes transaction data sets it, the recurrence sale sets it after Create.
         /// </summary>
         public Object context;
 
@@ -203,8 +203,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         }
 
         /// <summary>
-        /// Schedule-confirmation path; it leaves the host context and transaction data unset, so
-        /// the send and print handlers expect the other overload.
+        /// Schedule-confirmation path; it leaves the host context to its caller and the transaction
+        /// data unset, so the send and print handlers expect the other overload.
         /// </summary>
         public static RecurrenceDialogsVM Create(NewTransactionMOD newTransaction, EcommerceAttributesMOD ecommerceAttributesMOD)
         {
@@ -281,8 +281,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         {
             var recurrenceEmailDialog = new AwaitingEmailDialog(this);
 
-            // Shown against the stored host context, while closing looks it up with this view
-            // model as the context.
+            // Shown against the stored host context, which closing uses too.
             await DialogCoordinator.ShowMetroDialogAsync(this.context, recurrenceEmailDialog);
         }
 
@@ -341,8 +340,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async Task CloseSendContractDialogAsync()
         {
-            // Looks the dialog up by this view model but hides it through the host context.
-            AwaitingEmailDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<AwaitingEmailDialog>(this);
+            // Looks the dialog up and hides it through the host context.
+            AwaitingEmailDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<AwaitingEmailDialog>(context);
             await DialogCoordinator.HideMetroDialogAsync(context, metroDialog);
         }
 
@@ -357,23 +356,23 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         /// </summary>
         private async void CloseRecurrenceDatesDialog()
         {
-            BaseMetroDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this);
+            BaseMetroDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(context);
             // The cast throws if the current dialog is not a RecurrenceDatesDialog.
             RecurrenceDatesDialog recurrenceDatesDialog = (RecurrenceDatesDialog)metroDialog;
             recurrenceDatesDialog.DialogResult = MessageDialogResult.Canceled;
 
-            await this.DialogCoordinator.HideMetroDialogAsync(this, recurrenceDatesDialog);
+            await this.DialogCoordinator.HideMetroDialogAsync(context, recurrenceDatesDialog);
         }
 
         private async void OnContinueRecurrenceDialog()
         {
-            BaseMetroDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(this);
+            BaseMetroDialog metroDialog = await DialogCoordinator.GetCurrentDialogAsync<BaseMetroDialog>(context);
             RecurrenceDatesDialog recurrenceDatesDialog = (RecurrenceDatesDialog)metroDialog;
             // The result is set before hiding so whoever awaits the dialog reads Affirmative once
             // it closes.
             recurrenceDatesDialog.DialogResult = MessageDialogResult.Affirmative;
             
-            await this.DialogCoordinator.HideMetroDialogAsync(this, recurrenceDatesDialog);
+            await this.DialogCoordinator.HideMetroDialogAsync(context, recurrenceDatesDialog);
         }
 
         private void GenerateRecurrenceInfos()

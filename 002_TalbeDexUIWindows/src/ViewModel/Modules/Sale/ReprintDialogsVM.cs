@@ -74,13 +74,14 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             switch (state.State)
             {
                 // A confirmation prompt is acknowledged at once so the reprint continues.
-                case IntegratorStateEnum.ConfirmOptionRequired:
+                case IntegratorStateEnum.AwaitingConfirmationOption:
+                case IntegratorStateEnum.AwaitingUserConfirmation:
                     _integrator.Notify();
                     break;
-                // When the terminal asks which voucher to reprint, OPTION_1 is always chosen;
-                // other states are ignored.
-                case IntegratorStateEnum.ReprintOptionRequired:
-                    _integrator.NotifyReprintOption(ReprintVoucherOptionEnum.OPTION_1);
+                // When the terminal asks which voucher to reprint, option 1 (the merchant copy) is
+                // always chosen; other states are ignored.
+                case IntegratorStateEnum.AwaitingReprintOption:
+                    _integrator.NotifyReprintOption(ReprintVoucherOptionEnum.Merchant);
                     break;
             }
         }

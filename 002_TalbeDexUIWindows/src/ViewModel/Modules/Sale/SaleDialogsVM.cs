@@ -268,18 +268,18 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
                 string closeMessage;
 
-                // Without a gateway message, the result code itself is translated. For the two
-                // listed codes, the translated code gets ": " and the cleaned gateway text
+                // Without a gateway message, the result code itself is translated. For a
+                // connection error, the translated code gets ": " and the cleaned gateway text
                 // appended. In every other case only the cleaned gateway text is used.
                 if (string.IsNullOrEmpty(result.GatewayMessage))
                     closeMessage = TranslationHelper.GetUIString(result.Message);
-                else if (result.Message.Equals(IntegratorResultEnum.SESSION_NOT_FOUND.ToString()) || result.Message.Equals(IntegratorResultEnum.REDE_UNREACHABLE_HOST.ToString()))
+                else if (result.Message.Equals(IntegratorResultEnum.ResultConnectionError.ToString()))
                     closeMessage = TranslationHelper.GetUIString(result.Message) + ": " + result.GatewayMessage.RemoveSpecialChars();
                 else
                 {
-                    // An OPERATION_ERROR that carries a gateway message clears the stored TLS
+                    // An unexpected error that carries a gateway message clears the stored TLS
                     // token.
-                    if (result.Message.Equals(IntegratorResultEnum.OPERATION_ERROR.ToString()))
+                    if (result.Message.Equals(IntegratorResultEnum.ResultUnexpectedError.ToString()))
                         _propertiesHelper.TlsToken = string.Empty;
                     closeMessage = result.GatewayMessage.RemoveSpecialChars();
                 }
@@ -314,11 +314,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
                 IsBusy = false;
 
-                if (result.Status == OperationStatusEnum.Approved || result.Status == OperationStatusEnum.OperationFailure)
+                if (result.Status == OperationStatusEnum.Success || result.Status == OperationStatusEnum.Failed)
                 {
                     var cancellationTokenSource = new CancellationTokenSource();
 
-                    if (result.Status == OperationStatusEnum.Approved)
+                    if (result.Status == OperationStatusEnum.Success)
                         _navigationService.NavigateTo<ApprovedSaleVM>(new SaleResultNavigationDTO { TransactionData = TransactionData, CancellationTokenSource = cancellationTokenSource });
                     else
                         _navigationService.NavigateTo<DisapprovedSaleVM>(new SaleResultNavigationDTO { TransactionData = TransactionData, CancellationTokenSource = cancellationTokenSource, ErrorMsg = closeMessage });
@@ -330,7 +330,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 }
                 else
                 {
-                    // Any status other than Approved or OperationFailure is reported in a message
+                    // Any status other than Success or Failed is reported in a message
                     // box instead of a result page.
                     await DialogCoordinator.ShowMessageAsync(context, TranslationHelper.GetUIString(MessagesEnum.Error), TranslationHelper.GetUIString(closeMessage));
                 }
@@ -394,10 +394,10 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 case IntegratorStateEnum.Connecting:
                     dialog = new ConnectingDialog(this);
                     break;
-                case IntegratorStateEnum.Waiting:
+                case IntegratorStateEnum.Processing:
                     dialog = new ProcessingDialog(this);
                     break;
-                case IntegratorStateEnum.StartNewTransaction:
+                case IntegratorStateEnum.TypedOrCard:
                     // With typed sales disabled, the card path is picked at once, and a processing
                     // dialog is shown instead of the choice dialog.
                     if (_propertiesHelper.HasTypedSale)
@@ -410,74 +410,57 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                         OnCardSelect();
                     }
                     break;
-                case IntegratorStateEnum.PanWait:
-                case IntegratorStateEnum.PanWaitEnter:
+                case IntegratorStateEnum.AwaitingCardNumber:
+                case IntegratorStateEnum.AwaitingCardNumberAllowBack:
                     dialog = new AwaitingCardNumberDialog(this);
                     break;
-                case IntegratorStateEnum.ExpDateWait:
+                case IntegratorStateEnum.AwaitingExpireDate:
                     dialog = new AwaitingExpireDateDialog(this);
                     break;
-                case IntegratorStateEnum.CvvWait:
+                case IntegratorStateEnum.AwaitingSecurityCode:
                     dialog = new AwaitingSecurityCodeDialog(this);
                     break;
-                case IntegratorStateEnum.Pooling:
+                case IntegratorStateEnum.InsertCard:
                     InsertCardText = "InsertCardMessage";
                     dialog = new InsertCardDialog(this);
                     break;
-                case IntegratorStateEnum.PoolingInsertOuTap:
+                case IntegratorStateEnum.InsertOrTapCard:
                     InsertCardText = "InsertOrTapCardMessage";
                     dialog = new InsertCardDialog(this);
                     break;
-                case IntegratorStateEnum.Last4Wait:
+                case IntegratorStateEnum.AwaitingLastFour:
                     dialog = new AwaitingLastFourDialog(this);
                     break;
-                case IntegratorStateEnum.PasswordWait:
-                case IntegratorStateEnum.PasswordWaitEnter:
+                case IntegratorStateEnum.AwaitingPassword:
+                case IntegratorStateEnum.AwaitingPasswordNonAbortable:
                     dialog = new AwaitingPasswordDialog(this);
                     break;
-                case IntegratorStateEnum.Information:
+                case IntegratorStateEnum.OperationSuccess:
                     dialog = new OperationSuccessDialog(this);
                     break;
                 case IntegratorStateEnum.RemoveCard:
                     dialog = new RemoveCardDialog(this);
                     break;
-                case IntegratorStateEnum.AbortWait:
+                case IntegratorStateEnum.AwaitingAbortOption:
                     dialog = new AwaitingAbortOptionDialog(this);
                     break;
-                case IntegratorStateEnum.AbortConfirm:
+                case IntegratorStateEnum.AwaitingAbortConfirmation:
                     dialog = new AwaitingAbortConfirmationDialog(this);
                     break;
-                case IntegratorStateEnum.Error:
-                    // Error and ConfirmationWait states are expected to be IntegratorResponse
+                case IntegratorStateEnum.AwaitingUserConfirmation:
+                    // Both confirmation states are expected to be IntegratorResponse
                     // instances; the cast throws otherwise.
                     ErrorMessage = TranslationHelper.GetUIString(((IntegratorResponse)state).Message);
                     dialog = new ErrorDialog(this);
                     break;
-                case IntegratorStateEnum.ConfirmationWait:
+                case IntegratorStateEnum.AwaitingConfirmationOption:
                     ErrorMessage = TranslationHelper.GetUIString(((IntegratorResponse)state).Message);
                     dialog = new AwaitingConfirmationDialog(this);
                     break;
-                case IntegratorStateEnum.TransactionApprovedTlsToken:
+                case IntegratorStateEnum.AwaitingPrintConfirmation:
                     await PreApproveTransactionAsync(state);
                     break;
-                case IntegratorStateEnum.OpenSession:
-                case IntegratorStateEnum.SessionOpened:
-                case IntegratorStateEnum.OperationError:
-                case IntegratorStateEnum.SelectCardApp:
-                case IntegratorStateEnum.Message:
-                case IntegratorStateEnum.FileEditing:
-                case IntegratorStateEnum.EditPinPad:
-                case IntegratorStateEnum.OtherPinpadDisplay:
-                case IntegratorStateEnum.LinkError:
-                case IntegratorStateEnum.Rebooting:
-                case IntegratorStateEnum.Searching:
-                case IntegratorStateEnum.Success:
-                case IntegratorStateEnum.Retry:
-                case IntegratorStateEnum.RetryEnter:
-                case IntegratorStateEnum.ResultRetry:
-                case IntegratorStateEnum.ResultRetryEnter:
-                case IntegratorStateEnum.Uninitialized:
-                case IntegratorStateEnum.Fail:
+                case IntegratorStateEnum.TransactionFailed:
                     // nothing to do
                     break;
             }
@@ -489,7 +472,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         }
 
         /// <summary>
-        /// Runs when the terminal reports approval with a TLS token. It buffers the sale as
+        /// Runs when the terminal reports the approved sale. It buffers the sale as
         /// approved for printing, then asks the server for the receipt. The integrator is held
         /// until NotifyConfirmation is called, either false on server error or true after the
         /// receipt is delivered.
@@ -546,7 +529,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         {
             IsBusy = true;
             // 1 and 2 are the integrator's choice codes for the card and typed options of the
-            // StartNewTransaction prompt.
+            // TypedOrCard prompt.
             _integrator.Notify(1);
         }
 

@@ -113,6 +113,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
             if (installmentFlag)
             {
                 this.RecurrenceDialogs = RecurrenceDialogsVM.Create(newTransactionMOD, ecommerceAttributesMOD);
+                this.RecurrenceDialogs.context = context;
             }
             NewTransactionMOD = newTransactionMOD;
             this.SaleAttributesMOD = new SaleAttributesMOD(newTransactionMOD);
@@ -123,12 +124,12 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
            try
             {
      
-                // Only the "r" installments value shows the dates dialog, and choosing Negative
-                // there ends the sale before any risk check or transaction request.
+                // Only the "r" installments value shows the dates dialog, and any result but
+                // Affirmative there ends the sale before any risk check or transaction request.
                 if(EcommerceData.Installments == "r")
                 {
                     var result = await ShowRecurrenceDatesDialogAsync();
-                    if(result == MessageDialogResult.Negative) return;
+                    if(result != MessageDialogResult.Affirmative) return;
                 }
 
                 RequestResponse<RiskMOD> RiskResponse = await _ecommerceREP.VerifyRisk(this.NewTransactionMOD.Value, this.NewTransactionMOD.InstallmentNumber);
