@@ -237,9 +237,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Cancellation
                 IsMenuSale = false
             };
             var result = await Task.Run(() => _integrator.CancelTransaction(integratorCancelData, reporter));
-            // A configuration the terminal could not start with clears the stored token, so the
-            // next run requests setup data with the flag set.
-            if (result.Message.Equals(IntegratorResultEnum.ResultUnableToInitializeSitefFunction.ToString()))
+            // A terminal that could not start with its configuration (an unexpected error) clears
+            // the stored token, so the next run requests setup data with the flag set.
+            if (result.Message.Equals(IntegratorResultEnum.ResultUnexpectedError.ToString()))
             {
                 _propertiesHelper.TlsToken = string.Empty;
             }
