@@ -11,22 +11,19 @@ using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.View.Modules;
 using TalbeDex.UI.Windows.ViewModel;
 using System.Reflection;
 using System.Windows;
 using WPFLocalizeExtension.Engine;
-using TalbeDex.UI.Windows.Helper.UpdateChecker;
 using MahApps.Metro;
 using log4net.Core;
-using TalbeDex.UI.Windows.Domain.Model.Users;
 using System.Reactive.Linq;
 using System.Globalization;
-using TalbeDex.Integrator.Model;
 using Formatting = Newtonsoft.Json.Formatting;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Squirrel;
-using TalbeDex.UI.Windows.View.Utils;
 using Microsoft.Win32;
 
 namespace TalbeDex.UI.Windows
@@ -222,8 +219,8 @@ namespace TalbeDex.UI.Windows
 		public void InitApp (StartupEventArgs e)
 		{
 			//Leitura dos argumentos da linha de comando
-			var opts = new CommandLineOptions();
-			if (CommandLine.Parser.Default.ParseArguments (e.Args, opts) == false)
+			var opts = (CommandLine.Parser.Default.ParseArguments<CommandLineOptions> (e.Args) as CommandLine.Parsed<CommandLineOptions>)?.Value;
+			if (opts == null)
 			{
 				_logger.Info ("Não foi possivel interpretar os argumentos de entrada:");
 				foreach (var arg in e.Args)

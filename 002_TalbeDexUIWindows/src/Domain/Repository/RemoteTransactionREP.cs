@@ -2,7 +2,6 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
-using TalbeDex.UI.Windows.Localization.Lang;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -55,7 +54,7 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             {
                 throw requestResult.Error;
             }
-            if (requestResult == null)
+            if (requestResult.Response == null)
             {
                 // The message includes the requested id so the failing lookup can be identified.
                 throw new Exception("GetTransactionAsync[transactionId=" + transactionId + "] = null");

@@ -1,4 +1,4 @@
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
@@ -17,7 +17,7 @@ namespace TalbeDex.UI.Windows.View.Modules.Sale
 			InitializeComponent ();
 			// The page works on the view model navigation shows, its DataContext; the analytics hit
 			// is not awaited.
-			_ = AnalyticsLogger.SendAnalyticsViewHitAsync ("TransacaoPix_Aprovada");
+			AnalyticsLogger.SendAnalyticsViewHitAsync ("TransacaoPix_Aprovada");
 		}
 	}
 

@@ -2,15 +2,13 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 
 using TalbeDex.UI.Windows.Helper.Enums;
-using TalbeDex.UI.Windows.Helper.Exceptions;
-using TalbeDex.UI.Windows.Notification;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.View.Controls.SplitButton;
 
 using log4net;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace TalbeDex.UI.Windows.View.Modules.Sale
 {

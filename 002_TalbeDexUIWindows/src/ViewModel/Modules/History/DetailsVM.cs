@@ -8,6 +8,7 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.I18n;
 using TalbeDex.UI.Windows.Helper.Printer;
 using TalbeDex.UI.Windows.Navigation;
+using TalbeDex.UI.Windows.View.Modules.Sale;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using TalbeDex.UI.Windows.ViewModel.Modules.Cancellation;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
@@ -15,7 +16,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls.Dialogs;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -97,7 +98,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 _selectedSupplier = value;
                 // Any change of supplier closes the receipt flyout, since the PDF it shows belongs
                 // to the previous supplier.
-                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
                 RaisePropertyChanged("SelectedSupplier");
             }
         }
@@ -277,7 +278,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
         private void NavigateBack()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
             _navigationService.GoBack();
         }
 
@@ -331,11 +332,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 ViewState = DetailsPageStates.Reprinting;
 
                 var response = await ReprintDialogsVM.Create(Details).GetIntegratorReceipt();
-                if (response.Status != OperationStatusEnum.OK)
+                if (response.Status != OperationStatusEnum.Success)
                 {
-                    // A request-too-old result clears the stored TLS token before the error is
+                    // A too-old-to-reprint result clears the stored TLS token before the error is
                     // shown.
-                    if (response.Message.Equals(IntegratorResultEnum.INTEGRATOR_REQUEST_TOO_OLD.ToString()))
+                    if (response.Message.Equals(IntegratorResultEnum.ResultInvalidDateToReprintReceipt.ToString()))
                     {
                         _propertiesHelper.TlsToken = string.Empty;
                     }
@@ -375,7 +376,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 // supplier, so SupplierId would throw and fall into the error dialog below.
                 var receiptPath = await DocumentHelper.generateSplitReceiptPdf(Details.TransactionNumber, SelectedSupplier.SupplierId);
                 ReceiptPath = receiptPath;
-                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.SHOW_RECEIPT_FLYOUT));
+                MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.SHOW_RECEIPT_FLYOUT, null));
             }
             catch (Exception ex)
             {
@@ -397,7 +398,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             if (!Details.VoucherExists)
             {
                 var response = await ReprintDialogsVM.Create(Details).GetIntegratorReceipt();
-                if (response.Status != OperationStatusEnum.OK)
+                if (response.Status != OperationStatusEnum.Success)
                 {
                     MessengerInstance.Send<CustomDialogMessage<string>>(new CustomDialogMessage<string>(TranslationHelper.GetUIString(response.Message), TranslationHelper.GetUIString(MessagesEnum.Error), this));
                     return;
@@ -423,23 +424,23 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             // ReceiptPath is the last PDF built by OnViewSplitReceiptClick; it is null before any
             // split receipt was built.
             _printHelper.PrintPdfDocument(ReceiptPath);
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnOpenReceiptLocationClick()
         {
             DocumentHelper.openReceiptFolderPath(ReceiptPath);
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnCloseReceiptFlyoutClick()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_RECEIPT_FLYOUT, null));
         }
 
         private void OnCloseErrorDialogClick()
         {
-            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG));
+            MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
         }
 
         async System.Threading.Tasks.Task ShowEmailOrSmsDialogAsync()

@@ -2,6 +2,7 @@ using System.Windows.Input;
 using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Navigation;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -265,7 +266,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // The All status sends no status filter at all. Any other status is sent as its
             // numeric value in text form.
-            SearchMOD.StatusMerchant = Status == TransactionStatusMerchantEnum.All ? null : ((int)Status).ToString();
+            SearchMOD.StatusMerchant = Status == TransactionStatusMerchantEnum.NONE ? null : ((int)Status).ToString();
 
             SearchTransactions();
         }

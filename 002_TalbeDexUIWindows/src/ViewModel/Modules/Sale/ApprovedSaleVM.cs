@@ -6,13 +6,14 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Printer;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.View.Controls.SplitButton;
+using TalbeDex.UI.Windows.View.Modules.Sale;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using TalbeDex.UI.Windows.ViewModel.Integrator;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls.Dialogs;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading;
@@ -363,6 +364,15 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 // Switches the dialog to busy; on failure the state stays busy and the dialog
                 // stays open, with the error shown in a separate dialog.
                 ViewState = CardStates.DialogBusy;
+                // The sale's revenue is made from its transaction number when its first receipt
+                // is asked for; its id is kept on the transaction for the next one.
+                if (TransactionData.RevenueId == null)
+                {
+                    var revenue = await ServiceLocator.Current.GetInstance<Domain.Repository.IRevenueREP>().AddRevenueForTransaction(TransactionData.TransactionNumber);
+                    if (revenue.Error != null) throw revenue.Error;
+                    TransactionData.RevenueId = revenue.Response.RevenueId;
+                }
+                this.RevenueReceiptMOD.RevenueId = TransactionData.RevenueId;
                 await RevenueReceiptHelper.GenerateReceipt(this.RevenueReceiptMOD);
                 
                 CloseReceiptDialog();

@@ -1,12 +1,10 @@
 using TalbeDex.Integrator;
 using TalbeDex.Integrator.Core.Data;
 using TalbeDex.Integrator.Core.Enums;
-using TalbeDex.UI.Windows.Controls;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Model.Exceptions;
 using TalbeDex.UI.Windows.Domain.Repository;
-using TalbeDex.UI.Windows.Domain.Repository.Request;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper;
@@ -19,14 +17,13 @@ using TalbeDex.UI.Windows.Properties;
 using TalbeDex.UI.Windows.Services;
 using TalbeDex.UI.Windows.ViewModel.Helpers;
 using TalbeDex.UI.Windows.ViewModel.Modules.Catalog;
-using TalbeDex.UI.Windows.ViewModel.Modules.OnlineUser;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence;
 using TalbeDex.UI.Windows.View.Modules.Sale;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MahApps.Metro.Controls.Dialogs;
 using Squirrel;
 using System;
@@ -1065,6 +1062,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                     NewTransactionMOD.ClientPhone = RemoteTransaction.ClientPhone;
                     NewTransactionMOD.RemoteTransactionId = RemoteTransaction.Id;
                     SplitPaymentsData = RemoteTransaction.Splits;
+                    NewTransactionMOD.SplitPaymentsData = SplitPaymentsData;
                     // The brand must be selected before the installment number, because selecting
                     // it builds InstallmentValues.
                     SelectPaymentBrand(RemoteTransaction.PaymentBrand);
@@ -1181,9 +1179,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             _propertiesHelper.TlsToken = setup.TlsToken;
 
             this.TransactionCategoryMOD = setup.TransactionCategory;
-            // First throws when no config has category 3. That exception ends in InitializeAsync's
-            // general catch, which clears the sale.
-            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).First();
+            // A merchant without a category-3 config gets null here.
+            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).FirstOrDefault();
             OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 6).ToList();
             CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 1).ToList();
             CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 2).ToList();

@@ -8,15 +8,13 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Navigation;
 using TalbeDex.UI.Windows.View.Modules.Sale.Steps;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows.Input;
 using log4net;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
-using Command = TalbeDex.UI.Windows.Helper.Command;
 using TalbeDex.UI.Windows.Domain.Repository.Response;
-using TalbeDex.UI.Windows.ViewModel.Modules.Sale.Finish;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
 {
@@ -113,6 +111,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
             if (installmentFlag)
             {
                 this.RecurrenceDialogs = RecurrenceDialogsVM.Create(newTransactionMOD, ecommerceAttributesMOD);
+                this.RecurrenceDialogs.context = context;
             }
             NewTransactionMOD = newTransactionMOD;
             this.SaleAttributesMOD = new SaleAttributesMOD(newTransactionMOD);
@@ -123,12 +122,12 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
            try
             {
      
-                // Only the "r" installments value shows the dates dialog, and choosing Negative
-                // there ends the sale before any risk check or transaction request.
+                // Only the "r" installments value shows the dates dialog, and any result but
+                // Affirmative there ends the sale before any risk check or transaction request.
                 if(EcommerceData.Installments == "r")
                 {
                     var result = await ShowRecurrenceDatesDialogAsync();
-                    if(result == MessageDialogResult.Negative) return;
+                    if(result != MessageDialogResult.Affirmative) return;
                 }
 
                 RequestResponse<RiskMOD> RiskResponse = await _ecommerceREP.VerifyRisk(this.NewTransactionMOD.Value, this.NewTransactionMOD.InstallmentNumber);
