@@ -234,7 +234,8 @@ namespace TalbeDexApi
             Api(app, store, "/local/v2/getRemoteTransaction", (c, s) =>
             {
                 var r = store.RemoteTransactions.FirstOrDefault(x => x.Id == Q(c, "transactionId") && !x.Cancelled);
-                return r == null ? NotFound() : Ok(RemoteJson(r));
+                // One already paid is no longer offered: an empty answer.
+                return r == null ? NotFound() : r.Used ? Results.Ok() : Ok(RemoteJson(r));
             });
 
             // #19, #20 Recurrence contract.

@@ -4,7 +4,6 @@ using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Exceptions;
 using TalbeDex.UI.Windows.Helper.Classes;
 using TalbeDex.UI.Windows.Helper.Enums;
-using TalbeDex.Integrator.Core.Enums;
 using TalbeDex.UI.Windows.Properties;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
@@ -411,7 +410,7 @@ namespace TalbeDex.UI.Windows.Helper
                             ((HttpWebResponse) e.Response).StatusCode);
                     }
 
-                    if (isUnauthorized || MessagesEnum.MerchantTerminalNotFound.EqualsToValue(error))
+                    if (isUnauthorized || MessagesEnum.MerchantTerminalNotFound.ToString().Equals(error))
                     {
                         return new UnauthorizedAccessException(error ?? httpResponse.StatusDescription, e);
                     }
