@@ -16,6 +16,13 @@ namespace TalbeDex.UI.Windows.Helper
             LocalizedIntegratorResources.ResourceManager
         };
 
+        // Some keys differ from their resource names in case only (ResultTCPIPError, ResultTcpiperror).
+        static TranslationHelper()
+        {
+            foreach (var resourceManager in ResourceManagers)
+                resourceManager.IgnoreCase = true;
+        }
+
         /// <summary>
         /// Text of a view message.
         /// </summary>

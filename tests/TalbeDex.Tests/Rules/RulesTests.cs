@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Helper;
+using TalbeDex.UI.Windows.Helper.Classes;
+using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.UI.Windows.Properties;
+using Xunit;
+
+namespace TalbeDex.Tests.Rules
+{
+    /// <summary>
+    /// The first commit's rules that the repositories and forms rest on: the query strings HttpHelper
+    /// builds, the date ranges of the search filters, and the models' validation.
+    /// </summary>
+    public class RulesTests
+    {
+        static string[] Pairs(UriBuilder b) => b.Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries);
+
+        [Fact]
+        public void Query_walks_nested_objects_and_lists_and_skips_nulls_and_ignored_members()
+        {
+            // RevenueREP sends a RevenueMOD as "dto": a list of models, a nested model, a bool, nulls
+            // (ClientName, PaymentBrand, the config's Id) and ModelBase's [IgnoreProperty] members.
+            var revenue = new RevenueMOD { Value = 150.5m, RevenueConfigMOD = new RevenueConfigMOD(3, "Consulta 1", 1, true), Date = "" };
+            revenue.Installments[0].Date = "05/03/2024";
+
+            var uri = HttpHelper.BuildDefaultUri("local/v2/revenue", new QueryObject("dto", revenue), null, new QueryObject("flag", false));
+
+            var pairs = Pairs(uri);
+            var credentials = pairs.TakeWhile(p => p.StartsWith("credentials.")).ToList();
+            Assert.Contains(credentials, p => p.StartsWith("credentials.pcName="));
+            Assert.Equal(new[]
+            {
+                "dto.value=150.5", "dto.installmentNumber=1",
+                "dto.installments[0].value=0", "dto.installments[0].date=05%2f03%2f2024", "dto.installments[0].installmentNumber=1",
+                "dto.revenueConfigMOD.revenueCategory=3", "dto.revenueConfigMOD.description=Consulta+1",
+                "dto.revenueConfigMOD.paymentAccountType=1", "dto.revenueConfigMOD.emitAutomatically=True",
+                "dto.date=", "flag=False"
+            }, pairs.Skip(credentials.Count));
+            Assert.Equal(Settings.Default.Port, uri.Port);
+
+            // A custom address carries no credentials; a bare list is keyed by its Parent.
+            Assert.Equal("?ids[0]=3&ids[1]=7", HttpHelper.BuildCustomUri("x", "127.0.0.1", new QueryObject("ids", new List<int> { 3, 7 })).Query);
+        }
+
+        static string Range(DateTime from, DateTime to) =>
+            from.ToString("dd'/'MM'/'yyyy", CultureInfo.InvariantCulture) + " 00:00:00;" + to.ToString("dd'/'MM'/'yyyy", CultureInfo.InvariantCulture) + " 23:59:59";
+
+        [Theory]
+        [InlineData(DateRangeEnum.Today, 0, 0)]
+        [InlineData(DateRangeEnum.Yesterday, -1, -1)]
+        [InlineData(DateRangeEnum.Tomorrow, 1, 1)]
+        [InlineData(DateRangeEnum.LastSevenDays, -7, 0)]
+        [InlineData(DateRangeEnum.NextSevenDays, 0, 7)]
+        public void Day_ranges_run_from_midnight_to_the_last_second(DateRangeEnum range, int fromDays, int toDays)
+        {
+            Assert.Equal(Range(DateTime.Today.AddDays(fromDays), DateTime.Today.AddDays(toDays)), DateTimeHelper.CalculateDateTimeInterval(range));
+        }
+
+        [Theory]
+        [InlineData(DateRangeEnum.LastMonth, -1)]
+        [InlineData(DateRangeEnum.CurrentMonth, 0)]
+        [InlineData(DateRangeEnum.NextMonth, 1)]
+        public void Month_ranges_cover_the_whole_month(DateRangeEnum range, int months)
+        {
+            var m = DateTime.Today.AddMonths(months);
+            Assert.Equal(Range(new DateTime(m.Year, m.Month, 1), new DateTime(m.Year, m.Month, DateTime.DaysInMonth(m.Year, m.Month))),
+                DateTimeHelper.CalculateDateTimeInterval(range));
+        }
+
+        [Fact]
+        public void Models_validate_their_minimums_and_their_installments()
+        {
+            // [Min(0.01)] on the amount, [Min(0)] on the installment number (0 passes).
+            var sale = new NewTransactionMOD { PaymentBrandDescription = "Visa", Type = "C", InstallmentValue = 10m };
+            Assert.False(sale.Validate());
+            Assert.Equal(new[] { "MissingValue" }, sale.Errors.Select(e => e.ErrorMessage));
+            Assert.Equal("", sale["Value"]); // errors stay hidden while no view listens
+            sale.Value = 0.01m;
+            Assert.True(sale.IsValid);
+
+            // [RecursiveValidate]: the revenue is valid only while each installment is.
+            var revenue = new RevenueMOD { RevenueConfigMOD = new RevenueConfigMOD(), Value = 100m };
+            var installment = revenue.Installments[0];
+            installment.Date = DateTime.Now.ToString();
+            Assert.False(revenue.IsValid); // the installment has no value yet
+            installment.Value = 100m;
+            Assert.True(revenue.IsValid);
+            installment.Value = 0m;
+            Assert.False(revenue.IsValid);
+            Assert.Equal(new[] { "Installments" }, revenue.Errors.SelectMany(e => e.MemberNames));
+        }
+    }
+}
