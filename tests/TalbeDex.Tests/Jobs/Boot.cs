@@ -26,6 +26,9 @@ namespace TalbeDex.Tests.Jobs
 
         public static void Start()
         {
+            // The async void commands then go on on the thread pool while a test waits; xunit's context
+            // would queue them behind the waiting test.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             SimpleIoc.Default.Reset();
             Registered.Clear();
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
@@ -53,6 +56,17 @@ namespace TalbeDex.Tests.Jobs
             var closure = factory.DeclaringType.GetField("<>9", BindingFlags.Static | BindingFlags.Public).GetValue(null);
             SimpleIoc.Default.Register((Func<IIntegrator>)factory.CreateDelegate(typeof(Func<IIntegrator>), closure));
             Registered.Add(("IIntegrator", typeof(IIntegrator), null));
+        }
+
+        /// <summary>Waits for what an async void command started.</summary>
+        public static void Until(Func<bool> done, string what)
+        {
+            var end = DateTime.Now.AddSeconds(15);
+            while (!done())
+            {
+                Xunit.Assert.True(DateTime.Now < end, "timed out: " + what);
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         static Type Find(List<string> namespaces, string name)
