@@ -166,7 +166,11 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
                 }
                 else
                 {
-                    currentDialog.Content = obj.Message.Content;
+                    // The content leaves its own dialog first: WPF refuses an element that still
+                    // has another logical parent.
+                    var content = obj.Message.Content;
+                    obj.Message.Content = null;
+                    currentDialog.Content = content;
                     currentDialog.Title = obj.Message.Title;
                     currentDialog.UpdateLayout();
                 }
