@@ -150,6 +150,8 @@ namespace TalbeDexApi
                 const string p = "closeTransaction.";
                 var t = Find(store, Q(c, p + "transactionNumber"));
                 if (t == null) return NotFound("INVALID_TRANSACTION_OR_PAYMENT");
+                // A cancelled sale can't be closed again.
+                if (t.Status == 5) return Error("INVALID_TRANSACTION_STATUS");
                 t.Status = Int(Q(c, p + "transactionStatusId"));
                 t.Nsu = Q(c, p + "nsu") ?? t.Nsu;
                 t.AuthorizationCode = Q(c, p + "authorizationNumber") ?? t.AuthorizationCode;
@@ -474,7 +476,7 @@ namespace TalbeDexApi
             {
                 ["AwsAccessKey"] = "STANDIN" + s.Token.Substring(0, 12).ToUpperInvariant(),
                 ["AwsSecretKey"] = Guid.NewGuid().ToString("N"),
-                ["AwsSessionToken"] = Guid.NewGuid().ToString("N"),
+                ["AwsSessionToken"] = store.NewAwsSession(DateTime.Now.AddHours(1)),
                 ["AwsSqsUrl"] = store.BaseUrl + "/" + (string)store.Config["sqs"]["accountId"],
                 ["AwsSqsRegion"] = (string)store.Config["sqs"]["region"],
                 ["QueueId"] = store.QueueId,

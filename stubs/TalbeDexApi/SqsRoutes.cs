@@ -1,7 +1,8 @@
 // Stands in for Amazon SQS, the queue of remote sales: the two calls of the program's
 // AmazonSQSClientWrapper (ReceiveMessage with its message attributes, DeleteMessage) in the AWS JSON
 // 1.0 protocol that AWSSDK.SQS 4.x speaks (POST / with X-Amz-Target), with the MD5 checksums of the
-// body and of the message attributes that the SDK verifies. Any credentials are accepted.
+// body and of the message attributes that the SDK verifies. Any credentials are accepted, save a
+// session token handed out by getCognitoToken that has expired (ExpiredToken).
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -23,6 +24,11 @@ namespace TalbeDexApi
                 JsonObject answer;
                 lock (store.Lock)
                 {
+                    if (store.AwsSessions.TryGetValue(c.Request.Headers["X-Amz-Security-Token"].ToString(), out var expires) && expires <= DateTime.Now)
+                    {
+                        c.Response.Headers["x-amzn-query-error"] = "ExpiredToken;Sender";
+                        return Results.Text("{\"__type\":\"com.amazon.coral.service#ExpiredToken\",\"message\":\"The security token included in the request is expired\"}", "application/x-amz-json-1.0", null, 400);
+                    }
                     if (!store.Queues.TryGetValue(queueId, out var queue)) store.Queues[queueId] = queue = new List<SqsMessage>();
                     switch (target)
                     {

@@ -91,6 +91,8 @@ namespace TalbeDexApi
         public readonly List<Revenue> Revenues = new();
         public readonly Dictionary<string, PixSale> PixSales = new();
         public readonly Dictionary<string, List<SqsMessage>> Queues = new();
+        /// <summary>The queue's temporary session tokens handed out, with their expiry.</summary>
+        public readonly Dictionary<string, DateTime> AwsSessions = new();
         /// <summary>Receipts and contracts "sent" by e-mail or SMS: kind, recipient, reference, text.</summary>
         public readonly List<JsonObject> Outbox = new();
         /// <summary>GELF messages, uploaded log files and analytics hits received.</summary>
@@ -129,6 +131,13 @@ namespace TalbeDexApi
             if (token != null && Sessions.TryGetValue(token, out var s) && s.Expires > DateTime.Now)
                 return s;
             return null;
+        }
+
+        public string NewAwsSession(DateTime expires)
+        {
+            string token = Guid.NewGuid().ToString("N");
+            AwsSessions[token] = expires;
+            return token;
         }
 
         public Session FindByAccessToken(string accessToken) =>

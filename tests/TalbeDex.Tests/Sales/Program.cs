@@ -67,6 +67,25 @@ namespace TalbeDex.Tests.Sales
             SimpleIoc.Default.Register<T>(() => (T)ctor.Invoke(ctor.GetParameters().Select(p => ServiceLocator.Current.GetInstance(p.ParameterType)).ToArray()));
         }
 
+        /// <summary>Where NavigationService would go; its page table names pages whose types need PresentationCore, so it can't load here.</summary>
+        public class Navigator : INavigationService
+        {
+            public Type Page;
+            public object Parameter;
+            public INavigationFrame Frame => Get<INavigationFrame>();
+            public void GoBack() { }
+            public NavigableViewModel NavigateTo<T>(object parameter = null) where T : NavigableViewModel { Page = typeof(T); Parameter = parameter; return null; }
+            public Task<NavigableViewModel> NavigateToAsync<T>(object parameter = null) where T : NavigableViewModel => Task.FromResult(NavigateTo<T>(parameter));
+        }
+
+        public static Navigator Navigation()
+        {
+            var navigator = new Navigator();
+            SimpleIoc.Default.Unregister<INavigationService>();
+            SimpleIoc.Default.Register<INavigationService>(() => navigator);
+            return navigator;
+        }
+
         public static T Get<T>() => ServiceLocator.Current.GetInstance<T>();
 
         public static T Run<T>(Task<T> task) { Assert.True(task.Wait(20000), "hung"); return task.Result; }
