@@ -1,0 +1,82 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using GalaSoft.MvvmLight.Ioc;
+using TalbeDex.UI.Windows.Data;
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository;
+using TalbeDex.UI.Windows.ViewModel.Modules.Catalog;
+using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
+using Xunit;
+using static TalbeDex.Tests.Sales.Program;
+
+namespace TalbeDex.Tests.Sales
+{
+    /// <summary>J11 the catalog sale's amounts, J13 the revenue form.</summary>
+    [Collection("api")]
+    public class CatalogRevenueTests
+    {
+        readonly ApiFixture _api;
+        public CatalogRevenueTests(ApiFixture api) { _api = api; }
+
+        [Fact]
+        public void CatalogItemsAndAmountsSentOnToTheSale()
+        {
+            Start(_api);
+            var navigation = Navigation();
+            var catalog = SimpleIoc.Default.GetInstanceWithoutCaching<CatalogVM>();
+            var items = Run(Get<ICatalogREP>().GetCatalog()).CatalogItems;
+            // The items as Initialize leaves them (its filter view needs PresentationFramework).
+            foreach (var item in items) { var copy = item.Copy(); copy.EditableValue = item.Value; catalog.CatalogItems.Add(copy); }
+            catalog.SelectedCatalogItem = catalog.CatalogItems[0];
+            catalog.SelectCatalogItem();
+            catalog.CatalogItems[1].EditableValue = 7.5m;
+            catalog.AddSelectedCatalogItemToList(catalog.CatalogItems[1].Id);
+            catalog.SeparatedValue = 3m;
+            catalog.AddToSeparatedValues();
+            catalog.Discount = 4m;
+            catalog.AddToDiscounts();
+
+            catalog.NavigateToNewSalePage();
+            var sale = Assert.IsType<NewSaleNavigationDTO>(navigation.Parameter);
+            Assert.Equal(new[] { (items[0].Id, items[0].Value.Value), (items[1].Id, 7.5m) }, sale.CatalogItemValues.Select(i => (i.CatalogItemId, i.Value)));
+            Assert.Equal(new object[] { typeof(NewSaleVM), NewSaleNavigationDTO.TransactionTypeEnum.Catalog, 3m, 4m }, new object[] { navigation.Page, sale.TransactionType, sale.OtherValues, sale.Discount });
+
+            // The sale page takes them in (then its InitializeAsync needs PresentationFramework).
+            var page = SimpleIoc.Default.GetInstanceWithoutCaching<NewSaleVM>();
+            Record.Exception(() => page.OnNavigatedTo(sale));
+            Assert.Equal(new object[] { items[0].Value.Value + 7.5m + 3m - 4m, 4m, 2 }, new object[] { page.Value, page.NewTransactionMOD.Discount, page.NewTransactionMOD.CatalogItemValues.Count });
+
+            // Discounts above the total send nothing on.
+            navigation.Page = null;
+            catalog.Discount = 1000m;
+            catalog.AddToDiscounts();
+            catalog.NavigateToNewSalePage();
+            Assert.Null(navigation.Page);
+        }
+
+        [Fact]
+        public void RevenueInstallmentsAndValidation()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("pt-BR"); // the merchants' machines
+            try
+            {
+                var start = DateTime.Now.AddSeconds(-1);
+                var revenue = new RevenueMOD { Value = 100m, Date = start.ToString("dd/MM/yyyy HH:mm:ss") };
+                revenue.InstallmentNumber = 3;
+                Assert.Equal(new[] { 33.33m, 33.33m, 33.33m }, revenue.Installments.Select(i => i.Value));
+                Assert.Equal(Enumerable.Range(0, 3).Select(m => start.AddMonths(m).ToString()), revenue.Installments.Select(i => i.Date));
+                revenue.InstallmentNumber = 1;
+                Assert.Equal(100m, revenue.Installments.Single().Value);
+
+                Assert.False(revenue.Validate()); // no revenue configuration chosen
+                revenue.RevenueConfigMOD = new RevenueConfigMOD { Id = "1" };
+                Assert.True(revenue.Validate());
+                revenue.Date = start.AddDays(-40).ToString("dd/MM/yyyy HH:mm:ss");
+                Assert.False(revenue.Validate());
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+    }
+}
