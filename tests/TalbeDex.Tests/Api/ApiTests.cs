@@ -273,6 +273,15 @@ namespace TalbeDex.Tests.Api
                 Assert.Contains(_api.Store.Logs, l => (string)l["Kind"] == "file" && (string)l["Text"] == "log line for upload");
         }
 
+        [Fact] // J32: the crash report App.UnhandledException sends
+        public void CrashReportReachesGraylog()
+        {
+            var log = new LogMOD { Date = DateTime.Now.ToShortDateString(), Level = log4net.Core.Level.Fatal.Value, UserName = ApiFixture.User, Logger = "tests", Message = "crash report", StackTrace = "at Somewhere()" };
+            Assert.Null(Run(new LogREP(Settings.Default.GraylogUrl).SendGelfAsync(log)).Error);
+            lock (_api.Store.Lock)
+                Assert.Contains(_api.Store.Logs, l => (string)l["Kind"] == "gelf" && l["Message"].ToJsonString().Contains("crash report"));
+        }
+
         private sealed class Restart : ServiceLocatorImplBase, IAppRestartService
         {
             public string MessageKey;
