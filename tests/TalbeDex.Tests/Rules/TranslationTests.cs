@@ -66,6 +66,11 @@ namespace TalbeDex.Tests.Rules
                 .SelectMany(f => f.GetCustomAttributes<I18nAttribute>()).Select(a => a.Message.ToString()));
             keys.AddRange(Enum.GetNames(typeof(IntegratorResultEnum))); // IntegratorResult.Message
             keys.AddRange(ServerErrors);
+            // The integrator's messages of the prompts whose text the dialogs show (IntegratorState.Message).
+            var shown = new[] { IntegratorStateEnum.AwaitingUserConfirmation, IntegratorStateEnum.AwaitingConfirmationOption, IntegratorStateEnum.TransactionFailed };
+            keys.AddRange(typeof(TalbeDex.Integrator.DalsaTra.MessageEnum).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => f.GetCustomAttributes().Any(a => a.GetType().Name == "StateAttribute" && shown.Contains((IntegratorStateEnum)a.GetType().GetField("State").GetValue(a))))
+                .Select(f => f.Name));
 
             // TranslationHelper gives back the key when no resource holds it; a one-word key may read as itself.
             var resources = new[] { "View", "Server", "Integrator" }.Select(n => new ResourceManager("TalbeDex.UI.Windows.Properties.Localized" + n + "Resources", typeof(TranslationHelper).Assembly));
