@@ -20,7 +20,7 @@ namespace TalbeDexApi
         public static JsonObject Installment(JsonObject brand, decimal value, int n, bool recurrence = false)
         {
             decimal total = Total(brand, value, n);
-            decimal each = Math.Round(total / n, 2);
+            decimal each = Math.Round(total / Math.Max(n, 1), 2); // the recurrence installment is number 0
             return new JsonObject
             {
                 ["Value"] = each,
@@ -57,7 +57,7 @@ namespace TalbeDexApi
                 ["Receipts"] = receipts,
                 ["Installments"] = installments,
                 ["RecurrenceEnabled"] = recurrence,
-                ["RecurrenceInstallment"] = recurrence ? Installment(brand, value, 1, true) : null
+                ["RecurrenceInstallment"] = recurrence ? Installment(brand, value, 0, true) : null
             };
         }
 

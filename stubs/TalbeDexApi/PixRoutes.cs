@@ -19,10 +19,11 @@ namespace TalbeDexApi
             Pix(app, store, "/local/v2/pix/transaction", c =>
                 store.PixSales.TryGetValue(Q(c, "transactionId") ?? "", out var p) ? Ok(PixJson(store, p)) : NotFound());
 
-            // #38 Its receipt: a PDF as base64 text.
+            // #38 Its receipt: a PDF as base64 text, found by the Pix sale's own id that #37 hands out.
             Pix(app, store, "/local/v2/pix/transaction-receipt", c =>
             {
-                if (!store.PixSales.TryGetValue(Q(c, "transactionId") ?? "", out var p)) return NotFound();
+                var p = store.PixSales.Values.FirstOrDefault(s => s.Id == Q(c, "transactionId"));
+                if (p == null) return NotFound();
                 var pdf = Pdf.Make("Pix receipt", new[]
                 {
                     (string)store.User["MerchantName"], "Pix sale " + p.Id, "Date: " + Br(p.Date), "Value: " + Money(p.Value / 100m),

@@ -253,7 +253,7 @@ namespace TalbeDex.Tests.Api
             var paid = Run(pix.GetPixTransactionAsync(token, id)).Response;
             Assert.True(paid.IsPaid);
             Assert.Equal(12.50m, new TransactionDataDTO(paid).TransactionValue);
-            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Run(pix.GetPixTransactionReceiptAsync(token, id)).Response, 0, 4));
+            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Run(pix.GetPixTransactionReceiptAsync(token, paid.Id)).Response, 0, 4));
         }
 
         [Fact]
