@@ -9,14 +9,9 @@ namespace Squirrel
     /// <summary>A version as written in a package name, e.g. "4.7.1" or "4.7.1.0".</summary>
     public class SemanticVersion
     {
-        private readonly string _text;
-
         public SemanticVersion(string text)
         {
-            _text = text;
-            // A pre-release tag ("-beta") is not part of the numeric version.
-            int tag = text.IndexOf('-');
-            Version = new Version(tag < 0 ? text : text.Substring(0, tag));
+            Version = new Version(text);
         }
 
         public Version Version { get; }
@@ -34,55 +29,46 @@ namespace Squirrel
 
         public override string ToString()
         {
-            return _text;
+            return Version.ToString();
         }
     }
 
-    /// <summary>One line of a RELEASES file: "SHA1 file-name size", the name being "&lt;app&gt;-&lt;version&gt;-full.nupkg" or "-delta.nupkg".</summary>
+    /// <summary>One line of a RELEASES file: "SHA1 file-name size", the name being "&lt;app&gt;-&lt;version&gt;-full.nupkg".</summary>
     public class ReleaseEntry
     {
-        private static readonly Regex LinePattern = new Regex(@"^\s*([0-9a-fA-F]{40})\s+(\S+)\s+(\d+)\s*$");
-        private static readonly Regex NamePattern = new Regex(@"^.+?-(\d+(?:\.\d+)*(?:-[0-9A-Za-z.]+)?)-(full|delta)\.nupkg$", RegexOptions.IgnoreCase);
+        private static readonly Regex LinePattern = new Regex(@"^\s*\S+\s+(\S+?-(\d+(?:\.\d+)*)-full\.nupkg)\s+(\d+)\s*$", RegexOptions.IgnoreCase);
 
-        private ReleaseEntry(string sha1, string filename, long filesize, SemanticVersion version, bool isDelta)
+        private ReleaseEntry(string filename, long filesize, SemanticVersion version)
         {
-            SHA1 = sha1;
             Filename = filename;
             Filesize = filesize;
             Version = version;
-            IsDelta = isDelta;
         }
 
         public SemanticVersion Version { get; }
 
-        public bool IsDelta { get; }
+        /// <summary>Always false: only full packages are read from RELEASES.</summary>
+        public bool IsDelta
+        {
+            get { return false; }
+        }
 
         public long Filesize { get; }
 
-        internal string SHA1 { get; }
-
         internal string Filename { get; }
 
-        /// <summary>Reads the entries of a RELEASES file; blank lines and lines starting with '#' are skipped.</summary>
+        /// <summary>Reads the full-package entries of a RELEASES file; other lines are skipped.</summary>
         internal static List<ReleaseEntry> ParseReleaseFile(string content)
         {
             var entries = new List<ReleaseEntry>();
-            foreach (string rawLine in content.Split('\n'))
+            foreach (string line in content.Split('\n'))
             {
-                string line = rawLine.Trim();
-                if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal))
-                {
-                    continue;
-                }
                 Match match = LinePattern.Match(line);
-                Match name = match.Success ? NamePattern.Match(Uri.UnescapeDataString(match.Groups[2].Value)) : Match.Empty;
-                if (!name.Success)
+                if (match.Success)
                 {
-                    throw new FormatException("Invalid release entry: " + line);
+                    entries.Add(new ReleaseEntry(match.Groups[1].Value, long.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture),
+                        new SemanticVersion(match.Groups[2].Value)));
                 }
-                entries.Add(new ReleaseEntry(match.Groups[1].Value.ToUpperInvariant(), match.Groups[2].Value,
-                    long.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture), new SemanticVersion(name.Groups[1].Value),
-                    name.Groups[2].Value.Equals("delta", StringComparison.OrdinalIgnoreCase)));
             }
             return entries;
         }

@@ -1,5 +1,5 @@
 // Stand-in for Squirrel's UpdateManager, EasyModeMixin and SquirrelAwareApp. Install layout: a root
-// folder (by default the one above the running program's folder) holding "packages" for the
+// folder (the one above the running program's folder) holding "packages" for the
 // downloaded .nupkg files and one "app-<version>" folder per installed version. The update
 // address is a local folder or an http(s) URL holding a RELEASES file and the packages it names.
 using System;
@@ -20,15 +20,14 @@ namespace Squirrel
         private HttpClient _http;
 
         /// <param name="urlOrPath">Where the RELEASES file is; may be null when only shortcuts are handled.</param>
-        /// <param name="urlDownloader">Unused; downloads go through HttpClient.</param>
+        /// <param name="applicationName">Unused; the program passes null.</param>
+        /// <param name="rootDirectory">Unused; the program passes null.</param>
+        /// <param name="urlDownloader">Unused; the program passes null.</param>
         public UpdateManager(string urlOrPath, string applicationName = null, string rootDirectory = null, object urlDownloader = null)
         {
             _urlOrPath = urlOrPath;
-            RootAppDirectory = rootDirectory
-                ?? (applicationName != null
-                    ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), applicationName)
-                    : Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)));
-            ApplicationName = applicationName ?? Path.GetFileName(RootAppDirectory);
+            RootAppDirectory = Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
+            ApplicationName = Path.GetFileName(RootAppDirectory);
         }
 
         internal string ApplicationName { get; }
@@ -50,17 +49,14 @@ namespace Squirrel
         /// newest full package is the future release, to apply when it differs from the running
         /// version (newer or older).
         /// </summary>
-        public async Task<UpdateInfo> CheckForUpdate(bool ignoreDeltaUpdates = false, Action<int> progress = null)
+        public async Task<UpdateInfo> CheckForUpdate()
         {
-            progress?.Invoke(0);
             string content = IsWebAddress
                 ? await Http.GetStringAsync(Address("RELEASES"))
                 : await File.ReadAllTextAsync(Path.Combine(_urlOrPath, "RELEASES"));
             ReleaseEntry future = ReleaseEntry.ParseReleaseFile(content)
-                .Where(entry => !entry.IsDelta)
                 .OrderBy(entry => entry.Version.Normalized)
                 .LastOrDefault();
-            progress?.Invoke(100);
             if (future == null)
             {
                 return null;
@@ -74,47 +70,31 @@ namespace Squirrel
             return new UpdateInfo(future, toApply);
         }
 
-        /// <summary>Copies each package into the packages folder, checking its SHA1; one already there intact is kept.</summary>
-        public async Task DownloadReleases(IEnumerable<ReleaseEntry> releasesToDownload, Action<int> progress = null)
+        /// <summary>Copies each package into the packages folder.</summary>
+        public async Task DownloadReleases(IEnumerable<ReleaseEntry> releasesToDownload)
         {
-            List<ReleaseEntry> releases = releasesToDownload.ToList();
             Directory.CreateDirectory(PackagesDirectory);
-            for (int i = 0; i < releases.Count; i++)
+            foreach (ReleaseEntry release in releasesToDownload)
             {
-                progress?.Invoke(i * 100 / releases.Count);
-                ReleaseEntry release = releases[i];
-                string target = Path.Combine(PackagesDirectory, release.Filename);
-                if (File.Exists(target) && Sha1Of(target) == release.SHA1)
-                {
-                    continue;
-                }
-                string partial = target + ".partial";
                 using (Stream source = IsWebAddress
                     ? await Http.GetStreamAsync(Address(release.Filename))
                     : File.OpenRead(Path.Combine(_urlOrPath, release.Filename)))
-                using (FileStream file = File.Create(partial))
+                using (FileStream file = File.Create(Path.Combine(PackagesDirectory, release.Filename)))
                 {
                     await source.CopyToAsync(file);
                 }
-                if (Sha1Of(partial) != release.SHA1)
-                {
-                    File.Delete(partial);
-                    throw new InvalidDataException("Checksum of " + release.Filename + " does not match RELEASES.");
-                }
-                File.Move(partial, target, true);
             }
-            progress?.Invoke(100);
         }
 
         /// <summary>
         /// Unpacks the future release's package (its lib/&lt;framework&gt;/ files) into
         /// app-&lt;version&gt; and lets the new version run its update hook. Returns that folder.
         /// </summary>
-        public Task<string> ApplyReleases(UpdateInfo updateInfo, Action<int> progress = null)
+        public Task<string> ApplyReleases(UpdateInfo updateInfo, Action<int> progress)
         {
             return Task.Run(() =>
             {
-                progress?.Invoke(0);
+                progress(0);
                 ReleaseEntry release = updateInfo.ReleasesToApply.LastOrDefault() ?? updateInfo.FutureReleaseEntry;
                 string appDirectory = Path.Combine(RootAppDirectory, "app-" + release.Version);
                 if (Directory.Exists(appDirectory))
@@ -126,22 +106,13 @@ namespace Squirrel
                     List<ZipArchiveEntry> files = package.Entries
                         .Where(entry => entry.FullName.StartsWith("lib/", StringComparison.OrdinalIgnoreCase) && entry.Name.Length > 0)
                         .ToList();
-                    if (files.Count == 0)
-                    {
-                        throw new InvalidDataException(release.Filename + " holds no lib/ files.");
-                    }
                     for (int i = 0; i < files.Count; i++)
                     {
                         // lib/<framework>/<path> goes to app-<version>/<path>.
-                        string[] parts = files[i].FullName.Split('/');
-                        string target = Path.GetFullPath(Path.Combine(appDirectory, Path.Combine(parts.Skip(2).ToArray())));
-                        if (parts.Length < 3 || !target.StartsWith(Path.GetFullPath(appDirectory), StringComparison.OrdinalIgnoreCase))
-                        {
-                            continue;
-                        }
+                        string target = Path.Combine(appDirectory, Path.Combine(files[i].FullName.Split('/').Skip(2).ToArray()));
                         Directory.CreateDirectory(Path.GetDirectoryName(target));
                         files[i].ExtractToFile(target, true);
-                        progress?.Invoke((i + 1) * 90 / files.Count);
+                        progress((i + 1) * 90 / files.Count);
                     }
                 }
                 string newExe = Path.Combine(appDirectory, Path.GetFileName(Environment.ProcessPath ?? string.Empty));
@@ -152,37 +123,31 @@ namespace Squirrel
                         hook.WaitForExit(15000);
                     }
                 }
-                progress?.Invoke(100);
+                progress(100);
                 return appDirectory;
             });
         }
 
         /// <summary>
-        /// Creates (or, with updateOnly, only refreshes existing) shortcuts named after the
-        /// program's product name. They start the program through Update.exe in the root folder
-        /// when it is there, otherwise the program itself.
+        /// Creates shortcuts named after the program's product name. They start the program
+        /// through Update.exe in the root folder when it is there, otherwise the program itself.
+        /// The program passes false, null and null for the last three parameters.
         /// </summary>
-        public void CreateShortcutsForExecutable(string exeName, ShortcutLocation locations, bool updateOnly, string programArguments = null, string icon = null)
+        public void CreateShortcutsForExecutable(string exeName, ShortcutLocation locations, bool updateOnly, string programArguments, string icon)
         {
             string exePath = Path.Combine(AppContext.BaseDirectory, exeName);
             string updateExe = Path.Combine(RootAppDirectory, "Update.exe");
             bool viaUpdate = File.Exists(updateExe);
             foreach (string link in ShortcutPaths(exePath, locations))
             {
-                if (updateOnly && !File.Exists(link))
-                {
-                    continue;
-                }
                 Directory.CreateDirectory(Path.GetDirectoryName(link));
                 Type shellType = Type.GetTypeFromProgID("WScript.Shell", true);
                 dynamic shell = Activator.CreateInstance(shellType);
                 dynamic shortcut = shell.CreateShortcut(link);
                 shortcut.TargetPath = viaUpdate ? updateExe : exePath;
-                shortcut.Arguments = viaUpdate
-                    ? "--processStart \"" + exeName + "\"" + (programArguments != null ? " --process-start-args \"" + programArguments + "\"" : string.Empty)
-                    : programArguments ?? string.Empty;
+                shortcut.Arguments = viaUpdate ? "--processStart \"" + exeName + "\"" : string.Empty;
                 shortcut.WorkingDirectory = viaUpdate ? RootAppDirectory : AppContext.BaseDirectory;
-                shortcut.IconLocation = icon ?? exePath;
+                shortcut.IconLocation = exePath;
                 shortcut.Save();
             }
         }
@@ -202,9 +167,9 @@ namespace Squirrel
         /// Starts the newest installed version (or this program) once this process has ended, then
         /// ends this process.
         /// </summary>
-        public static void RestartApp(string exeToStart = null, string arguments = null)
+        public static void RestartApp()
         {
-            string exeName = exeToStart ?? Path.GetFileName(Environment.ProcessPath);
+            string exeName = Path.GetFileName(Environment.ProcessPath);
             string root = Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
             string exePath = Directory.GetDirectories(root, "app-*")
                 .Select(folder => Path.Combine(folder, exeName))
@@ -213,8 +178,7 @@ namespace Squirrel
                 .LastOrDefault() ?? Path.Combine(AppContext.BaseDirectory, exeName);
 
             // The program lets only one copy run, so the new one starts after this process is gone.
-            string command = "Wait-Process -Id " + Environment.ProcessId + " -ErrorAction SilentlyContinue; Start-Process -FilePath " + Quote(exePath)
-                + (string.IsNullOrEmpty(arguments) ? string.Empty : " -ArgumentList " + Quote(arguments));
+            string command = "Wait-Process -Id " + Environment.ProcessId + " -ErrorAction SilentlyContinue; Start-Process -FilePath " + Quote(exePath);
             Process.Start(new ProcessStartInfo("powershell.exe", "-NoProfile -WindowStyle Hidden -Command \"" + command.Replace("\"", "\\\"") + "\"")
             {
                 UseShellExecute = false,
@@ -257,21 +221,12 @@ namespace Squirrel
         {
             Version version;
             string folder = Path.GetFileName(Path.GetDirectoryName(exePath)).Substring("app-".Length);
-            int tag = folder.IndexOf('-');
-            return Version.TryParse(tag < 0 ? folder : folder.Substring(0, tag), out version) ? SemanticVersion.Normalize(version) : new Version(0, 0);
+            return Version.TryParse(folder, out version) ? SemanticVersion.Normalize(version) : new Version(0, 0);
         }
 
         private static string Quote(string text)
         {
             return "'" + text.Replace("'", "''") + "'";
-        }
-
-        private static string Sha1Of(string file)
-        {
-            using (FileStream stream = File.OpenRead(file))
-            {
-                return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(stream));
-            }
         }
     }
 
@@ -280,7 +235,7 @@ namespace Squirrel
     {
         public static void CreateShortcutForThisExe(this UpdateManager mgr)
         {
-            mgr.CreateShortcutsForExecutable(Path.GetFileName(Environment.ProcessPath), ShortcutLocation.Desktop | ShortcutLocation.StartMenu, false);
+            mgr.CreateShortcutsForExecutable(Path.GetFileName(Environment.ProcessPath), ShortcutLocation.Desktop | ShortcutLocation.StartMenu, false, null, null);
         }
 
         public static void RemoveShortcutForThisExe(this UpdateManager mgr)
@@ -290,30 +245,18 @@ namespace Squirrel
     }
 
     /// <summary>
-    /// Runs the program's install, update, obsolete and uninstall hooks when it is started with
-    /// "--squirrel-install|updated|obsolete|uninstall &lt;version&gt;" (then ends the process), and
-    /// its first-run hook on "--squirrel-firstrun".
+    /// Runs the program's install, update and uninstall hooks when it is started with
+    /// "--squirrel-install|updated|uninstall &lt;version&gt;", then ends the process.
     /// </summary>
     public static class SquirrelAwareApp
     {
-        public static void HandleEvents(Action<Version> onInitialInstall = null, Action<Version> onAppUpdate = null, Action<Version> onAppObsoleted = null,
-            Action<Version> onAppUninstall = null, Action onFirstRun = null, string[] arguments = null)
+        public static void HandleEvents(Action<Version> onInitialInstall, Action<Version> onAppUpdate, Action<Version> onAppUninstall)
         {
-            string[] args = arguments ?? Environment.GetCommandLineArgs().Skip(1).ToArray();
-            if (args.Length == 0)
-            {
-                return;
-            }
-            if (args[0] == "--squirrel-firstrun")
-            {
-                onFirstRun?.Invoke();
-                return;
-            }
+            string[] args = Environment.GetCommandLineArgs().Skip(1).ToArray();
             var hooks = new Dictionary<string, Action<Version>>
             {
                 { "--squirrel-install", onInitialInstall },
                 { "--squirrel-updated", onAppUpdate },
-                { "--squirrel-obsolete", onAppObsoleted },
                 { "--squirrel-uninstall", onAppUninstall }
             };
             Action<Version> hook;
@@ -321,7 +264,7 @@ namespace Squirrel
             {
                 return;
             }
-            hook?.Invoke(new SemanticVersion(args[1]).Version);
+            hook(new Version(args[1]));
             Environment.Exit(0);
         }
     }
