@@ -8,12 +8,8 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
-using System.Windows.Markup;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using Forms = System.Windows.Forms;
-
-[assembly: XmlnsDefinition("http://www.hardcodet.net/taskbar", "Hardcodet.Wpf.TaskbarNotification")]
 
 namespace Hardcodet.Wpf.TaskbarNotification
 {
@@ -25,14 +21,14 @@ namespace Hardcodet.Wpf.TaskbarNotification
         public static readonly RoutedEvent TrayBalloonTipClickedEvent =
             EventManager.RegisterRoutedEvent("TrayBalloonTipClicked", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaskbarIcon));
 
-        /// <summary>The icon as an image resource (e.g. a pack URI to an .ico); sets Icon.</summary>
+        /// <summary>The icon as a pack path to an .ico resource; sets Icon.</summary>
         public static readonly DependencyProperty IconSourceProperty =
             DependencyProperty.Register("IconSource", typeof(ImageSource), typeof(TaskbarIcon),
                 new PropertyMetadata(null, (d, e) => ((TaskbarIcon)d).Icon = ToIcon((ImageSource)e.NewValue)));
 
         public static readonly DependencyProperty ToolTipTextProperty =
             DependencyProperty.Register("ToolTipText", typeof(string), typeof(TaskbarIcon),
-                new PropertyMetadata(null, (d, e) => ((TaskbarIcon)d)._notifyIcon.Text = TrimToolTip((string)e.NewValue)));
+                new PropertyMetadata(null, (d, e) => ((TaskbarIcon)d)._notifyIcon.Text = (string)e.NewValue));
 
         private readonly Forms.NotifyIcon _notifyIcon = new Forms.NotifyIcon();
 
@@ -93,10 +89,9 @@ namespace Hardcodet.Wpf.TaskbarNotification
             }
         }
 
-        /// <summary>Shows a balloon tip over the icon; the icon must be given.</summary>
+        /// <summary>Shows a balloon tip over the icon.</summary>
         public void ShowBalloonTip(string title, string message, Icon customIcon, bool largeIcon = false)
         {
-            if (customIcon == null) throw new ArgumentNullException(nameof(customIcon));
             _notifyIcon.BalloonTipTitle = title ?? string.Empty;
             _notifyIcon.BalloonTipText = string.IsNullOrEmpty(message) ? " " : message;
             _notifyIcon.BalloonTipIcon = Forms.ToolTipIcon.None;
@@ -140,44 +135,9 @@ namespace Hardcodet.Wpf.TaskbarNotification
             _notifyIcon.Visible = Visibility == Visibility.Visible && _notifyIcon.Icon != null;
         }
 
-        private static string TrimToolTip(string text)
-        {
-            // The notification area takes at most 127 characters.
-            return text != null && text.Length > 127 ? text.Substring(0, 127) : text;
-        }
-
         private static Icon ToIcon(ImageSource source)
         {
-            if (source == null)
-            {
-                return null;
-            }
-            string address = source.ToString();
-            Uri uri;
-            if (Uri.TryCreate(address, UriKind.Absolute, out uri) && uri.IsFile)
-            {
-                return new Icon(uri.LocalPath);
-            }
-            if (uri == null || uri.Scheme != "pack")
-            {
-                if (!address.StartsWith("/", StringComparison.Ordinal))
-                {
-                    // An image not loaded from an address: drawn into a bitmap and made an icon.
-                    var encoder = new PngBitmapEncoder();
-                    encoder.Frames.Add(BitmapFrame.Create((BitmapSource)source));
-                    using (var png = new MemoryStream())
-                    {
-                        encoder.Save(png);
-                        png.Position = 0;
-                        using (var bitmap = new Bitmap(png))
-                        {
-                            return Icon.FromHandle(bitmap.GetHicon());
-                        }
-                    }
-                }
-                uri = new Uri(address, UriKind.Relative);
-            }
-            using (Stream stream = Application.GetResourceStream(uri).Stream)
+            using (Stream stream = Application.GetResourceStream(new Uri(source.ToString(), UriKind.RelativeOrAbsolute)).Stream)
             {
                 return new Icon(stream);
             }
