@@ -3,4 +3,3 @@ using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://metro.mahapps.com/winfx/xaml/controls", "MahApps.Metro.Controls")]
 [assembly: XmlnsDefinition("http://metro.mahapps.com/winfx/xaml/controls", "MahApps.Metro.Controls.Dialogs")]
-[assembly: XmlnsPrefix("http://metro.mahapps.com/winfx/xaml/controls", "mah")]

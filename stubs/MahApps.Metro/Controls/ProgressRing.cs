@@ -8,14 +8,9 @@ using System.Windows.Shapes;
 
 namespace MahApps.Metro.Controls
 {
-    /// <summary>A spinning arc shown while IsActive is true.</summary>
+    /// <summary>A spinning arc.</summary>
     public class ProgressRing : Control
     {
-        public static readonly DependencyProperty IsActiveProperty =
-            DependencyProperty.Register("IsActive", typeof(bool), typeof(ProgressRing),
-                new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
-                    (d, e) => ((ProgressRing)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed));
-
         public ProgressRing()
         {
             var rotation = new RotateTransform();
@@ -40,20 +35,10 @@ namespace MahApps.Metro.Controls
             Loaded += (s, e) => rotation.BeginAnimation(RotateTransform.AngleProperty, spin);
             Unloaded += (s, e) => rotation.BeginAnimation(RotateTransform.AngleProperty, null);
         }
-
-        public bool IsActive
-        {
-            get { return (bool)GetValue(IsActiveProperty); }
-            set { SetValue(IsActiveProperty, value); }
-        }
     }
 
-    /// <summary>A progress bar that runs indeterminate unless told otherwise.</summary>
+    /// <summary>A plain progress bar.</summary>
     public class MetroProgressBar : ProgressBar
     {
-        static MetroProgressBar()
-        {
-            IsIndeterminateProperty.OverrideMetadata(typeof(MetroProgressBar), new FrameworkPropertyMetadata(true));
-        }
     }
 }
