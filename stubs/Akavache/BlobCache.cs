@@ -11,9 +11,9 @@ namespace Akavache
     /// <summary>A store of JSON values by key; every call runs in the background and reports through an IObservable.</summary>
     public interface IBlobCache
     {
-        IObservable<Unit> Insert(string key, string json, DateTimeOffset? absoluteExpiration = null);
+        IObservable<Unit> Insert(string key, string json);
 
-        /// <summary>Fails with KeyNotFoundException when the key is absent or expired.</summary>
+        /// <summary>Fails with KeyNotFoundException when the key is absent.</summary>
         IObservable<string> Get(string key);
 
         IObservable<Unit> Invalidate(string key);

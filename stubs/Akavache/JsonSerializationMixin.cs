@@ -9,12 +9,13 @@ namespace Akavache
 {
     public static class JsonSerializationMixin
     {
+        /// <param name="absoluteExpiration">Unused; the program passes none.</param>
         public static IObservable<Unit> InsertObject<T>(this IBlobCache blobCache, string key, T value, DateTimeOffset? absoluteExpiration = null)
         {
-            return blobCache.Insert(key, JsonConvert.SerializeObject(value), absoluteExpiration);
+            return blobCache.Insert(key, JsonConvert.SerializeObject(value));
         }
 
-        /// <summary>Fails with KeyNotFoundException when the key is absent or expired.</summary>
+        /// <summary>Fails with KeyNotFoundException when the key is absent.</summary>
         public static IObservable<T> GetObject<T>(this IBlobCache blobCache, string key)
         {
             return blobCache.Get(key).Select(json => JsonConvert.DeserializeObject<T>(json));

@@ -1,6 +1,6 @@
 // Stand-in for the CurrencyTextBox package's CurrencyTextBoxControl.CurrencyTextBox: a TextBox
 // that shows Number as currency; typed digits enter from the right (cents first), Backspace
-// drops the last digit, Delete clears, '-' flips the sign.
+// drops the last digit, '-' flips the sign.
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,7 +18,6 @@ namespace CurrencyTextBoxControl
         public CurrencyTextBox()
         {
             HorizontalContentAlignment = HorizontalAlignment.Right;
-            DataObject.AddPastingHandler(this, OnPaste);
             ShowNumber();
         }
 
@@ -51,27 +50,16 @@ namespace CurrencyTextBoxControl
 
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {
-            if (e.Key == Key.Back || e.Key == Key.Delete)
+            if (e.Key == Key.Back)
             {
                 e.Handled = true;
                 if (!IsReadOnly)
                 {
-                    Number = e.Key == Key.Back ? decimal.Truncate(Number * 10) / 100 : 0m;
+                    Number = decimal.Truncate(Number * 10) / 100;
                 }
                 return;
             }
             base.OnPreviewKeyDown(e);
-        }
-
-        private void OnPaste(object sender, DataObjectPastingEventArgs e)
-        {
-            e.CancelCommand();
-            var text = e.DataObject.GetData(typeof(string)) as string;
-            decimal value;
-            if (!IsReadOnly && decimal.TryParse(text, NumberStyles.Currency, CultureInfo.CurrentCulture, out value))
-            {
-                Number = decimal.Round(value, 2);
-            }
         }
 
         private void ShowNumber()

@@ -14,14 +14,9 @@ namespace DataAnnotationsExtensions
         {
         }
 
-        public MinAttribute(double min) : base("The field {0} must be at least {1}.")
+        public MinAttribute(double min)
         {
             _min = min;
-        }
-
-        public override string FormatErrorMessage(string name)
-        {
-            return string.Format(CultureInfo.CurrentCulture, ErrorMessageString, name, _min);
         }
 
         /// <summary>Null is left to [Required]; any other value must be a number not below the minimum.</summary>

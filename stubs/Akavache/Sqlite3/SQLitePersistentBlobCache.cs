@@ -13,25 +13,23 @@ namespace Akavache.Sqlite3
     public class SQLitePersistentBlobCache : ISecureBlobCache
     {
         private readonly object _lock = new object();
+        private readonly string _databaseFile;
         private readonly string _connectionString;
         private bool _created;
 
         public SQLitePersistentBlobCache(string databaseFile)
         {
             _connectionString = new SqliteConnectionStringBuilder { DataSource = databaseFile }.ToString();
-            DatabaseFile = databaseFile;
+            _databaseFile = databaseFile;
         }
 
-        public string DatabaseFile { get; }
-
-        public IObservable<Unit> Insert(string key, string json, DateTimeOffset? absoluteExpiration = null)
+        public IObservable<Unit> Insert(string key, string json)
         {
             return Run(command =>
             {
-                command.CommandText = "INSERT OR REPLACE INTO CacheElement (Key, Value, Expiration) VALUES ($key, $value, $expiration)";
+                command.CommandText = "INSERT OR REPLACE INTO CacheElement (Key, Value) VALUES ($key, $value)";
                 command.Parameters.AddWithValue("$key", key);
                 command.Parameters.AddWithValue("$value", json);
-                command.Parameters.AddWithValue("$expiration", absoluteExpiration.HasValue ? (object)absoluteExpiration.Value.UtcTicks : DBNull.Value);
                 command.ExecuteNonQuery();
                 return Unit.Default;
             });
@@ -41,11 +39,11 @@ namespace Akavache.Sqlite3
         {
             return Run(command =>
             {
-                command.CommandText = "SELECT Value, Expiration FROM CacheElement WHERE Key = $key";
+                command.CommandText = "SELECT Value FROM CacheElement WHERE Key = $key";
                 command.Parameters.AddWithValue("$key", key);
                 using (SqliteDataReader reader = command.ExecuteReader())
                 {
-                    if (reader.Read() && (reader.IsDBNull(1) || reader.GetInt64(1) > DateTimeOffset.UtcNow.UtcTicks))
+                    if (reader.Read())
                     {
                         return reader.GetString(0);
                     }
@@ -76,14 +74,14 @@ namespace Akavache.Sqlite3
                     {
                         if (!_created)
                         {
-                            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(DatabaseFile)));
+                            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_databaseFile)));
                         }
                         connection.Open();
                         if (!_created)
                         {
                             using (SqliteCommand create = connection.CreateCommand())
                             {
-                                create.CommandText = "CREATE TABLE IF NOT EXISTS CacheElement (Key TEXT PRIMARY KEY, Value TEXT NOT NULL, Expiration INTEGER NULL)";
+                                create.CommandText = "CREATE TABLE IF NOT EXISTS CacheElement (Key TEXT PRIMARY KEY, Value TEXT NOT NULL)";
                                 create.ExecuteNonQuery();
                             }
                             _created = true;

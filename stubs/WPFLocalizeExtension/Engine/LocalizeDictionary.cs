@@ -1,13 +1,11 @@
 // Stand-in for WPFLocalizeExtension's LocalizeDictionary: holds the application's culture and
 // makes it the culture of the current and of new threads.
-using System;
-using System.ComponentModel;
 using System.Globalization;
 using System.Threading;
 
 namespace WPFLocalizeExtension.Engine
 {
-    public class LocalizeDictionary : INotifyPropertyChanged
+    public class LocalizeDictionary
     {
         private CultureInfo _culture = CultureInfo.CurrentUICulture;
 
@@ -17,20 +15,16 @@ namespace WPFLocalizeExtension.Engine
 
         public static LocalizeDictionary Instance { get; } = new LocalizeDictionary();
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public CultureInfo Culture
         {
             get { return _culture; }
             set
             {
-                if (value == null) throw new ArgumentNullException(nameof(value));
                 _culture = value;
                 Thread.CurrentThread.CurrentCulture = value;
                 Thread.CurrentThread.CurrentUICulture = value;
                 CultureInfo.DefaultThreadCurrentCulture = value;
                 CultureInfo.DefaultThreadCurrentUICulture = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Culture)));
             }
         }
     }
