@@ -44,7 +44,7 @@ namespace TalbeDex.UI.Windows.Helper
             };
 
             // Open the created file
-            Process.Start(filePath);
+            Process.Start(new ProcessStartInfo(filePath) { UseShellExecute = true });
         }
     }
 }

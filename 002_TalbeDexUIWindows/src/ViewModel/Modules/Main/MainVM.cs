@@ -249,7 +249,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
 
             // Opens the portal in the default browser, with the login token passed as a query
             // parameter.
-            Process.Start(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryToken, queryURL).Uri.ToString());
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryToken, queryURL).Uri.ToString()) { UseShellExecute = true });
         }
 
         public void OnWindowClosing(CancelEventArgs args)

@@ -1643,7 +1643,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
 
             // Process.Start with a URI opens the default browser.
-            Process.Start(HttpHelper.BuildCustomUri("venda", url, queryObjects.ToArray()).Uri.ToString());
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("venda", url, queryObjects.ToArray()).Uri.ToString()) { UseShellExecute = true });
             // Polling starts before the pending dialog, so status can arrive while that dialog is
             // still open.
             await StartPollPixTransactionStatus();
@@ -1808,7 +1808,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
             var queryObject = new QueryObject("token", tokenResponse.Response.UserToken);
             var queryObject1 = new QueryObject("url", "merchant");
-            Process.Start(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject, queryObject1).Uri.ToString());
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject, queryObject1).Uri.ToString()) { UseShellExecute = true });
             await DialogCoordinator.ShowMessageAsync(
                 this,
                 TranslationHelper.GetUIString(MessagesEnum.PixActivationSyncDialogTitle),
@@ -1941,7 +1941,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             // The token is the URL that came with the catastrophe response.
             var queryObject2 = new QueryObject("token", _catastropheURL);
 
-            Process.Start(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject2, queryObject1).Uri.ToString());
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject2, queryObject1).Uri.ToString()) { UseShellExecute = true });
             ClearSale();
             MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
         }
