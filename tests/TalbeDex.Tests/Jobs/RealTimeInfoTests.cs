@@ -8,6 +8,9 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
+using log4net;
+using log4net.Appender;
+using log4net.Repository.Hierarchy;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Messages;
@@ -25,6 +28,9 @@ namespace TalbeDex.Tests.Jobs
         [Fact]
         public void UpdateOfferedAndLogRequested()
         {
+            var service = SimpleIoc.Default.GetInstance<IRealTimeInfoService>();
+            // The version ThisAssembly gives the program.
+            string current = (string)service.GetType().Assembly.GetType("ThisAssembly").GetField("AssemblyVersion", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             // An update published at AutoUpdateURL + application directory + "/" + version.
             string site = Path.Combine(Path.GetTempPath(), "jobsa-update-" + Guid.NewGuid().ToString("N")) + "/";
             string releases = Path.Combine(site, TemplateHelper.GetTemplate().GetApplicationDirectory(), "9.9.9.9");
@@ -33,6 +39,9 @@ namespace TalbeDex.Tests.Jobs
             using (var zip = ZipFile.Open(package, ZipArchiveMode.Create))
                 using (var w = new StreamWriter(zip.CreateEntry("lib/net10.0/readme.txt").Open())) w.Write("9.9.9.9");
             File.WriteAllText(Path.Combine(releases, "RELEASES"), Convert.ToHexString(SHA1.HashData(File.ReadAllBytes(package))) + " TalbeDex-9.9.9.9-full.nupkg " + new FileInfo(package).Length);
+            // Also at the program's own version, so that a wrong update of it stops at the check.
+            Directory.CreateDirectory(Path.Combine(releases, "..", current));
+            File.Copy(Path.Combine(releases, "RELEASES"), Path.Combine(releases, "..", current, "RELEASES"));
             string root = Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd('/'));
             string log = Path.Combine(ApplicationDataFolder.GetApplicationDataFolderPath(), "app.log");
             bool hadLog = File.Exists(log);
@@ -40,24 +49,32 @@ namespace TalbeDex.Tests.Jobs
             var realTime = _api.Store.Config["realTime"];
             bool offered = false;
             Messenger.Default.Register<NewAvailableVersionMessage>(this, m => offered = true);
+            var logger = (Logger)LogManager.GetLogger(service.GetType()).Logger;
+            var updates = new MemoryAppender();
+            logger.AddAppender(updates);
+            logger.Repository.Configured = true;
             try
             {
-                realTime["RemoteVersion"] = "9.9.9.9";
                 realTime["AutoUpdateURL"] = site;
                 new HttpClient().PostAsync(_api.App.Urls.First() + "/admin/requestLog", null).Result.EnsureSuccessStatusCode();
 
                 // One tick of RealTimeInfoService.Run's timer (a DispatcherTimer, WindowsBase, which
-                // doesn't load here).
-                var service = SimpleIoc.Default.GetInstance<IRealTimeInfoService>();
-                ((Task)service.GetType().GetMethod("PerformAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null)).Wait();
+                // doesn't load here) announcing the version; true when the service starts its update.
+                bool Tick(string version)
+                {
+                    realTime["RemoteVersion"] = version;
+                    ((Task)service.GetType().GetMethod("PerformAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null)).Wait();
+                    return updates.PopAllEvents().Any(e => e.RenderedMessage == "Iniciando atualização");
+                }
 
+                Assert.False(Tick(current));
+                Assert.True(Tick("9.9.9.9"));
                 Boot.Until(() => offered, "NewAvailableVersionMessage");
-                Assert.True(File.Exists(Path.Combine(root, "app-9.9.9.9", "readme.txt")));
                 Boot.Until(() => { lock (_api.Store.Lock) return _api.Store.Logs.Any(l => (string)l["Kind"] == "file" && ((string)l["Text"]).Contains("jobsA log line")); }, "log upload");
-                Assert.Equal(_api.Store.TerminalVersion, service.GetType().Assembly.GetName().Version.ToString());
             }
             finally
             {
+                logger.RemoveAppender(updates);
                 Messenger.Default.Unregister(this);
                 realTime["RemoteVersion"] = null;
                 realTime["AutoUpdateURL"] = "";

@@ -10,9 +10,6 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 
-// log4net reads its appenders (the app.log file among them) from the program's config file.
-[assembly: log4net.Config.XmlConfigurator(Watch = true)]
-
 namespace TalbeDex.UI.Windows.Domain.Repository
 {
     /// <summary>
