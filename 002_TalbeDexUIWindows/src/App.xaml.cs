@@ -96,7 +96,7 @@ namespace TalbeDex.UI.Windows
 					File.Delete (oldProgramsShortcut);
 
 				//Cria os novos atalhos no menu iniciar e na área de trabalho
-				manager.CreateShortcutsForExecutable (Path.GetFileName (Assembly.GetEntryAssembly ().Location), ShortcutLocation.StartMenu | ShortcutLocation.Desktop, false, null, null);
+				manager.CreateShortcutsForExecutable (Path.GetFileName (Environment.ProcessPath), ShortcutLocation.StartMenu | ShortcutLocation.Desktop, false, null, null);
 			}
 			// The custom protocol is registered again on every update as well as on install.
 			PropertyHelper.BootSettings.CreateCustomProtocol ();

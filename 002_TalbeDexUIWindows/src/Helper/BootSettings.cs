@@ -1,5 +1,6 @@
 using log4net;
 using Microsoft.Win32;
+using System;
 using System.IO;
 using System.Reflection;
 
@@ -10,11 +11,11 @@ namespace TalbeDex.UI.Windows.Helper
         private readonly ILog _logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
-        /// This is the folder holding the running assembly. The Run entry and the protocol
+        /// This is the folder holding the running executable. The Run entry and the protocol
         /// registration are both built from it.
         /// </summary>
-        private static string BaseDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-        private static string FileName = Path.GetFileName(Assembly.GetExecutingAssembly().Location);
+        private static string BaseDir = Path.GetDirectoryName(Environment.ProcessPath);
+        private static string FileName = Path.GetFileName(Environment.ProcessPath);
         private static string CustomProtocolName = "TalbeDex";
 
         public BootSettings()
