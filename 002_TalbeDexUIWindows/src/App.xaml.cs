@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 
 using log4net;
 
@@ -128,7 +129,8 @@ namespace TalbeDex.UI.Windows
 				StackTrace = ex.StackTrace
 			};
 
-			_logREP.SendGelfAsync (logMOD);
+			// The process ends when this handler returns, so the report is waited for (5 s at most).
+			Task.WaitAny (new Task[] { Task.Run (() => _logREP.SendGelfAsync (logMOD)) }, TimeSpan.FromSeconds (5));
 		}
 
 		protected async override void OnStartup (StartupEventArgs e)
