@@ -82,8 +82,9 @@ namespace TalbeDex.Tests.Sales
             }
             Assert.Null(Sweep(1));
             Assert.InRange((properties.RemoteTransactions.Single().NextAttemptAt.Value - DateTime.UtcNow).TotalSeconds, 18, 20);
-            // With the buffer empty the sweep stops its timer, which needs WindowsBase.
-            Assert.IsType<System.IO.FileNotFoundException>(Sweep(4));
+            // The fifth failure drops it; with the buffer empty the sweep then stops its timer, none here.
+            typeof(RemoteTransactionService).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, null);
+            Assert.Null(Sweep(4));
             Assert.Equal(new object[] { 0, 1 }, new object[] { properties.RemoteTransactions.Count, trayMessages });
             properties.RemoteTransactions = null;
         }

@@ -38,28 +38,25 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
                 ServiceLocator.Current.GetInstance<NotificationsHelper>().Start();
             }
 
-            Loaded += (sender, args) =>
+            // Registered here, not on Loaded, so that a window started hidden (--background) already
+            // receives remote sales and dialogs; Unloaded removes them.
+            SimpleIoc.Default.Register<IDialogCoordinator>(() => DialogCoordinator.Instance);
+
+            Messenger.Default.Register<CustomDialogMessage<string>>(this, ShowAlertDialog);
+            Messenger.Default.Register<CustomDialogMessage<BaseMetroDialog>>(this, ShowStepsDialog);
+            Messenger.Default.Register<NotificationMessage<NotificationMessageEnum>>(this, NotificationMessage);
+
+            Messenger.Default.Register<NewAvailableVersionMessage>(this, (version) =>
             {
-                // The coordinator is registered on Loaded and removed on Unloaded, so view models
-                // resolve it only while this window is loaded.
-                SimpleIoc.Default.Register<IDialogCoordinator>(() => DialogCoordinator.Instance);
+                uiBottomNotification.Visibility = Visibility.Visible;
+            });
 
-                Messenger.Default.Register<CustomDialogMessage<string>>(this, ShowAlertDialog);
-                Messenger.Default.Register<CustomDialogMessage<BaseMetroDialog>>(this, ShowStepsDialog);
-                Messenger.Default.Register<NotificationMessage<NotificationMessageEnum>>(this, NotificationMessage);
+            Messenger.Default.Register<TaskBarMessage>(this, (message) =>
+            {
+                ShowTaskBarNotification(message.Title, message.Message);
+            });
 
-                Messenger.Default.Register<NewAvailableVersionMessage>(this, (version) =>
-                {
-                    uiBottomNotification.Visibility = Visibility.Visible;
-                });
-
-                Messenger.Default.Register<TaskBarMessage>(this, (message) =>
-                {
-                    ShowTaskBarNotification(message.Title, message.Message);
-                });
-            };
-
-            // Every registration made in Loaded is undone here, keeping the messenger from holding
+            // Every registration made above is undone here, keeping the messenger from holding
             // or calling a closed window.
             Unloaded += (sender, args) =>
             {

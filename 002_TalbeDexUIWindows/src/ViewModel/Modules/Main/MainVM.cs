@@ -276,15 +276,16 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
 
         /// <summary>
         /// The real-time service is started before the landing page loads; pending remote requests
-        /// are resolved only after that navigation completes.
+        /// are resolved only after that navigation completes. A window started hidden and first
+        /// shown by a remote sale already holds that sale's page, which is kept.
         /// </summary>
         public async void OnShow()
         {
             _realTimeInfoService.Run();
 
-            if (_propertiesHelper.HasCatalog)
+            if (CurrentViewModel == null && _propertiesHelper.HasCatalog)
                 await _navigationService.NavigateToAsync<CatalogVM>();
-            else
+            else if (CurrentViewModel == null)
                 await _navigationService.NavigateToAsync<NewSaleVM>();
 
             await _remoteTransactionService.ResolvePendingRemoteTransactions();
