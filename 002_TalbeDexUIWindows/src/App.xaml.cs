@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 
 using log4net;
 
@@ -96,7 +97,7 @@ namespace TalbeDex.UI.Windows
 					File.Delete (oldProgramsShortcut);
 
 				//Cria os novos atalhos no menu iniciar e na área de trabalho
-				manager.CreateShortcutsForExecutable (Path.GetFileName (Assembly.GetEntryAssembly ().Location), ShortcutLocation.StartMenu | ShortcutLocation.Desktop, false, null, null);
+				manager.CreateShortcutsForExecutable (Path.GetFileName (Environment.ProcessPath), ShortcutLocation.StartMenu | ShortcutLocation.Desktop, false, null, null);
 			}
 			// The custom protocol is registered again on every update as well as on install.
 			PropertyHelper.BootSettings.CreateCustomProtocol ();
@@ -128,7 +129,8 @@ namespace TalbeDex.UI.Windows
 				StackTrace = ex.StackTrace
 			};
 
-			_logREP.SendGelfAsync (logMOD);
+			// The process ends when this handler returns, so the report is waited for (5 s at most).
+			Task.WaitAny (new Task[] { Task.Run (() => _logREP.SendGelfAsync (logMOD)) }, TimeSpan.FromSeconds (5));
 		}
 
 		protected async override void OnStartup (StartupEventArgs e)
