@@ -70,6 +70,10 @@ namespace TalbeDex.Tests.Jobs
             PageToLimit(vm.UpdateGridCommand, () => vm.TransactionList.Count, () => vm.ViewState);
             Assert.Equal(vm.TransactionList.Select(t => t.Value).OrderBy(v => v), vm.TransactionList.Select(t => t.Value));
             Assert.Equal(200, vm.TransactionList.Select(t => t.Id).Distinct().Count());
+
+            // Removing a row cancels it and searches again.
+            Set(() => vm.OnRemoveItemClick.Execute(vm.TransactionList[0]), () => vm.ViewState);
+            Assert.Equal("jobsa203", vm.TransactionList[0].Id);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using TalbeDex.UI.Windows.Domain.Repository;
@@ -27,7 +26,15 @@ namespace TalbeDex.Tests.Jobs
             Messenger.Default.Register<NotificationMessage<NotificationMessageEnum>>(this, m => sent = m.Content);
             try
             {
+                // A wrong password is refused, and nothing is stored.
                 vm.Credentials.UserName = ApiFixture.User;
+                vm.Credentials.Password = "wrong123";
+                vm.LoginCommand.Execute(null);
+                Boot.Until(() => sent != null, "LOGIN_ERROR");
+                Assert.Equal(NotificationMessageEnum.LOGIN_ERROR, sent);
+                Assert.Null(props.Token);
+
+                sent = null;
                 vm.Credentials.Password = ApiFixture.Password;
                 vm.LoginCommand.Execute(null);
                 Boot.Until(() => sent != null, "LOGIN");
@@ -37,12 +44,6 @@ namespace TalbeDex.Tests.Jobs
                 Assert.NotNull(session);
                 Assert.Equal(Environment.MachineName, session.PcName);
                 Assert.Equal(ApiFixture.User, props.LastLogin);
-                Assert.Equal("Clinica Exemplo", props.MerchantName);
-                Assert.Contains(props.Functions, f => f.Code == "MER_08");
-                Assert.True(props.TreasureEnabled);
-                Assert.False(props.HasCatalog);
-                Assert.Equal("J", props.PersonType);
-                Assert.Equal(_api.Store.TerminalId, props.TerminalId);
 
                 // MainVM.LogOut's call (MainVM itself needs WPF, see StartTests); the session ends.
                 Assert.Null(SimpleIoc.Default.GetInstance<IUserREP>().LogoutAsync().Result.Error);

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Model;
@@ -12,7 +14,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J11 the catalog sale's amounts, J13 the revenue form.</summary>
+    /// <summary>J11 the catalog sale's amounts and J12 their split, J13 the revenue form.</summary>
     [Collection("api")]
     public class CatalogRevenueTests
     {
@@ -25,6 +27,7 @@ namespace TalbeDex.Tests.Sales
             Start(_api);
             var navigation = Navigation();
             var catalog = SimpleIoc.Default.GetInstanceWithoutCaching<CatalogVM>();
+            catalog.CatalogItemQuery = "gel"; // typed before the catalog has loaded (issue 9 item 10)
             var items = Run(Get<ICatalogREP>().GetCatalog()).CatalogItems;
             // The items as Initialize leaves them (its filter view needs PresentationFramework).
             foreach (var item in items) { var copy = item.Copy(); copy.EditableValue = item.Value; catalog.CatalogItems.Add(copy); }
@@ -42,10 +45,17 @@ namespace TalbeDex.Tests.Sales
             Assert.Equal(new[] { (items[0].Id, items[0].Value.Value), (items[1].Id, 7.5m) }, sale.CatalogItemValues.Select(i => (i.CatalogItemId, i.Value)));
             Assert.Equal(new object[] { typeof(NewSaleVM), NewSaleNavigationDTO.TransactionTypeEnum.Catalog, 3m, 4m }, new object[] { navigation.Page, sale.TransactionType, sale.OtherValues, sale.Discount });
 
-            // The sale page takes them in (then its InitializeAsync needs PresentationFramework).
+            // The sale page takes them in as InitializeNavigationParams does (its InitializeAsync then needs PresentationFramework).
             var page = SimpleIoc.Default.GetInstanceWithoutCaching<NewSaleVM>();
-            Record.Exception(() => page.OnNavigatedTo(sale));
+            typeof(NewSaleVM).GetMethod("Initialize", BindingFlags.NonPublic | BindingFlags.Instance, new[] { typeof(List<CatalogItemValueMOD>), typeof(decimal), typeof(decimal) })
+                .Invoke(page, new object[] { sale.CatalogItemValues, sale.OtherValues, sale.Discount });
             Assert.Equal(new object[] { items[0].Value.Value + 7.5m + 3m - 4m, 4m, 2 }, new object[] { page.Value, page.NewTransactionMOD.Discount, page.NewTransactionMOD.CatalogItemValues.Count });
+
+            // J12: InitializeAsync asks for the items' split, which goes out with the sale it opens.
+            var split = CardSaleTests.Visa();
+            split.SplitPaymentsData = Run(Get<ISplitPaymentDataREP>().GetSplitPaymentData(page.CatalogItemValues));
+            string number = CardSaleTests.Open(split).TransactionNumber;
+            Assert.Equal(new[] { items[0].Value.Value, 7.5m }, _api.Store.Transactions.Single(x => x.Number == number).Splits.Select(x => x.Value));
 
             // Discounts above the total send nothing on.
             navigation.Page = null;
@@ -56,23 +66,29 @@ namespace TalbeDex.Tests.Sales
         }
 
         [Fact]
-        public void RevenueInstallmentsAndValidation()
+        public void RevenueInstallmentsValidatedAndSent()
         {
+            Start(_api);
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("pt-BR"); // the merchants' machines
             try
             {
                 var start = DateTime.Now.AddSeconds(-1);
-                var revenue = new RevenueMOD { Value = 100m, Date = start.ToString("dd/MM/yyyy HH:mm:ss") };
+                var revenue = new RevenueMOD { Value = 100m, Date = start.ToString("dd/MM/yyyy HH:mm:ss"), ClientName = "Paulo Revenue" };
                 revenue.InstallmentNumber = 3;
                 Assert.Equal(new[] { 33.33m, 33.33m, 33.33m }, revenue.Installments.Select(i => i.Value));
                 Assert.Equal(Enumerable.Range(0, 3).Select(m => start.AddMonths(m).ToString()), revenue.Installments.Select(i => i.Date));
-                revenue.InstallmentNumber = 1;
-                Assert.Equal(100m, revenue.Installments.Single().Value);
 
                 Assert.False(revenue.Validate()); // no revenue configuration chosen
-                revenue.RevenueConfigMOD = new RevenueConfigMOD { Id = "1" };
+                revenue.RevenueConfigMOD = Run(Get<IUserREP>().GetSetupDataAsync(false)).Response.RevenueConfigs.First(c => c.RevenueCategory == 1);
                 Assert.True(revenue.Validate());
+                // J13: StartRevenue's request (the dialogs after it need PresentationFramework).
+                string id = Run(Get<IRevenueREP>().AddRevenue(revenue)).Response.RevenueId;
+                var stored = _api.Store.Revenues.Single(r => r.Id == id);
+                Assert.Equal(new object[] { "Paulo Revenue", 100m, 33.33m, 3 }, new object[] { stored.ClientName, stored.Value, stored.Installments[2].Value, stored.Installments.Count });
+
+                revenue.InstallmentNumber = 1;
+                Assert.Equal(100m, revenue.Installments.Single().Value);
                 revenue.Date = start.AddDays(-40).ToString("dd/MM/yyyy HH:mm:ss");
                 Assert.False(revenue.Validate());
             }

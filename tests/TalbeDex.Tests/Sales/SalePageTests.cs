@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Reflection;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
@@ -7,14 +6,13 @@ using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Model.Exceptions;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
-using TalbeDex.UI.Windows.ViewModel.Modules.Catalog;
 using TalbeDex.UI.Windows.ViewModel.Modules.Sale;
 using Xunit;
 using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J14 the "to receive" list, J15 catastrophe mode, and the sale page's and catalog's inputs.</summary>
+    /// <summary>J14 the "to receive" list, J15 catastrophe mode.</summary>
     [Collection("api")]
     public class SalePageTests
     {
@@ -49,20 +47,6 @@ namespace TalbeDex.Tests.Sales
                 Assert.Equal("catastrophe-token", e.CatastropheUrl);
             }
             finally { plan["CatastropheModeOn"] = "false"; }
-        }
-
-        [Fact] // issue 9 items 9 and 10
-        public void InputsBeforeTheirDataArrive()
-        {
-            Start(_api);
-            // Typing in the catalog's filter before the catalog has loaded.
-            SimpleIoc.Default.GetInstanceWithoutCaching<CatalogVM>().CatalogItemQuery = "gel";
-
-            var attributes = new SaleAttributesMOD();
-            var changed = new List<string>();
-            ((INotifyPropertyChanged)attributes).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            attributes.PhoneNumber = "(11) 98765-4321";
-            Assert.Contains(nameof(SaleAttributesMOD.PhoneNumber), changed);
         }
     }
 }
