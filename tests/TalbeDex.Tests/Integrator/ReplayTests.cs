@@ -95,11 +95,15 @@ namespace TalbeDex.Tests.Integrator
         [Fact] // S7: the replay answered 0 ("no pin pad")
         public void VerifyPinPad() => Assert.Equal(OperationStatusEnum.Success, Use("credit").VerifyPinPad().Status);
 
-        [Fact]
+        [Fact] // S2: the amount was written in the current culture and read as invariant
         public void CreditSale()
         {
-            var t = Credit(true).Transaction;
-            Assert.Equal(new object[] { "000045", "A1B2C3", 1, 1, 1, "411111", "M" }, new object[] { t.DocNumber, t.AuthorizationNumber, t.Acquirer, t.CardNetwork, t.CardType, t.CardBIN, t.TransactionMethod });
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("pt-BR"); // the merchants' machines
+            TransactionResult t;
+            try { t = Credit(true).Transaction; }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Equal(new object[] { "000045", "A1B2C3", 1, 1, 1, "411111", "M", 12.50m }, new object[] { t.DocNumber, t.AuthorizationNumber, t.Acquirer, t.CardNetwork, t.CardType, t.CardBIN, t.TransactionMethod, t.TransactionValue });
             Assert.StartsWith("VIA CLIENTE", t.ReceiptCustomer);
             Assert.Contains("buffer=123,", Log.ToString());
             Assert.Contains("confirma=1", Log.ToString());
@@ -210,15 +214,6 @@ namespace TalbeDex.Tests.Integrator
             var r = Run(() => I.ApproveTransaction(Sale(), this));
             Is(r, OperationStatusEnum.Success, IntegratorResultEnum.ResultOperationSuccessful);
             Assert.Equal("000045", r.Transaction.DocNumber);
-        }
-
-        [Fact] // S2: the amount was written in the current culture and read as invariant
-        public void S2_AmountUnderPtBR()
-        {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
-            try { Assert.Equal(12.50m, Credit(true).Transaction.TransactionValue); }
-            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact] // S3: the payment-type menu threw on the DTO's acquirer before the request's

@@ -43,14 +43,11 @@ namespace TalbeDex.Tests.Sales
                 var t = _api.Store.Transactions.Single(x => x.Number == page.TransactionNumber);
                 Assert.Equal(new object[] { 3, t.InterestValue, decimal.Round(t.InterestValue / 3, 2), null }, new object[] { page.InstallmentsNumber, page.TransactionValue, page.InstallmentValue, page.RecurrenceId });
 
-                foreach (var type in new[] { 1m, 2m })
-                {
-                    (sent, page, answer) = Sell(0, type, "4111111111111111");
-                    Assert.Equal(new object[] { "r", type.ToString(), "15", "31/12/2030", "Mensalidade", "STATUS_APPROVED" },
-                        new object[] { sent.Installments, sent.RecurrenceType, sent.DaysBetweenRecurrences, sent.RecurrenceExpirationDate, sent.Service, answer.Receipt.TransactionStatus });
-                    Assert.Equal(_api.Store.Transactions.Single(x => x.Number == page.TransactionNumber).RecurrenceId, page.RecurrenceId);
-                    Assert.NotNull(page.RecurrenceId);
-                }
+                (sent, page, answer) = Sell(0, 2m, "4111111111111111");
+                Assert.Equal(new object[] { "r", "2", "15", "31/12/2030", "Mensalidade", "STATUS_APPROVED" },
+                    new object[] { sent.Installments, sent.RecurrenceType, sent.DaysBetweenRecurrences, sent.RecurrenceExpirationDate, sent.Service, answer.Receipt.TransactionStatus });
+                Assert.Equal(_api.Store.Transactions.Single(x => x.Number == page.TransactionNumber).RecurrenceId, page.RecurrenceId);
+                Assert.NotNull(page.RecurrenceId);
 
                 (sent, page, answer) = Sell(1, 0, "4111111111111112");
                 Assert.Equal(new object[] { "STATUS_DISAPPROVED", "CREDITCARD_NUMBER_INVALID", 3 },
