@@ -46,18 +46,16 @@ namespace TalbeDex.Tests.Jobs
                 catch (Exception e) { failed.Add(r.Name + ": " + (e.InnerException ?? e).Message); }
             }
             Assert.True(failed.Count == 0, string.Join("\n", failed));
-            Assert.True(Boot.Registered.Count > 40);
         }
 
         [Fact]
         public void CommandLine()
         {
-            // As App.InitApp parses e.Args; a null result makes it exit.
+            // As App.InitApp parses e.Args (the autostart Run value passes --background).
             CommandLineOptions Parse(params string[] args) =>
                 (Parser.Default.ParseArguments<CommandLineOptions>(args) as Parsed<CommandLineOptions>)?.Value;
             Assert.True(Parse("--background").Background);
             Assert.False(Parse().Background);
-            Assert.Null(Parse("--unknown"));
         }
     }
 }

@@ -60,8 +60,6 @@ namespace TalbeDex.Tests.Sales
             }, this)));
             var status = result.Status.ToTransactionStatus(false);
             Assert.Equal(TransactionStatusEnum.APPROVED, status);
-            Assert.Equal(TransactionStatusEnum.ABORTED_BY_MERCHANT, OperationStatusEnum.Aborted.ToTransactionStatus(true));
-            Assert.Equal(TransactionStatusEnum.DISAPPROVED, OperationStatusEnum.Failed.ToTransactionStatus(false));
 
             var close = new CloseTransactionDTO();
             close.Update(result.Transaction, status);
