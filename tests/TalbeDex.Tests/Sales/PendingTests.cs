@@ -23,10 +23,10 @@ namespace TalbeDex.Tests.Sales
             return t;
         }
 
-        // As SaleDialogsVM and CancelDialogsVM buffer a close and a cancel.
-        static BufferDataDTO Close(TalbeDexApi.Transaction t, TransactionBufferStatus status) => new BufferDataDTO
+        // As SaleDialogsVM and CancelDialogsVM buffer a close and a cancel, and SaleDialogsVM a sale left at its print step.
+        static BufferDataDTO Close(TalbeDexApi.Transaction t, TransactionBufferStatus status, BufferType type = BufferType.Close) => new BufferDataDTO
         {
-            BufferType = BufferType.Close,
+            BufferType = type,
             Transaction = new TransactionBufferDataDTO { TransactionNumber = t.Number, Status = status, Nsu = "000123", AuthorizationNumber = "654321", Date = DateTime.Now, MerchantVoucher = "VIA ESTABELECIMENTO", ClientVoucher = "VIA CLIENTE" }
         };
 
@@ -34,13 +34,17 @@ namespace TalbeDex.Tests.Sales
         public void PendingCloseAndCancelResolved()
         {
             Start(_api);
-            TalbeDexApi.Transaction refused = Sale(5), preApproved = Sale(9), approved = Sale(1);
+            TalbeDexApi.Transaction refused = Sale(5), preApproved = Sale(9), approved = Sale(1), printed = Sale(9);
             var properties = Get<IPropertiesHelper>();
-            properties.PendingTransactions = new List<BufferDataDTO> { Close(refused, TransactionBufferStatus.PENDENTE), Close(preApproved, TransactionBufferStatus.APROVADA), Close(approved, TransactionBufferStatus.CANCELADA) };
+            properties.PendingTransactions = new List<BufferDataDTO> { Close(refused, TransactionBufferStatus.PENDENTE), Close(preApproved, TransactionBufferStatus.APROVADA), Close(approved, TransactionBufferStatus.CANCELADA), Close(printed, TransactionBufferStatus.APROVADA, BufferType.Print) };
 
-            Run(Get<IOfflineBuffer>().ResolvePendencies());
+            // As NewSaleVM's setup: the entries that went through the integrator, the first of them for ShowPendencyResult.
+            var shown = Run(Get<IOfflineBuffer>().ResolvePendencies());
 
             Assert.Equal(new object[] { 5, 1, "000123", "VIA CLIENTE", 5 }, new object[] { refused.Status, preApproved.Status, preApproved.Nsu, preApproved.ReceiptClient, approved.Status });
+            // The sale left at print asks the replay's ResolvePendency, which has no pending transaction, so it is closed as PENDENTE (11).
+            Assert.Equal(printed.Number, Assert.Single(shown).TransactionNumber);
+            Assert.Equal(11, printed.Status);
             Assert.Empty(properties.PendingTransactions);
         }
     }

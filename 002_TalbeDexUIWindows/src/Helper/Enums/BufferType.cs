@@ -6,7 +6,6 @@ namespace TalbeDex.UI.Windows.Helper.Enums
     public enum BufferType
     {
         Print,
-        Close,
-        Integrator
+        Close
     }
 }

@@ -101,7 +101,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Helpers
                     continue;
                 }
 
-                if (t.BufferType == BufferType.Integrator)
+                if (t.BufferType == BufferType.Print)
                 {
                     log.Info("Resolvendo pendencia no integrador para transacao " + transaction.TransactionNumber);
 
