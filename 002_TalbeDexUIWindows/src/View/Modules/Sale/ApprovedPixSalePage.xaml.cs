@@ -15,8 +15,8 @@ namespace TalbeDex.UI.Windows.View.Modules.Sale
 		public ApprovedPixSalePage ()
 		{
 			InitializeComponent ();
-			// The page works on the view model navigation shows, its DataContext; the analytics hit
-			// is not awaited.
+			// The resolved view model is discarded, and the analytics hit is not awaited.
+			_ = ServiceLocator.Current.GetInstance<ApprovedPixSaleVM> ();
 			AnalyticsLogger.SendAnalyticsViewHitAsync ("TransacaoPix_Aprovada");
 		}
 	}

@@ -13,6 +13,7 @@ using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.Integrator.Core.Enums;
 using System.ComponentModel;
 using TalbeDex.UI.Windows.Helper.Extensions;
+using static TalbeDex.UI.Windows.Helper.Enums.EnumExtensions;
 
 namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 {
