@@ -356,6 +356,7 @@ namespace TalbeDex.UI.Windows.Helper.Enums
         HealthInsurance,
         BankSlip,
         OtherProcessor,
+        OneTimePayment,
 
         NewAvailableVersion,
         RestartNowToUseIt,

@@ -41,6 +41,8 @@ namespace TalbeDex.UI.Windows.Helper.Enums
         /// <summary>
         /// Its installments keep the values and dates as entered (RevenueMOD).
         /// </summary>
+        [I18n(MessagesEnum.OneTimePayment)]
+        [Description("revenue_one_time_payment")]
         ONE_TIME_PAYMENT = 7
     }
 
