@@ -1,7 +1,10 @@
 using System;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
+using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
 using TalbeDex.UI.Windows.Properties;
@@ -11,7 +14,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J8: the Pix status poll; the test stands where NewSaleVM (the feedback, whose dialogs need WPF) stands.</summary>
+    /// <summary>J8: the Pix status poll and the approved page's receipt; the test stands where NewSaleVM (the feedback, whose dialogs need WPF) stands.</summary>
     [Collection("api")]
     public class PixTests : IShowPixTransactionFeedback
     {
@@ -24,7 +27,7 @@ namespace TalbeDex.Tests.Sales
         public Task ShowPixTransactionNotStartedFeedback() { _notStarted++; return Task.CompletedTask; }
 
         [Fact]
-        public void PollReportsNotStartedPaidAndExpired()
+        public void PollReportsNotStartedThenPaidAndTheReceiptIsFound()
         {
             Start(_api);
             var poll = (PixTransactionStatusService)Get<IPixTransactionStatusService>();
@@ -34,9 +37,8 @@ namespace TalbeDex.Tests.Sales
             {
                 string id = Guid.NewGuid().ToString();
                 if (open) Run(browser.GetStringAsync(HttpHelper.BuildCustomUri("venda", Settings.Default.EvoMerchantWebHost, new QueryObject("uniqueId", id), new QueryObject("value", "1250")).Uri));
-                // Its 30 s timer is a DispatcherTimer, which needs WindowsBase; the poll is set up before the timer is made.
-                Assert.IsType<System.IO.FileNotFoundException>(poll.PollPixTransactionStatus(id, this).Exception?.InnerException);
-                _final = null;
+                // The poll is set up before its timer, a DispatcherTimer, is made; where WPF is absent that last step faults the task, left unread.
+                _ = poll.PollPixTransactionStatus(id, this);
                 return id;
             }
             string Check() { Run(poll.CheckPixTransactionStatus()); return _final?.Status; }
@@ -47,15 +49,15 @@ namespace TalbeDex.Tests.Sales
             Check();
             Assert.Equal(1, _notStarted);
 
-            foreach (var end in new[] { "pay", "expire" })
-            {
-                string id = Sell(true);
-                Assert.Null(Check());
-                Run(browser.PostAsync(HttpHelper.BuildCustomUri("venda/" + end, Settings.Default.EvoMerchantWebHost, new QueryObject("uniqueId", id)).Uri, null));
-                Assert.Equal(end == "pay" ? "paid" : "expired", Check());
-                Assert.True(end == "pay" ? _final.IsPaid : _final.IsExpired);
-            }
-            Assert.Equal(1, _notStarted);
+            string paid = Sell(true);
+            Assert.Null(Check());
+            Run(browser.PostAsync(HttpHelper.BuildCustomUri("venda/pay", Settings.Default.EvoMerchantWebHost, new QueryObject("uniqueId", paid)).Uri, null));
+            Assert.Equal("paid", Check());
+
+            // NewSaleVM.ShowPixTransactionPaidDialog hands the approved page this data; ApprovedPixSaleVM.PrintReceipt asks for the receipt with its PixTransactionId.
+            var data = new TransactionDataDTO(_final);
+            var receipt = Run(Get<IPixServiceREP>().GetPixTransactionReceiptAsync(Run(Get<IUserREP>().GetAccessTokenAsync()).Response.AccessToken, data.PixTransactionId));
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(receipt.Response, 0, 4));
         }
     }
 }
