@@ -32,7 +32,6 @@ namespace TalbeDexApi
                     if (Q(c, "loginDTO.userName") != (string)user["UserName"] || Q(c, "loginDTO.password") != (string)user["Password"])
                         return Error("LOGIN_OR_PASSWORD_INVALID");
                     var s = store.NewSession();
-                    s.MacAdress = Items(c, "loginDTO.macAdress").Select(i => i[""]).ToList();
                     s.PcName = Q(c, "loginDTO.pcName");
                     var settings = user.DeepClone().AsObject();
                     settings.Remove("Password");
@@ -114,7 +113,6 @@ namespace TalbeDexApi
                     PaymentBrand = (string)brand["PaymentBrandDescription"],
                     Acquirer = (string)brand["Acquirer"],
                     ClientName = Q(c, p + "clientName"),
-                    ClientEmail = Q(c, p + "clientEmail"),
                     ClientDocument = Q(c, p + "clientDocument"),
                     CategoryOptionId = Q(c, p + "categoryOptionId"),
                     RemoteTransactionId = Q(c, p + "remoteTransactionId"),
@@ -433,7 +431,6 @@ namespace TalbeDexApi
             Api(app, store, "/local/v2/checkRealTimeInfo", (c, s) =>
             {
                 var rt = store.Config["realTime"];
-                store.TerminalOnline = true;
                 store.TerminalVersion = Q(c, "currentVersion");
                 bool logRequested = store.LogRequested || ((bool?)rt["IsLogRequested"] ?? false);
                 store.LogRequested = false;
@@ -445,11 +442,7 @@ namespace TalbeDexApi
                     ["RequestInterval"] = (double)rt["RequestInterval"]
                 });
             });
-            Api(app, store, "/local/v2/setTerminalOffline", (c, s) =>
-            {
-                store.TerminalOnline = false;
-                return Done();
-            });
+            Api(app, store, "/local/v2/setTerminalOffline", (c, s) => Done());
 
             // #33 catalog, #34 category options, #35 suppliers of a sale.
             Api(app, store, "/local/v2/getCatalog", (c, s) => Ok(store.Config["catalog"].DeepClone()));

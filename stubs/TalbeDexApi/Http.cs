@@ -39,18 +39,12 @@ namespace TalbeDexApi
             return items.Values.ToList();
         }
 
-        private static readonly string[] DateFormats =
-        {
-            "dd/MM/yyyy HH:mm:ss.fff", "dd/MM/yyyy HH:mm:ss", "dd/MM/yyyy HH:mm", "dd/MM/yyyy", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd"
-        };
-
         /// <summary>Dates as the program sends them (dd/MM/yyyy HH:mm:ss, or the machine's culture).</summary>
         public static DateTime? Date(string s)
         {
             if (string.IsNullOrWhiteSpace(s)) return null;
-            if (DateTime.TryParseExact(s.Trim(), DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)) return d;
+            if (DateTime.TryParseExact(s.Trim(), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)) return d;
             if (DateTime.TryParse(s, CultureInfo.GetCultureInfo("pt-BR"), DateTimeStyles.None, out d)) return d;
-            if (DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
             return null;
         }
 

@@ -15,7 +15,7 @@ namespace TalbeDexApi
         }
 
         /// <summary>
-        /// Builds, starts and returns the stand-in listening on url (127.0.0.1 only). Stop it with
+        /// Builds, starts and returns the stand-in listening on url (a 127.0.0.1 address). Stop it with
         /// StopAsync/DisposeAsync. dataFile defaults to merchant.json beside the assembly.
         /// </summary>
         public static WebApplication Start(string url, string dataFile = null)
@@ -39,12 +39,6 @@ namespace TalbeDexApi
             });
 
             string urls = builder.Configuration["urls"] ?? "http://127.0.0.1:" + (builder.Configuration["port"] ?? "8080");
-            foreach (var url in urls.Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                var uri = new Uri(url);
-                if (uri.Host != "127.0.0.1" && uri.Host != "localhost")
-                    throw new ArgumentException("The stand-in listens on 127.0.0.1 only: " + url);
-            }
             builder.WebHost.UseUrls(urls.Replace("localhost", "127.0.0.1"));
             builder.WebHost.ConfigureKestrel(k =>
             {

@@ -11,7 +11,6 @@ namespace TalbeDexApi
     {
         public string Token;
         public DateTime Expires;
-        public List<string> MacAdress = new List<string>();
         public string PcName;
         public string AccessToken;
         public string UserToken;
@@ -29,7 +28,7 @@ namespace TalbeDexApi
         public int Installments;
         public string PaymentBrand;
         public string Acquirer;
-        public string ClientName, ClientDocument, ClientEmail, ClientPhone;
+        public string ClientName, ClientDocument, ClientPhone;
         public string CategoryOptionId;
         public string RemoteTransactionId;
         public decimal Discount;
@@ -99,7 +98,6 @@ namespace TalbeDexApi
         public readonly List<JsonObject> Logs = new();
         public bool PixActivated;
         public bool LogRequested;
-        public bool TerminalOnline;
         public string TerminalVersion;
         public string TlsToken;
         private int _nextNumber = 1000;
