@@ -7,27 +7,28 @@ namespace TalbeDexApi
 {
     public static class Fees
     {
-        /// <summary>What the customer pays in total for value in n installments of this brand.</summary>
-        public static decimal Total(JsonObject brand, decimal value, int n)
+        /// <summary>What the customer pays in total for value in the given number of installments of this brand.</summary>
+        public static decimal Total(JsonObject brand, decimal value, int installments)
         {
             int free = (int)brand["InterestFreeInstallments"];
-            decimal r = (decimal)brand["MonthlyInterest"] / 100m;
-            if (n <= free || r == 0) return value;
-            double installment = (double)value * (double)r / (1 - Math.Pow(1 + (double)r, -n));
-            return Math.Round((decimal)installment * n, 2);
+            decimal rate = (decimal)brand["MonthlyInterest"] / 100m;
+            if (installments <= free || rate == 0)
+                return value;
+            double installment = (double)value * (double)rate / (1 - Math.Pow(1 + (double)rate, -installments));
+            return Math.Round((decimal)installment * installments, 2);
         }
 
-        public static JsonObject Installment(JsonObject brand, decimal value, int n, bool recurrence = false)
+        public static JsonObject Installment(JsonObject brand, decimal value, int installmentNumber, bool recurrence = false)
         {
-            decimal total = Total(brand, value, n);
-            decimal each = Math.Round(total / Math.Max(n, 1), 2); // the recurrence installment is number 0
+            decimal total = Total(brand, value, installmentNumber);
+            decimal each = Math.Round(total / Math.Max(installmentNumber, 1), 2); // the recurrence installment is number 0
             return new JsonObject
             {
                 ["Value"] = each,
                 ["RawValue"] = each.ToString(CultureInfo.InvariantCulture),
-                ["Tax"] = n <= (int)brand["InterestFreeInstallments"] ? "0" : ((decimal)brand["MonthlyInterest"]).ToString(CultureInfo.InvariantCulture),
+                ["Tax"] = installmentNumber <= (int)brand["InterestFreeInstallments"] ? "0" : ((decimal)brand["MonthlyInterest"]).ToString(CultureInfo.InvariantCulture),
                 ["CustomerInterest"] = total - value,
-                ["InstallmentNumber"] = n,
+                ["InstallmentNumber"] = installmentNumber,
                 ["IsRecurrence"] = recurrence,
                 ["AcquirerId"] = (string)brand["AcquirerId"],
                 ["CppbatId"] = (string)brand["CppbatId"]
@@ -40,10 +41,10 @@ namespace TalbeDexApi
             decimal fee = (decimal)brand["MerchantFee"] / 100m;
             var installments = new JsonArray();
             var receipts = new JsonArray();
-            for (int n = 1; n <= max; n++)
+            for (int installmentNumber = 1; installmentNumber <= max; installmentNumber++)
             {
-                installments.Add(Installment(brand, value, n));
-                receipts.Add(Math.Round(value * (1 - fee) / n, 2));
+                installments.Add(Installment(brand, value, installmentNumber));
+                receipts.Add(Math.Round(value * (1 - fee) / installmentNumber, 2));
             }
             bool recurrence = (bool?)brand["RecurrenceEnabled"] ?? false;
             return new JsonObject
@@ -65,10 +66,12 @@ namespace TalbeDexApi
         {
             var pinpad = new JsonArray();
             var ecommerce = new JsonArray();
-            foreach (var b in store.Config["brands"].AsArray().Select(b => b.AsObject()))
+            foreach (var brand in store.Config["brands"].AsArray().Select(node => node.AsObject()))
             {
-                if ((bool?)b["Pinpad"] ?? true) pinpad.Add(BrandInstallments(b, value));
-                if ((bool?)b["Ecommerce"] ?? false) ecommerce.Add(BrandInstallments(b, value));
+                if ((bool?)brand["Pinpad"] ?? true)
+                    pinpad.Add(BrandInstallments(brand, value));
+                if ((bool?)brand["Ecommerce"] ?? false)
+                    ecommerce.Add(BrandInstallments(brand, value));
             }
             var plan = store.Config["planFees"].AsObject();
             return new JsonObject

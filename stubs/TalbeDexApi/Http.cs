@@ -10,61 +10,68 @@ namespace TalbeDexApi
     {
         public static readonly string[] Verbs = { "GET", "POST" };
 
-        public static string Q(HttpContext c, string key)
+        public static string Query(HttpContext context, string key)
         {
-            var v = c.Request.Query[key];
-            return v.Count == 0 ? null : v[0];
+            var values = context.Request.Query[key];
+            return values.Count == 0 ? null : values[0];
         }
 
-        public static decimal Dec(string s) =>
-            decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out var d) ? d : 0m;
+        public static decimal ParseDecimal(string text) =>
+            decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var number) ? number : 0m;
 
-        public static int Int(string s) => int.TryParse(s, out var i) ? i : 0;
+        public static int ParseInt(string text) => int.TryParse(text, out var number) ? number : 0;
 
-        public static bool Bool(string s) => string.Equals(s, "true", StringComparison.OrdinalIgnoreCase);
+        public static bool ParseBool(string text) => string.Equals(text, "true", StringComparison.OrdinalIgnoreCase);
 
         /// <summary>The items of an indexed list: prefix[0].field=…, prefix[1].field=… (or prefix[0]=… as field "").</summary>
-        public static List<Dictionary<string, string>> Items(HttpContext c, string prefix)
+        public static List<Dictionary<string, string>> Items(HttpContext context, string prefix)
         {
             var items = new SortedDictionary<int, Dictionary<string, string>>();
-            foreach (var kv in c.Request.Query)
+            foreach (var parameter in context.Request.Query)
             {
-                if (!kv.Key.StartsWith(prefix + "[", StringComparison.OrdinalIgnoreCase)) continue;
-                int close = kv.Key.IndexOf(']', prefix.Length);
-                if (close < 0 || !int.TryParse(kv.Key.Substring(prefix.Length + 1, close - prefix.Length - 1), out int i)) continue;
-                string field = kv.Key.Substring(close + 1).TrimStart('.');
-                if (!items.TryGetValue(i, out var item)) items[i] = item = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                item[field] = kv.Value[0];
+                if (!parameter.Key.StartsWith(prefix + "[", StringComparison.OrdinalIgnoreCase))
+                    continue;
+                int close = parameter.Key.IndexOf(']', prefix.Length);
+                if (close < 0 || !int.TryParse(parameter.Key.Substring(prefix.Length + 1, close - prefix.Length - 1), out int index))
+                    continue;
+                string field = parameter.Key.Substring(close + 1).TrimStart('.');
+                if (!items.TryGetValue(index, out var item))
+                    items[index] = item = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                item[field] = parameter.Value[0];
             }
             return items.Values.ToList();
         }
 
         /// <summary>Dates as the program sends them (dd/MM/yyyy HH:mm:ss, or the machine's culture).</summary>
-        public static DateTime? Date(string s)
+        public static DateTime? Date(string text)
         {
-            if (string.IsNullOrWhiteSpace(s)) return null;
-            if (DateTime.TryParseExact(s.Trim(), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)) return d;
-            if (DateTime.TryParse(s, CultureInfo.GetCultureInfo("pt-BR"), DateTimeStyles.None, out d)) return d;
+            if (string.IsNullOrWhiteSpace(text))
+                return null;
+            if (DateTime.TryParseExact(text.Trim(), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                return date;
+            if (DateTime.TryParse(text, CultureInfo.GetCultureInfo("pt-BR"), DateTimeStyles.None, out date))
+                return date;
             return null;
         }
 
         /// <summary>A search period "start;end"; null when absent.</summary>
-        public static (DateTime Start, DateTime End)? Period(string s)
+        public static (DateTime Start, DateTime End)? Period(string text)
         {
-            if (string.IsNullOrEmpty(s)) return null;
-            var parts = s.Split(';');
+            if (string.IsNullOrEmpty(text))
+                return null;
+            var parts = text.Split(';');
             var start = Date(parts[0]) ?? DateTime.MinValue;
             var end = parts.Length > 1 ? Date(parts[1]) ?? DateTime.MaxValue : DateTime.MaxValue;
             return (start, end);
         }
 
-        public static string Iso(DateTime d) => d.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+        public static string IsoDate(DateTime date) => date.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
 
-        public static string Br(DateTime d) => d.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        public static string BrazilianDate(DateTime date) => date.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
-        public static string Money(decimal d) => d.ToString("0.00", CultureInfo.InvariantCulture);
+        public static string Money(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
-        public static IResult Ok(object o) => Results.Json(o, Store.Json);
+        public static IResult Ok(object answer) => Results.Json(answer, Store.Json);
 
         public static IResult Done() => Ok(new JsonObject { ["Success"] = "true" });
 
@@ -76,25 +83,26 @@ namespace TalbeDexApi
         /// <summary>A back-end route: checks credentials.token, then runs the handler under the store's lock.</summary>
         public static void Api(WebApplication app, Store store, string path, Func<HttpContext, Session, IResult> handler)
         {
-            app.MapMethods(path, Verbs, (HttpContext c) =>
+            app.MapMethods(path, Verbs, (HttpContext context) =>
             {
                 lock (store.Lock)
                 {
-                    var session = store.FindSession(Q(c, "credentials.token"));
-                    if (session == null) return Error("LOGGED_USER_NOT_FOUND", 401);
-                    return handler(c, session);
+                    var session = store.FindSession(Query(context, "credentials.token"));
+                    if (session == null)
+                        return Error("LOGGED_USER_NOT_FOUND", 401);
+                    return handler(context, session);
                 }
             });
         }
 
         /// <summary>Sorts and pages a list the way the program's lists ask (sort key, ASC/DESC, start, limit).</summary>
-        public static List<T> Page<T>(HttpContext c, IEnumerable<T> rows, Func<string, Func<T, object>> sortKey, string directionKey = "direction")
+        public static List<T> Page<T>(HttpContext context, IEnumerable<T> rows, Func<string, Func<T, object>> sortKey, string directionKey = "direction")
         {
-            var key = sortKey(Q(c, "sort") ?? "date");
-            var sorted = string.Equals(Q(c, directionKey), "ASC", StringComparison.OrdinalIgnoreCase)
+            var key = sortKey(Query(context, "sort") ?? "date");
+            var sorted = string.Equals(Query(context, directionKey), "ASC", StringComparison.OrdinalIgnoreCase)
                 ? rows.OrderBy(key) : rows.OrderByDescending(key);
-            int start = Int(Q(c, "start"));
-            int limit = Q(c, "limit") == null ? int.MaxValue : Int(Q(c, "limit"));
+            int start = ParseInt(Query(context, "start"));
+            int limit = Query(context, "limit") == null ? int.MaxValue : ParseInt(Query(context, "limit"));
             return sorted.Skip(start).Take(limit).ToList();
         }
     }

@@ -9,7 +9,7 @@ namespace TalbeDexApi
         public static byte[] Make(string title, IEnumerable<string> lines)
         {
             var text = new StringBuilder("BT /F1 11 Tf 14 TL 40 800 Td ");
-            foreach (var line in new[] { title, "" }.Concat(lines.SelectMany(l => (l ?? "").Split('\n'))))
+            foreach (var line in new[] { title, "" }.Concat(lines.SelectMany(entry => (entry ?? "").Split('\n'))))
                 text.Append('(').Append(Escape(line.TrimEnd('\r'))).Append(") Tj T* ");
             text.Append("ET");
             string content = text.ToString();
@@ -31,20 +31,23 @@ namespace TalbeDexApi
             }
             int xref = Encoding.Latin1.GetByteCount(pdf.ToString());
             pdf.Append("xref\n0 ").Append(objects.Length + 1).Append("\n0000000000 65535 f \n");
-            foreach (int o in offsets) pdf.Append(o.ToString("D10")).Append(" 00000 n \n");
+            foreach (int offset in offsets)
+                pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
             pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
             return Encoding.Latin1.GetBytes(pdf.ToString());
         }
 
-        private static string Escape(string s)
+        private static string Escape(string text)
         {
-            var sb = new StringBuilder();
-            foreach (char c in s)
+            var escaped = new StringBuilder();
+            foreach (char character in text)
             {
-                if (c == '(' || c == ')' || c == '\\') sb.Append('\\').Append(c);
-                else sb.Append(c < 256 ? c : '?');
+                if (character == '(' || character == ')' || character == '\\')
+                    escaped.Append('\\').Append(character);
+                else
+                    escaped.Append(character < 256 ? character : '?');
             }
-            return sb.ToString();
+            return escaped.ToString();
         }
     }
 }

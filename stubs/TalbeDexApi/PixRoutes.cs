@@ -12,59 +12,62 @@ namespace TalbeDexApi
         public static void Map(WebApplication app, Store store)
         {
             // #36 Merchant's Pix configuration; 404 while Pix is not activated.
-            Pix(app, store, "/local/v2/pix/merchant-config", c =>
+            Pix(app, store, "/local/v2/pix/merchant-config", context =>
                 store.PixActivated ? Ok(store.Config["pixMerchantConfig"]?.DeepClone() ?? DefaultConfig()) : NotFound("PLAN_NOT_FOUND"));
 
             // #37 A Pix sale opened through /venda; 404 until the page was opened.
-            Pix(app, store, "/local/v2/pix/transaction", c =>
-                store.PixSales.TryGetValue(Q(c, "transactionId") ?? "", out var p) ? Ok(PixJson(store, p)) : NotFound());
+            Pix(app, store, "/local/v2/pix/transaction", context =>
+                store.PixSales.TryGetValue(Query(context, "transactionId") ?? "", out var sale) ? Ok(PixJson(store, sale)) : NotFound());
 
             // #38 Its receipt: a PDF as base64 text, found by the Pix sale's own id that #37 hands out.
-            Pix(app, store, "/local/v2/pix/transaction-receipt", c =>
+            Pix(app, store, "/local/v2/pix/transaction-receipt", context =>
             {
-                var p = store.PixSales.Values.FirstOrDefault(s => s.Id == Q(c, "transactionId"));
-                if (p == null) return NotFound();
+                var sale = store.PixSales.Values.FirstOrDefault(pixSale => pixSale.Id == Query(context, "transactionId"));
+                if (sale == null)
+                    return NotFound();
                 var pdf = Pdf.Make("Pix receipt", new[]
                 {
-                    (string)store.User["MerchantName"], "Pix sale " + p.Id, "Date: " + Br(p.Date), "Value: " + Money(p.Value / 100m),
-                    "Client: " + p.ClientName, "Document: " + p.Document, "Status: " + p.Status
+                    (string)store.User["MerchantName"], "Pix sale " + sale.Id, "Date: " + BrazilianDate(sale.Date), "Value: " + Money(sale.Value / 100m),
+                    "Client: " + sale.ClientName, "Document: " + sale.Document, "Status: " + sale.Status
                 });
                 return Results.Text(Convert.ToBase64String(pdf), "text/plain");
             });
 
             // The customer's page: records the Pix sale (status "new") and offers to pay or expire it.
-            app.MapGet("/venda", (HttpContext c) =>
+            app.MapGet("/venda", (HttpContext context) =>
             {
-                string id = Q(c, "uniqueId");
-                if (string.IsNullOrEmpty(id)) return Results.BadRequest();
+                string id = Query(context, "uniqueId");
+                if (string.IsNullOrEmpty(id))
+                    return Results.BadRequest();
                 lock (store.Lock)
                 {
                     if (!store.PixSales.ContainsKey(id))
                         store.PixSales[id] = new PixSale
                         {
-                            Id = id + "-" + store.NextNumber(), Status = "new", Value = Int(Q(c, "value")),
-                            ClientName = Q(c, "name"), Document = Q(c, "document"), Date = DateTime.Now
+                            Id = id + "-" + store.NextNumber(), Status = "new", Value = ParseInt(Query(context, "value")),
+                            ClientName = Query(context, "name"), Document = Query(context, "document"), Date = DateTime.Now
                         };
-                    var p = store.PixSales[id];
-                    string q = "?uniqueId=" + WebUtility.UrlEncode(id);
-                    return Html("Pix sale", $"<p>Value: {Money(p.Value / 100m)}</p><p>Status: {p.Status}</p>" +
-                        $"<form method=\"post\" action=\"/venda/pay{q}\"><button>Pay</button></form>" +
-                        $"<form method=\"post\" action=\"/venda/expire{q}\"><button>Let it expire</button></form>");
+                    var sale = store.PixSales[id];
+                    string query = "?uniqueId=" + WebUtility.UrlEncode(id);
+                    return Html("Pix sale", $"<p>Value: {Money(sale.Value / 100m)}</p><p>Status: {sale.Status}</p>" +
+                        $"<form method=\"post\" action=\"/venda/pay{query}\"><button>Pay</button></form>" +
+                        $"<form method=\"post\" action=\"/venda/expire{query}\"><button>Let it expire</button></form>");
                 }
             });
-            app.MapMethods("/venda/pay", Verbs, (HttpContext c) => SetStatus(store, Q(c, "uniqueId"), "paid"));
-            app.MapMethods("/venda/expire", Verbs, (HttpContext c) => SetStatus(store, Q(c, "uniqueId"), "expired"));
+            app.MapMethods("/venda/pay", Verbs, (HttpContext context) => SetStatus(store, Query(context, "uniqueId"), "paid"));
+            app.MapMethods("/venda/expire", Verbs, (HttpContext context) => SetStatus(store, Query(context, "uniqueId"), "expired"));
 
             // The merchant portal, opened with a token of getUserToken (or the catastrophe URL token).
-            app.MapGet("/local/v2/loginToken", (HttpContext c) =>
+            app.MapGet("/local/v2/loginToken", (HttpContext context) =>
             {
-                string token = Q(c, "token");
+                string token = Query(context, "token");
                 lock (store.Lock)
                 {
-                    bool valid = token != null && (store.Sessions.Values.Any(s => s.UserToken == token && s.Expires > DateTime.Now)
+                    bool valid = token != null && (store.Sessions.Values.Any(session => session.UserToken == token && session.Expires > DateTime.Now)
                         || token == (string)store.Config["planFees"]["CatastropheURL"]);
-                    if (!valid) return Html("Merchant portal", "<p>Invalid or expired token.</p>", 401);
-                    return Html("Merchant portal", $"<p>Target: {WebUtility.HtmlEncode(Q(c, "url"))}</p>" +
+                    if (!valid)
+                        return Html("Merchant portal", "<p>Invalid or expired token.</p>", 401);
+                    return Html("Merchant portal", $"<p>Target: {WebUtility.HtmlEncode(Query(context, "url"))}</p>" +
                         "<form method=\"post\" action=\"/admin/pix/activate\"><button>Activate Pix</button></form>" +
                         "<form method=\"post\" action=\"/admin/remoteTransaction\">Value <input name=\"value\" value=\"100.00\"> " +
                         "Installments <input name=\"installmentsNumber\" value=\"1\"> Brand <input name=\"paymentBrand\" value=\"VISA_CREDITO\"> " +
@@ -75,14 +78,14 @@ namespace TalbeDexApi
 
         private static void Pix(WebApplication app, Store store, string path, Func<HttpContext, IResult> handler)
         {
-            app.MapGet(path, (HttpContext c) =>
+            app.MapGet(path, (HttpContext context) =>
             {
-                string auth = c.Request.Headers.Authorization.ToString();
+                string auth = context.Request.Headers.Authorization.ToString();
                 lock (store.Lock)
                 {
                     if (!auth.StartsWith("Bearer ") || store.FindByAccessToken(auth.Substring(7)) == null)
                         return Error("LOGGED_USER_NOT_FOUND", 401);
-                    return handler(c);
+                    return handler(context);
                 }
             });
         }
@@ -91,34 +94,35 @@ namespace TalbeDexApi
         {
             lock (store.Lock)
             {
-                if (id == null || !store.PixSales.TryGetValue(id, out var p)) return NotFound();
-                p.Status = status;
+                if (id == null || !store.PixSales.TryGetValue(id, out var sale))
+                    return NotFound();
+                sale.Status = status;
                 if (status == "paid")
                 {
                     // A paid Pix sale shows in the history like the other sales.
                     store.Transactions.Add(new Transaction
                     {
-                        Number = p.Id.Substring(p.Id.LastIndexOf('-') + 1), Date = p.Date, Status = 1, Product = "PIX", Type = "D",
-                        Value = p.Value / 100m, InterestValue = p.Value / 100m, Installments = 1, PaymentBrand = "PIX",
-                        ClientName = p.ClientName, ClientDocument = p.Document
+                        Number = sale.Id.Substring(sale.Id.LastIndexOf('-') + 1), Date = sale.Date, Status = 1, Product = "PIX", Type = "D",
+                        Value = sale.Value / 100m, InterestValue = sale.Value / 100m, Installments = 1, PaymentBrand = "PIX",
+                        ClientName = sale.ClientName, ClientDocument = sale.Document
                     });
                 }
-                return Html("Pix sale", $"<p>Status: {p.Status}</p>");
+                return Html("Pix sale", $"<p>Status: {sale.Status}</p>");
             }
         }
 
-        private static JsonObject PixJson(Store store, PixSale p) => new JsonObject
+        private static JsonObject PixJson(Store store, PixSale sale) => new JsonObject
         {
-            ["Id"] = p.Id,
-            ["Status"] = p.Status,
+            ["Id"] = sale.Id,
+            ["Status"] = sale.Status,
             ["BillName"] = (string)store.Setup["BillName"],
-            ["ClientName"] = p.ClientName,
-            ["Value"] = p.Value
+            ["ClientName"] = sale.ClientName,
+            ["Value"] = sale.Value
         };
 
         private static JsonObject DefaultConfig() => new JsonObject
         {
-            ["Id"] = "pix-config", ["CreatedBy"] = "portal", ["CreatedAt"] = Iso(DateTime.Now), ["UpdatedAt"] = Iso(DateTime.Now),
+            ["Id"] = "pix-config", ["CreatedBy"] = "portal", ["CreatedAt"] = IsoDate(DateTime.Now), ["UpdatedAt"] = IsoDate(DateTime.Now),
             ["Liquidation"] = "nextDay", ["PercentageFee"] = 1
         };
 

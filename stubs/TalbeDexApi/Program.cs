@@ -21,7 +21,11 @@ namespace TalbeDexApi
         public static WebApplication Start(string url, string dataFile = null)
         {
             var args = new List<string> { "--urls", url };
-            if (dataFile != null) { args.Add("--data"); args.Add(dataFile); }
+            if (dataFile != null)
+            {
+                args.Add("--data");
+                args.Add(dataFile);
+            }
             var app = CreateApp(args.ToArray());
             app.StartAsync().GetAwaiter().GetResult();
             return app;
@@ -40,12 +44,12 @@ namespace TalbeDexApi
 
             string urls = builder.Configuration["urls"] ?? "http://127.0.0.1:" + (builder.Configuration["port"] ?? "8080");
             builder.WebHost.UseUrls(urls.Replace("localhost", "127.0.0.1"));
-            builder.WebHost.ConfigureKestrel(k =>
+            builder.WebHost.ConfigureKestrel(kestrel =>
             {
                 // Receipts and card data travel in the query string.
-                k.Limits.MaxRequestLineSize = 1024 * 1024;
-                k.Limits.MaxRequestHeadersTotalSize = 1024 * 1024;
-                k.Limits.MaxRequestBodySize = 64 * 1024 * 1024;
+                kestrel.Limits.MaxRequestLineSize = 1024 * 1024;
+                kestrel.Limits.MaxRequestHeadersTotalSize = 1024 * 1024;
+                kestrel.Limits.MaxRequestBodySize = 64 * 1024 * 1024;
             });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
 

@@ -13,65 +13,102 @@ namespace TalbeDexApi
     {
         public static void Map(WebApplication app, Store store)
         {
-            app.MapPost("/gelf", async (HttpContext c) =>
+            app.MapPost("/gelf", async (HttpContext context) =>
             {
-                string text = await new StreamReader(c.Request.Body, Encoding.UTF8).ReadToEndAsync();
+                string text = await new StreamReader(context.Request.Body, Encoding.UTF8).ReadToEndAsync();
                 var gelf = JsonNode.Parse(text)?.AsObject();
-                if (gelf == null || gelf["short_message"] == null && gelf["message"] == null) return Results.BadRequest();
-                lock (store.Lock) store.Logs.Add(new JsonObject { ["Kind"] = "gelf", ["Message"] = gelf });
+                if (gelf == null || gelf["short_message"] == null && gelf["message"] == null)
+                    return Results.BadRequest();
+                lock (store.Lock)
+                {
+                    store.Logs.Add(new JsonObject { ["Kind"] = "gelf", ["Message"] = gelf });
+                }
                 return Results.Text("{}", "application/json", null, 202);
             });
 
-            app.MapMethods("/debug/collect", Verbs, (HttpContext c) =>
+            app.MapMethods("/debug/collect", Verbs, (HttpContext context) =>
             {
-                lock (store.Lock) store.Logs.Add(new JsonObject { ["Kind"] = "analytics", ["Query"] = c.Request.QueryString.Value });
+                lock (store.Lock)
+                {
+                    store.Logs.Add(new JsonObject { ["Kind"] = "analytics", ["Query"] = context.Request.QueryString.Value });
+                }
                 return Results.Text("{}", "application/json");
             });
 
             // Creates a remote sale for this terminal and queues its message (query or form fields:
             // value, installmentsNumber, paymentBrand, clientName, clientDocument, clientEmail,
             // clientPhone, installmentsCanChange, senderEmail, message).
-            app.MapMethods("/admin/remoteTransaction", Verbs, async (HttpContext c) =>
+            app.MapMethods("/admin/remoteTransaction", Verbs, async (HttpContext context) =>
             {
-                var f = c.Request.HasFormContentType ? await c.Request.ReadFormAsync() : null;
-                string V(string k) => Q(c, k) ?? (f != null && f.ContainsKey(k) ? f[k][0] : null);
+                var form = context.Request.HasFormContentType ? await context.Request.ReadFormAsync() : null;
+                string Field(string key) => Query(context, key) ?? (form != null && form.ContainsKey(key) ? form[key][0] : null);
                 lock (store.Lock)
                 {
-                    var r = new RemoteTransaction
+                    var remote = new RemoteTransaction
                     {
                         Id = Guid.NewGuid().ToString("N").Substring(0, 12),
                         Date = DateTime.Now,
-                        Value = Dec(V("value")),
-                        InstallmentsNumber = Int(V("installmentsNumber")),
-                        InstallmentsCanChange = Bool(V("installmentsCanChange")),
-                        PaymentBrand = V("paymentBrand") ?? "VISA_CREDITO",
-                        ClientName = V("clientName"),
-                        ClientDocument = V("clientDocument"),
-                        ClientEmail = V("clientEmail"),
-                        ClientPhone = V("clientPhone"),
-                        SenderEmail = V("senderEmail") ?? (string)store.User["UserName"]
+                        Value = ParseDecimal(Field("value")),
+                        InstallmentsNumber = ParseInt(Field("installmentsNumber")),
+                        InstallmentsCanChange = ParseBool(Field("installmentsCanChange")),
+                        PaymentBrand = Field("paymentBrand") ?? "VISA_CREDITO",
+                        ClientName = Field("clientName"),
+                        ClientDocument = Field("clientDocument"),
+                        ClientEmail = Field("clientEmail"),
+                        ClientPhone = Field("clientPhone"),
+                        SenderEmail = Field("senderEmail") ?? (string)store.User["UserName"]
                     };
-                    store.RemoteTransactions.Add(r);
-                    store.Enqueue(store.QueueId, V("message") ?? $"Remote sale of {Money(r.Value)} for {r.ClientName}", new Dictionary<string, string>
+                    store.RemoteTransactions.Add(remote);
+                    store.Enqueue(store.QueueId, Field("message") ?? $"Remote sale of {Money(remote.Value)} for {remote.ClientName}", new Dictionary<string, string>
                     {
                         ["TerminalId"] = store.TerminalId,
-                        ["RemoteTransactionId"] = r.Id,
-                        ["SenderEmail"] = r.SenderEmail,
-                        ["SenderTerminalId"] = V("senderTerminalId") ?? store.TerminalId
+                        ["RemoteTransactionId"] = remote.Id,
+                        ["SenderEmail"] = remote.SenderEmail,
+                        ["SenderTerminalId"] = Field("senderTerminalId") ?? store.TerminalId
                     });
-                    return Ok(BackendRoutes.RemoteJson(r));
+                    return Ok(BackendRoutes.RemoteJson(remote));
                 }
             });
 
-            app.MapMethods("/admin/pix/activate", Verbs, () => { lock (store.Lock) store.PixActivated = true; return Done(); });
-            app.MapMethods("/admin/requestLog", Verbs, () => { lock (store.Lock) store.LogRequested = true; return Done(); });
-            app.MapMethods("/admin/expireSessions", Verbs, () =>
+            app.MapMethods("/admin/pix/activate", Verbs, () =>
             {
-                lock (store.Lock) foreach (var s in store.Sessions.Values) s.Expires = DateTime.Now.AddSeconds(-1);
+                lock (store.Lock)
+                {
+                    store.PixActivated = true;
+                }
                 return Done();
             });
-            app.MapGet("/admin/outbox", () => { lock (store.Lock) return Ok(new JsonArray(store.Outbox.Select(o => o.DeepClone()).ToArray())); });
-            app.MapGet("/admin/logs", () => { lock (store.Lock) return Ok(new JsonArray(store.Logs.Select(o => o.DeepClone()).ToArray())); });
+            app.MapMethods("/admin/requestLog", Verbs, () =>
+            {
+                lock (store.Lock)
+                {
+                    store.LogRequested = true;
+                }
+                return Done();
+            });
+            app.MapMethods("/admin/expireSessions", Verbs, () =>
+            {
+                lock (store.Lock)
+                {
+                    foreach (var session in store.Sessions.Values)
+                        session.Expires = DateTime.Now.AddSeconds(-1);
+                }
+                return Done();
+            });
+            app.MapGet("/admin/outbox", () =>
+            {
+                lock (store.Lock)
+                {
+                    return Ok(new JsonArray(store.Outbox.Select(sent => sent.DeepClone()).ToArray()));
+                }
+            });
+            app.MapGet("/admin/logs", () =>
+            {
+                lock (store.Lock)
+                {
+                    return Ok(new JsonArray(store.Logs.Select(log => log.DeepClone()).ToArray()));
+                }
+            });
         }
     }
 }

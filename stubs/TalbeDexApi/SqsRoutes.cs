@@ -15,35 +15,36 @@ namespace TalbeDexApi
 
         public static void Map(WebApplication app, Store store)
         {
-            app.MapPost("/", async (HttpContext c) =>
+            app.MapPost("/", async (HttpContext context) =>
             {
-                string target = c.Request.Headers["X-Amz-Target"].ToString();
-                var body = JsonNode.Parse(await new StreamReader(c.Request.Body).ReadToEndAsync())?.AsObject() ?? new JsonObject();
+                string target = context.Request.Headers["X-Amz-Target"].ToString();
+                var body = JsonNode.Parse(await new StreamReader(context.Request.Body).ReadToEndAsync())?.AsObject() ?? new JsonObject();
                 string queueUrl = (string)body["QueueUrl"] ?? "";
                 string queueId = queueUrl.TrimEnd('/').Split('/').Last();
                 JsonObject answer;
                 lock (store.Lock)
                 {
-                    if (store.AwsSessions.TryGetValue(c.Request.Headers["X-Amz-Security-Token"].ToString(), out var expires) && expires <= DateTime.Now)
+                    if (store.AwsSessions.TryGetValue(context.Request.Headers["X-Amz-Security-Token"].ToString(), out var expires) && expires <= DateTime.Now)
                     {
-                        c.Response.Headers["x-amzn-query-error"] = "ExpiredToken;Sender";
+                        context.Response.Headers["x-amzn-query-error"] = "ExpiredToken;Sender";
                         return Results.Text("{\"__type\":\"com.amazon.coral.service#ExpiredToken\",\"message\":\"The security token included in the request is expired\"}", "application/x-amz-json-1.0", null, 400);
                     }
-                    if (!store.Queues.TryGetValue(queueId, out var queue)) store.Queues[queueId] = queue = new List<SqsMessage>();
+                    if (!store.Queues.TryGetValue(queueId, out var queue))
+                        store.Queues[queueId] = queue = new List<SqsMessage>();
                     switch (target)
                     {
                         case "AmazonSQS.ReceiveMessage":
                             answer = Receive(queue, body);
                             break;
                         case "AmazonSQS.DeleteMessage":
-                            queue.RemoveAll(m => m.ReceiptHandle != null && m.ReceiptHandle == (string)body["ReceiptHandle"]);
+                            queue.RemoveAll(message => message.ReceiptHandle != null && message.ReceiptHandle == (string)body["ReceiptHandle"]);
                             answer = new JsonObject();
                             break;
                         default:
                             return Results.Text("{\"__type\":\"com.amazon.coral.service#UnknownOperationException\"}", "application/x-amz-json-1.0", null, 400);
                     }
                 }
-                c.Response.Headers["x-amzn-RequestId"] = Guid.NewGuid().ToString();
+                context.Response.Headers["x-amzn-RequestId"] = Guid.NewGuid().ToString();
                 return Results.Text(answer.ToJsonString(), "application/x-amz-json-1.0");
             });
         }
@@ -51,26 +52,27 @@ namespace TalbeDexApi
         private static JsonObject Receive(List<SqsMessage> queue, JsonObject request)
         {
             int max = (int?)request["MaxNumberOfMessages"] ?? 1;
-            var names = request["MessageAttributeNames"]?.AsArray().Select(n => (string)n).ToList() ?? new List<string>();
+            var names = request["MessageAttributeNames"]?.AsArray().Select(name => (string)name).ToList() ?? new List<string>();
             bool all = names.Contains("All") || names.Contains(".*");
             var messages = new JsonArray();
-            foreach (var m in queue.Where(m => m.InvisibleUntil <= DateTime.Now).Take(max))
+            foreach (var queued in queue.Where(waiting => waiting.InvisibleUntil <= DateTime.Now).Take(max))
             {
-                m.ReceiptHandle = Guid.NewGuid().ToString("N");
-                m.InvisibleUntil = DateTime.Now + VisibilityTimeout;
-                var attributes = m.Attributes.Where(a => all || names.Contains(a.Key)).ToDictionary(a => a.Key, a => a.Value);
+                queued.ReceiptHandle = Guid.NewGuid().ToString("N");
+                queued.InvisibleUntil = DateTime.Now + VisibilityTimeout;
+                var attributes = queued.Attributes.Where(attribute => all || names.Contains(attribute.Key)).ToDictionary(attribute => attribute.Key, attribute => attribute.Value);
                 var message = new JsonObject
                 {
-                    ["MessageId"] = m.MessageId,
-                    ["ReceiptHandle"] = m.ReceiptHandle,
-                    ["MD5OfBody"] = Md5(Encoding.UTF8.GetBytes(m.Body)),
-                    ["Body"] = m.Body
+                    ["MessageId"] = queued.MessageId,
+                    ["ReceiptHandle"] = queued.ReceiptHandle,
+                    ["MD5OfBody"] = Md5(Encoding.UTF8.GetBytes(queued.Body)),
+                    ["Body"] = queued.Body
                 };
                 if (attributes.Count > 0)
                 {
                     message["MD5OfMessageAttributes"] = AttributesMd5(attributes);
                     var json = new JsonObject();
-                    foreach (var a in attributes) json[a.Key] = new JsonObject { ["DataType"] = "String", ["StringValue"] = a.Value };
+                    foreach (var attribute in attributes)
+                        json[attribute.Key] = new JsonObject { ["DataType"] = "String", ["StringValue"] = attribute.Value };
                     message["MessageAttributes"] = json;
                 }
                 messages.Add(message);
@@ -88,20 +90,21 @@ namespace TalbeDexApi
         public static string AttributesMd5(Dictionary<string, string> attributes)
         {
             var buffer = new MemoryStream();
-            void Put(string s)
+            void Put(string text)
             {
-                var bytes = Encoding.UTF8.GetBytes(s);
+                var bytes = Encoding.UTF8.GetBytes(text);
                 var length = BitConverter.GetBytes(bytes.Length);
-                if (BitConverter.IsLittleEndian) Array.Reverse(length);
+                if (BitConverter.IsLittleEndian)
+                    Array.Reverse(length);
                 buffer.Write(length);
                 buffer.Write(bytes);
             }
-            foreach (var a in attributes.OrderBy(a => a.Key, StringComparer.Ordinal))
+            foreach (var attribute in attributes.OrderBy(pair => pair.Key, StringComparer.Ordinal))
             {
-                Put(a.Key);
+                Put(attribute.Key);
                 Put("String");
                 buffer.WriteByte(1);
-                Put(a.Value);
+                Put(attribute.Value);
             }
             return Md5(buffer.ToArray());
         }

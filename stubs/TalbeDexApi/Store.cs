@@ -118,16 +118,16 @@ namespace TalbeDexApi
 
         public Session NewSession()
         {
-            var s = new Session { Token = Guid.NewGuid().ToString("N"), Expires = DateTime.Now + TokenLifetime };
-            Sessions[s.Token] = s;
-            return s;
+            var session = new Session { Token = Guid.NewGuid().ToString("N"), Expires = DateTime.Now + TokenLifetime };
+            Sessions[session.Token] = session;
+            return session;
         }
 
         /// <summary>The session of a token that was issued and has neither expired nor been logged out.</summary>
         public Session FindSession(string token)
         {
-            if (token != null && Sessions.TryGetValue(token, out var s) && s.Expires > DateTime.Now)
-                return s;
+            if (token != null && Sessions.TryGetValue(token, out var session) && session.Expires > DateTime.Now)
+                return session;
             return null;
         }
 
@@ -139,29 +139,30 @@ namespace TalbeDexApi
         }
 
         public Session FindByAccessToken(string accessToken) =>
-            Sessions.Values.FirstOrDefault(s => s.AccessToken != null && s.AccessToken == accessToken && s.Expires > DateTime.Now);
+            Sessions.Values.FirstOrDefault(session => session.AccessToken != null && session.AccessToken == accessToken && session.Expires > DateTime.Now);
 
         /// <summary>Puts a message on the queue; its attributes are all SQS strings.</summary>
         public SqsMessage Enqueue(string queueId, string body, Dictionary<string, string> attributes)
         {
-            var m = new SqsMessage { MessageId = Guid.NewGuid().ToString(), Body = body, Attributes = attributes };
+            var message = new SqsMessage { MessageId = Guid.NewGuid().ToString(), Body = body, Attributes = attributes };
             lock (Lock)
             {
-                if (!Queues.TryGetValue(queueId, out var q)) Queues[queueId] = q = new List<SqsMessage>();
-                q.Add(m);
+                if (!Queues.TryGetValue(queueId, out var queue))
+                    Queues[queueId] = queue = new List<SqsMessage>();
+                queue.Add(message);
             }
-            return m;
+            return message;
         }
 
         /// <summary>Name of the card brand's acquirer for a brand name (AcquirerJavaEnum name).</summary>
         public JsonObject Brand(string name) =>
-            Config["brands"].AsArray().Select(b => b.AsObject()).FirstOrDefault(b => (string)b["PaymentBrandDescription"] == name);
+            Config["brands"].AsArray().Select(brand => brand.AsObject()).FirstOrDefault(brand => (string)brand["PaymentBrandDescription"] == name);
 
         public JsonObject Supplier(string accountId) =>
-            Config["suppliers"].AsArray().Select(b => b.AsObject()).FirstOrDefault(b => (string)b["AccountId"] == accountId);
+            Config["suppliers"].AsArray().Select(supplier => supplier.AsObject()).FirstOrDefault(supplier => (string)supplier["AccountId"] == accountId);
 
         public JsonObject RevenueConfig(string id) =>
-            Setup["RevenueConfigs"].AsArray().Select(b => b.AsObject()).FirstOrDefault(b => (string)b["Id"] == id);
+            Setup["RevenueConfigs"].AsArray().Select(revenueConfig => revenueConfig.AsObject()).FirstOrDefault(revenueConfig => (string)revenueConfig["Id"] == id);
 
         public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNamingPolicy = null };
     }
