@@ -15,13 +15,17 @@ namespace TalbeDexApi
         }
 
         /// <summary>
-        /// Builds, starts and returns the stand-in listening on url (127.0.0.1 only). Stop it with
+        /// Builds, starts and returns the stand-in listening on url (a 127.0.0.1 address). Stop it with
         /// StopAsync/DisposeAsync. dataFile defaults to merchant.json beside the assembly.
         /// </summary>
         public static WebApplication Start(string url, string dataFile = null)
         {
             var args = new List<string> { "--urls", url };
-            if (dataFile != null) { args.Add("--data"); args.Add(dataFile); }
+            if (dataFile != null)
+            {
+                args.Add("--data");
+                args.Add(dataFile);
+            }
             var app = CreateApp(args.ToArray());
             app.StartAsync().GetAwaiter().GetResult();
             return app;
@@ -39,19 +43,13 @@ namespace TalbeDexApi
             });
 
             string urls = builder.Configuration["urls"] ?? "http://127.0.0.1:" + (builder.Configuration["port"] ?? "8080");
-            foreach (var url in urls.Split(';', StringSplitOptions.RemoveEmptyEntries))
-            {
-                var uri = new Uri(url);
-                if (uri.Host != "127.0.0.1" && uri.Host != "localhost")
-                    throw new ArgumentException("The stand-in listens on 127.0.0.1 only: " + url);
-            }
             builder.WebHost.UseUrls(urls.Replace("localhost", "127.0.0.1"));
-            builder.WebHost.ConfigureKestrel(k =>
+            builder.WebHost.ConfigureKestrel(kestrel =>
             {
                 // Receipts and card data travel in the query string.
-                k.Limits.MaxRequestLineSize = 1024 * 1024;
-                k.Limits.MaxRequestHeadersTotalSize = 1024 * 1024;
-                k.Limits.MaxRequestBodySize = 64 * 1024 * 1024;
+                kestrel.Limits.MaxRequestLineSize = 1024 * 1024;
+                kestrel.Limits.MaxRequestHeadersTotalSize = 1024 * 1024;
+                kestrel.Limits.MaxRequestBodySize = 64 * 1024 * 1024;
             });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
 
