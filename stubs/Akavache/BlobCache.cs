@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Reactive;
-using System.Reflection;
 using Akavache.Sqlite3;
 
 namespace Akavache
@@ -34,7 +33,7 @@ namespace Akavache
         /// <summary>Names the folder of the cache files; set it before the first use of a cache.</summary>
         public static string ApplicationName
         {
-            get { return _applicationName ?? (Assembly.GetEntryAssembly()?.GetName().Name ?? "Akavache"); }
+            get { return _applicationName; }
             set
             {
                 lock (_lock)

@@ -22,6 +22,8 @@ namespace TalbeDex.Tests
 
         public ApiFixture()
         {
+            // As the App constructor does before any property is touched.
+            PropertiesHelper.InitializeProperties();
             App = TalbeDexApi.Program.Start("http://127.0.0.1:0");
             int port = new Uri(App.Urls.First()).Port;
             var settings = Settings.Default;
