@@ -22,8 +22,6 @@ namespace TalbeDex.Tests
 
         public ApiFixture()
         {
-            // As the App constructor does before any property is touched.
-            PropertiesHelper.InitializeProperties();
             App = TalbeDexApi.Program.Start("http://127.0.0.1:0");
             int port = new Uri(App.Urls.First()).Port;
             var settings = Settings.Default;
@@ -45,6 +43,13 @@ namespace TalbeDex.Tests
         }
 
         public void Dispose() => App.StopAsync().GetAwaiter().GetResult();
+    }
+
+    static class TestModule
+    {
+        /// <summary>As the App constructor does before any property is touched, whichever test runs first.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void InitializeProperties() => PropertiesHelper.InitializeProperties();
     }
 
     [CollectionDefinition("api")]
