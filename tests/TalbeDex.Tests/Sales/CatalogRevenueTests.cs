@@ -66,6 +66,28 @@ namespace TalbeDex.Tests.Sales
         }
 
         [Fact]
+        public void CatalogTotalTakesTheEditedPrices()
+        {
+            Start(_api);
+            var navigation = Navigation();
+            var catalog = SimpleIoc.Default.GetInstanceWithoutCaching<CatalogVM>();
+            foreach (var item in Run(Get<ICatalogREP>().GetCatalog()).CatalogItems) { var copy = item.Copy(); copy.EditableValue = item.Value; catalog.CatalogItems.Add(copy); }
+            // A row clicked after its edited price was cleared adds nothing.
+            catalog.CatalogItems[0].EditableValue = null;
+            catalog.SelectedCatalogItem = catalog.CatalogItems[0];
+            catalog.SelectCatalogItem();
+            Assert.Empty(catalog.SelectedCatalogItems);
+
+            // 150 edited down to 10, less a discount of 20: nothing to pay, so nothing is sent on.
+            catalog.CatalogItems[0].EditableValue = 10m;
+            catalog.AddSelectedCatalogItemToList(catalog.CatalogItems[0].Id);
+            catalog.Discount = 20m;
+            catalog.AddToDiscounts();
+            catalog.NavigateToNewSalePage();
+            Assert.Null(navigation.Page);
+        }
+
+        [Fact]
         public void RevenueInstallmentsValidatedAndSent()
         {
             Start(_api);

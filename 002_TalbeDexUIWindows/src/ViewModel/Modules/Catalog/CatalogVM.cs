@@ -103,6 +103,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Catalog
                 view.Filter = new System.Predicate<object>(CatalogItemsFilter);
 
                 // This timer has no due time yet. It only fires once CatalogItemQuery restarts it.
+                timer?.Dispose();
                 timer = new System.Threading.Timer((object arg) =>
                 {
                     // The timer callback runs on a thread-pool thread. Refreshing a view bound to
@@ -295,8 +296,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Catalog
         public void SelectCatalogItem()
         {
             // Items with no catalog price are ignored when clicked, since a click adds them at
-            // their listed value.
-            if (SelectedCatalogItem != null && SelectedCatalogItem.Value.HasValue)
+            // their listed value; so are items whose edited price was cleared.
+            if (SelectedCatalogItem != null && SelectedCatalogItem.Value.HasValue && SelectedCatalogItem.EditableValue.HasValue)
             {
                 AddSelectedCatalogItem();
             }
@@ -392,13 +393,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Catalog
 
             foreach (CatalogItemMOD item in SelectedCatalogItems)
             {
-                ammountForPayment += item.Value;
+                ammountForPayment += item.EditableValue;
 
                 CatalogItemValueMOD catalogItemValue = new CatalogItemValueMOD();
                 catalogItemValue.CatalogItemId = item.Id;
                 // EditableValue is read with .Value, which expects every selected item to carry an
-                // edited price. Items added through AddSelectedCatalogItemToList are checked for
-                // this.
+                // edited price. Items added through SelectCatalogItem and
+                // AddSelectedCatalogItemToList are checked for this.
                 catalogItemValue.Value = item.EditableValue.Value;
 
                 catalogItemValues.Add(catalogItemValue);
