@@ -236,14 +236,25 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         }
 
         /// <summary>
-        /// Async void: an exception from PDF generation or printing is not caught here and is not
-        /// observed by the command.
+        /// Async void: an exception from PDF generation or printing is caught here and shown in an
+        /// error dialog.
         /// </summary>
         private async void OnPrintRecurrenceContractClick()
         {
-            _printHelper.PrintPdfDocument(
-                await DocumentHelper.generateRecurrenceContractPdf(TransactionData.RecurrenceId, TransactionData.ClientName)
-            );
+            try
+            {
+                _printHelper.PrintPdfDocument(
+                    await DocumentHelper.generateRecurrenceContractPdf(TransactionData.RecurrenceId, TransactionData.ClientName)
+                );
+            }
+            catch (Exception exc)
+            {
+                var objTextDialog = (BaseMetroDialog)new TextDialog((object)this);
+                objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
+                ErrorMessage = TranslationHelper.GetUIString(exc.Message);
+
+                MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
+            }
         }
 
         public async void OnReceiptActionClick()

@@ -1315,12 +1315,17 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         private async Task<PaymentBrandsInstallmentsValuesMOD> GetPaymentBrandsInstallmentsValueAsync(decimal value)
         {
             LoadingBrands = true;
-            // LoadingBrands is reset only when the request returns; an exception from the request
-            // leaves it true.
-            RequestResponse<PaymentBrandsInstallmentsValuesMOD> result =
-                await _transactionREP.GetPaymentBrandsInstallmentsValue(
+            // LoadingBrands is reset when the request returns or throws.
+            RequestResponse<PaymentBrandsInstallmentsValuesMOD> result;
+            try
+            {
+                result = await _transactionREP.GetPaymentBrandsInstallmentsValue(
                     value.ToString("F2", CultureInfo.InvariantCulture));
-            LoadingBrands = false;
+            }
+            finally
+            {
+                LoadingBrands = false;
+            }
             // bool.Parse accepts only "true" or "false" in any case; null or any other text
             // throws, and the caller's catch handles it.
             if (bool.Parse(result.Response.CatastropheModeOn))

@@ -146,9 +146,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
             }
             catch (Exception e)
             {
-                // Failures before the processing dialog are only logged, so the user sees no
-                // message and stays on the current screen.
+                // Failures before the processing dialog are logged and shown, and the user stays
+                // on the current screen.
                 log.Warn(e);
+                await DialogCoordinator.ShowMessageAsync(context, TranslationHelper.GetUIString(MessagesEnum.Error),
+                TranslationHelper.GetUIString(e.Message));
             }
         }
 
