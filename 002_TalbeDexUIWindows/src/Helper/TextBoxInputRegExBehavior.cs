@@ -198,9 +198,13 @@ namespace TalbeDex.UI.Windows.Helper
         {
             if (e.DataObject.GetDataPresent(DataFormats.Text))
             {
-                // The pasted text is checked by itself, not merged with the existing text, so a
-                // paste is not measured together with what is already in the box.
+                // The pasted text is checked as it would stand in the box: it replaces the
+                // selection, or goes in at the caret, as typed text does.
                 string text = Convert.ToString(e.DataObject.GetData(DataFormats.Text));
+                string remainingTextAfterRemoveSelection;
+                text = TreatSelectedText(out remainingTextAfterRemoveSelection)
+                    ? remainingTextAfterRemoveSelection.Insert(AssociatedObject.SelectionStart, text)
+                    : AssociatedObject.Text.Insert(AssociatedObject.CaretIndex, text);
 
                 if (!ValidateText(text))
                     e.CancelCommand();

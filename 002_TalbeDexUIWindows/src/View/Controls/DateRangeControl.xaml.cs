@@ -79,12 +79,13 @@ namespace TalbeDex.UI.Windows.View.Controls
 
         /// <summary>
         /// Widens the two picked days to whole days, from the start of the first day to the end of
-        /// the last, so items stamped later on the final day still fall inside the range.
+        /// the last, so items stamped later on the final day still fall inside the range. A day
+        /// left unpicked keeps its bound's current day.
         /// </summary>
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
-            DateFrom = uiDateFrom.SelectedDate.Value.StartOfDay();
-            DateTo = uiDateTo.SelectedDate.Value.EndOfDay();
+            DateFrom = (uiDateFrom.SelectedDate ?? DateFrom).StartOfDay();
+            DateTo = (uiDateTo.SelectedDate ?? DateTo).EndOfDay();
             uiDateRangePop.IsOpen = false;
         }
 

@@ -91,9 +91,9 @@ namespace TalbeDex.UI.Windows.View.Controls
         public static DependencyProperty ColumnsMarginProperty =
        DependencyProperty.Register("ColumnsMargin", typeof(Thickness), typeof(InstallmentsControl));
 
-        public string ColumnsMargin
+        public Thickness ColumnsMargin
         {
-            get { return (string)GetValue(ColumnsMarginProperty); }
+            get { return (Thickness)GetValue(ColumnsMarginProperty); }
             set { SetValue(ColumnsMarginProperty, value); }
         }
 

@@ -85,7 +85,8 @@ namespace TalbeDex.UI.Windows.View.Controls {
                             VisualStateManager.GetVisualStateGroups(this).Add(SettingsFlyoutStates);
 			          		// Normal is set before IsDirectPrint is assigned. If the saved value
 			          		// is true, the checkbox's Checked handler then switches to the
-			          		// direct-print panel.
+			          		// direct-print panel; if the flag was already true, no Checked
+			          		// event fires, so the state is set from the flag below as well.
 			          		StateHelper.SetViewState(this, Normal.Name);
 			          		var printerSettings = _propertiesHelper.PrinterSettings;
 			          		var printerName = printerSettings.PrinterName == string.Empty ?
@@ -95,6 +96,7 @@ namespace TalbeDex.UI.Windows.View.Controls {
 			          	 	// nothing selected.
 			          	 	uiPrinterList.SelectedIndex = PrinterList.IndexOf(printerName);
                             IsDirectPrint = printerSettings.IsDirectPrint;
+                            OnDirectPrintCliked(this, null);
                             IsBootOnStartup = _propertiesHelper.BootSettings.BootOnStartup;
                             SelectedStandardFontSize = printerSettings.StandardPrinterSettings.FontSize;
                             TopMargin = printerSettings.StandardPrinterSettings.TopMargin;

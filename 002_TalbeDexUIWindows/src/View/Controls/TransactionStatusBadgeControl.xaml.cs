@@ -13,11 +13,11 @@ namespace TalbeDex.UI.Windows.View.Controls {
 
 	public partial class TransactionStatusBadgeControl : UserControl {
 		/// <summary>
-		/// The callback runs only when the value changes, so a badge left at the enum's default
-		/// value never gets its colors or text.
+		/// The callback runs only when the value changes; the default is a value outside the enum,
+		/// so a badge bound to the enum's zero member still gets its colors and text.
 		/// </summary>
 		public static readonly DependencyProperty TransactionStatusProperty =
-			DependencyProperty.Register("TransactionStatus", typeof(TransactionStatusMerchantEnum), typeof(TransactionStatusBadgeControl), new UIPropertyMetadata((source, args) => (source as TransactionStatusBadgeControl).UpdateStatus()));
+			DependencyProperty.Register("TransactionStatus", typeof(TransactionStatusMerchantEnum), typeof(TransactionStatusBadgeControl), new UIPropertyMetadata((TransactionStatusMerchantEnum)(-1), (source, args) => (source as TransactionStatusBadgeControl).UpdateStatus()));
 
 		private const string POSITIVE_GREEN_BRUSH = "PositiveGreenBrush";
 		private const string NEGATIVE_RED_BRUSH = "NegativeRedBrush";

@@ -52,7 +52,7 @@ namespace TalbeDex.UI.Windows.View.Controls.CurrencyTextBox
                 {
                     // Compares the current Number's text length, before the new digit is applied;
                     // the length of a negative value includes its sign.
-                    if (Number.ToString().Length > MaxLength)
+                    if (Number.ToString().Length >= MaxLength)
                     {
                         e.Handled = true;
                     }
