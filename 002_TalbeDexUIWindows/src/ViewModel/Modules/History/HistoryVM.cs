@@ -26,6 +26,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         private string _category;
         private TransactionSearchOrderEnum _ordenation;
         private SearchTransactionMOD _searchMOD;
+        // Counts the searches started; an answer of an older search or of its pages is dropped.
+        private int _searchVersion;
         private string _viewState = "NORMAL";
         private ClientNameSearchFilterMOD _clientNameSearchFilterMOD = new ClientNameSearchFilterMOD();
 
@@ -283,12 +285,14 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // A page is fetched only when the list length equals the next offset. After a short
             // page the offset stays behind the count, so scrolling stops loading. A scroll that
-            // fires while a request is in flight is also skipped, because the count has not
-            // reached the offset yet.
-            if (TransactionList.Count != _gridResultsStart) return;
+            // fires while a request is in flight is also skipped, because the view is still BUSY
+            // or UPDATINGGRID.
+            if (TransactionList.Count != _gridResultsStart || ViewState == "BUSY" || ViewState == "UPDATINGGRID") return;
 
             ViewState = "UPDATINGGRID";
+            var searchVersion = _searchVersion;
             var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
             if (response.Error != null)
             {
                 // A failed extra page leaves the rows already loaded and the offset unchanged, so
@@ -307,12 +311,14 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         private async void SearchTransactions()
         {
             ViewState = "BUSY";
-            // Clearing the rows and resetting the offset to zero keeps UpdateTransactions from
-            // appending pages of an older filter to this search.
+            // Clearing the rows and resetting the offset to zero starts this search over; the new
+            // version makes an older search, or a page of one, drop its answer.
             TransactionList.Clear();
             _gridResultsStart = 0;
+            var searchVersion = ++_searchVersion;
 
             var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
             if (response.Error != null)
             {
                 // When the unauthorized handler takes the error, the method returns while the view

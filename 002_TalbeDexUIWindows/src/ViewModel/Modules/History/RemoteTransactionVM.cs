@@ -37,6 +37,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         private TransactionSearchOrderEnum _ordenation;
         private string _clientName = string.Empty;
         private SearchRemoteTransactionMOD _searchMOD;
+        // Counts the searches started; an answer of an older search or of its pages is dropped.
+        private int _searchVersion;
 
         public RemoteTransactionVM(IRemoteTransactionREP transactionREP,
             INavigationService navigationService)
@@ -193,14 +195,17 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                 return;
             }
 
-            // Count differs from the offset once the last page came back short, or while a load is
-            // still running, so nothing more is requested.
-            if (TransactionList.Count != _gridResultsStart)
+            // Count differs from the offset once the last page came back short, and a load still
+            // running shows BUSY or UPDATINGGRID, so nothing more is requested.
+            if (TransactionList.Count != _gridResultsStart || ViewState == "BUSY" || ViewState == "UPDATINGGRID")
                 return;
 
             ViewState = "UPDATINGGRID";
 
+            int searchVersion = _searchVersion;
             RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion)
+                return;
 
             if (result.Error != null)
             {
@@ -220,7 +225,10 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             // A new search drops all rows and restarts paging from offset 0.
             TransactionList.Clear();
             _gridResultsStart = 0;
+            int searchVersion = ++_searchVersion;
             RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion)
+                return;
 
             if (result.Error != null)
             {
@@ -296,7 +304,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
                             TranslationHelper.GetUIString(result.Error.Message),
                             TranslationHelper.GetUIString(MessagesEnum.Error),
                             this));
-                        ViewState = "NORESULTSGRID";
+                        ViewState = "NORMAL";
                     }
                     return;
                 }

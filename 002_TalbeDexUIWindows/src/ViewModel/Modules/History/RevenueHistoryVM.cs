@@ -23,6 +23,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         #region "Atributes"
         //ATRIBUTO DE CONTROLE DA PÁGINA
         private int _gridResultsStart = 0;
+        // Counts the searches started; an answer of an older search or of its pages is dropped.
+        private int _searchVersion;
         public ICommand OnPageLoaded { get; private set; }
         public ICommand OnGridItemClick { get; private set; }
         public ICommand UpdateGridCommand { get; private set; }
@@ -180,16 +182,18 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             }
 
             // Paging guard: _gridResultsStart only moves ahead when a full page of 40 arrived, so
-            // a count that differs means the last page was partial (no more rows) or a load is
-            // still running. Example: 80 rows with start 80 loads rows 80 to 119; 95 rows with
-            // start 80 stops here.
-            if (RevenueList.Count != _gridResultsStart) return;
+            // a count that differs means the last page was partial (no more rows); a load still
+            // running shows BUSY or UPDATINGGRID. Example: 80 rows with start 80 loads rows 80 to
+            // 119; 95 rows with start 80 stops here.
+            if (RevenueList.Count != _gridResultsStart || ViewState == "BUSY" || ViewState == "UPDATINGGRID") return;
 
             ViewState = "UPDATINGGRID";
+            var searchVersion = _searchVersion;
 
             // This passes the field _searchMOD rather than the SearchMOD property, so it relies on
             // PrepareSearch having created the search model first.
             var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
             {
@@ -212,7 +216,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             // mix with a new filter.
             RevenueList.Clear();
             _gridResultsStart = 0;
+            var searchVersion = ++_searchVersion;
             var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
             {

@@ -23,6 +23,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         #region "Atributes"
         //ATRIBUTO DE CONTROLE DA PÁGINA
         private int _gridResultsStart = 0;
+        // Counts the searches started; an answer of an older search or of its pages is dropped.
+        private int _searchVersion;
         public ICommand OnPageLoaded { get; private set; }
         public ICommand UpdateGridCommand { get; private set; }
         public ICommand OnTryAgainClick { get; private set; }
@@ -174,13 +176,16 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             }
 
             // Paging guard: the list count matches the offset only after full pages of 40, so a
-            // partial last page or a load still running blocks another request. Example: 120 rows
-            // at offset 120 loads rows 120 to 159; 130 rows at offset 120 stops here.
-            if (InstallmentsList.Count != _gridResultsStart) return;
+            // partial last page blocks another request, as does a load still running (BUSY or
+            // UPDATINGGRID). Example: 120 rows at offset 120 loads rows 120 to 159; 130 rows at
+            // offset 120 stops here.
+            if (InstallmentsList.Count != _gridResultsStart || ViewState == "BUSY" || ViewState == "UPDATINGGRID") return;
 
             ViewState = "UPDATINGGRID";
 
+            var searchVersion = _searchVersion;
             var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
             {
@@ -203,7 +208,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             // out of the new results.
             InstallmentsList.Clear();
             _gridResultsStart = 0;
+            var searchVersion = ++_searchVersion;
             var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
             {
