@@ -7,7 +7,7 @@ namespace TalbeDex.UI.Windows.Threading
 	{
 		/// <summary>
 		/// Exceptions of any other type than TException reach the caller; a successful call ends
-		/// the loop.
+		/// the loop, and a TException that shouldRetry declines reaches the caller too.
 		/// </summary>
 		public static async Task ExecuteWithRetryAsync<TException>(Func<Task> operation, Func<TException, bool> shouldRetry) where TException : Exception
 		{
@@ -22,7 +22,7 @@ namespace TalbeDex.UI.Windows.Threading
 				{
 					if (!shouldRetry(exception))
 					{
-						break;
+						throw;
 					}
 				}
 			}

@@ -17,7 +17,7 @@ namespace TalbeDex.Tests.Rules
             Assert.Equal(3, calls);
 
             calls = 0;
-            await Record.ExceptionAsync(() => AsyncUtils.ExecuteWithRetryAsync<TimeoutException>(failTwice, e => false));
+            Assert.IsType<TimeoutException>(await Record.ExceptionAsync(() => AsyncUtils.ExecuteWithRetryAsync<TimeoutException>(failTwice, e => false)));
             Assert.Equal(1, calls);
         }
     }
