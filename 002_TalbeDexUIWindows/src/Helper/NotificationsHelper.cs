@@ -161,9 +161,6 @@ namespace TalbeDex.UI.Windows.Helper
                 ReceiptHandle = message.ReceiptHandle
             };
 
-            // The message is deleted from the queue before it is stored in the buffer.
-            await _sqsClient.DeleteMessageAsync(deleteMessageRequest);
-
             // SaveOrUpdate is given the SQS MessageId, so a delivery repeated with the same id can
             // be saved again through the same call.
             _remoteTransactionBuffer.SaveOrUpdate(new RemoteTransactionDataDTO
@@ -175,6 +172,9 @@ namespace TalbeDex.UI.Windows.Helper
                 SenderEmail = GetMessageAttributeValue(message.MessageAttributes, "SenderEmail"),
                 SenderTerminalId = GetMessageAttributeValue(message.MessageAttributes, "SenderTerminalId")
             });
+
+            // The message is deleted from the queue only once it is stored in the buffer.
+            await _sqsClient.DeleteMessageAsync(deleteMessageRequest);
         }
 
         private string GetMessageAttributeValue(System.Collections.Generic.Dictionary<string,MessageAttributeValue> messageAttributes , string key)

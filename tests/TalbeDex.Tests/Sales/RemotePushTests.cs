@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
@@ -7,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using TalbeDex.UI.Windows.Data;
+using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
 using TalbeDex.UI.Windows.Helper.Messages;
@@ -87,6 +90,33 @@ namespace TalbeDex.Tests.Sales
             Assert.Null(Sweep(4));
             Assert.Equal(new object[] { 0, 1 }, new object[] { properties.RemoteTransactions.Count, trayMessages });
             properties.RemoteTransactions = null;
+        }
+
+        class UnwritableBuffer : IRemoteTransactionBuffer
+        {
+            public int Saves;
+            public void SaveOrUpdate(RemoteTransactionDataDTO transaction) { Saves++; throw new IOException("disk full"); }
+            public void Delete(string transactionId) { }
+            public List<RemoteTransactionDataDTO> GetList() => new List<RemoteTransactionDataDTO>();
+        }
+
+        [Fact]
+        public void QueuedSaleStaysQueuedWhenTheBufferCannotSaveIt()
+        {
+            Start(_api);
+            lock (_api.Store.Lock) _api.Store.Queues.Clear();
+            Get<IPropertiesHelper>().TerminalId = _api.Store.TerminalId;
+            var buffer = new UnwritableBuffer();
+            var notifications = new NotificationsHelper(Get<IAmazonCognitoREP>(), buffer, Get<IPropertiesHelper>(), Get<IAppRestartService>());
+            Run(new HttpClient().PostAsync(HttpHelper.BuildCustomUri("admin/remoteTransaction").Uri + "?value=60&installmentsNumber=1&clientName=Rui", null));
+
+            Run((Task)typeof(NotificationsHelper).GetMethod("ReceivePendingMessages", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(notifications, null));
+            Assert.Equal(1, buffer.Saves);
+            lock (_api.Store.Lock)
+            {
+                Assert.Single(_api.Store.Queues.Values.SelectMany(queue => queue));
+                _api.Store.Queues.Clear();
+            }
         }
     }
 }
