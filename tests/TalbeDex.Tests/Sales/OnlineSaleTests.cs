@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Model;
@@ -62,6 +64,29 @@ namespace TalbeDex.Tests.Sales
                 Assert.True(flexible.IsValid);
             }
             finally { CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
+        public void SplitReceiptsOfTwoSuppliersKeptApart()
+        {
+            Start(_api);
+            var sale = new TalbeDexApi.Transaction { Number = _api.Store.NextNumber(), Date = DateTime.Now, Value = 80m, Installments = 1 };
+            sale.Splits.Add(("ACC-1", 30m, false));
+            sale.Splits.Add(("ACC-3", 50m, true));
+            lock (_api.Store.Lock) _api.Store.Transactions.Add(sale);
+            string first = Run(Get<IEcommerceREP>().GenerateSplitReceipt(sale.Number, "S1"));
+            string second = Run(Get<IEcommerceREP>().GenerateSplitReceipt(sale.Number, "S3"));
+            try
+            {
+                Assert.Contains("Dr. Ana Souza", File.ReadAllText(first));
+                Assert.Contains("Laboratorio Central", File.ReadAllText(second));
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
+                lock (_api.Store.Lock) _api.Store.Transactions.Remove(sale);
+            }
         }
     }
 }

@@ -55,9 +55,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             QueryObject param2 = new QueryObject("supplierId", supplierId);
             UriBuilder uri = HttpHelper.BuildDefaultUri("local/v2/getReceiptSplitPDF", param1, param2);
 
-            // The file name uses only the transaction number, so split receipts for different
-            // suppliers of one transaction go to the same path.
-            string PATH = DocumentHelper.generateDownloadFolderPath("Voucher" + transactionNumber + ".pdf");
+            // The file name uses the transaction number and the supplier, so split receipts for
+            // different suppliers of one transaction go to their own paths.
+            string PATH = DocumentHelper.generateDownloadFolderPath("Voucher" + transactionNumber + "_" + supplierId + ".pdf");
             using (var client = new WebClient())
             {
                 client.DownloadFile(uri.Uri, PATH);
