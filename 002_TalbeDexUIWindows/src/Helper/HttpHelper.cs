@@ -95,11 +95,15 @@ namespace TalbeDex.UI.Windows.Helper
                         }
                         else if (IsPrimitive(oType))
                         {
-                            queryParams += name + "=" + HttpUtility.UrlEncode(o.ToString(), Encoding.UTF8) + "&";
+                            queryParams += name + "=" + HttpUtility.UrlEncode(Convert.ToString(o, CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
                         }
                         else if (o is decimal)
                         {
                             queryParams += name + "=" + HttpUtility.UrlEncode(((decimal)o).ToString(CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
+                        }
+                        else if (o is DateTime)
+                        {
+                            queryParams += name + "=" + HttpUtility.UrlEncode(((DateTime)o).ToString("dd'/'MM'/'yyyy HH:mm:ss", CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
                         }
                         else
                         {
@@ -113,12 +117,12 @@ namespace TalbeDex.UI.Windows.Helper
         }
 
         /// <summary>
-        /// Leaf values are CLR primitives and string. decimal, DateTime and other structs are not
-        /// leaves.
+        /// Leaf values are CLR primitives, string, enums and Guid. decimal, DateTime and other
+        /// structs are not leaves.
         /// </summary>
         private static bool IsPrimitive(Type cType)
         {
-            if (cType.IsPrimitive || cType == typeof(string) || cType == typeof(double))
+            if (cType.IsPrimitive || cType == typeof(string) || cType == typeof(double) || cType.IsEnum || cType == typeof(Guid))
             {
                 return true;
             }

@@ -46,6 +46,20 @@ namespace TalbeDex.Tests.Rules
             Assert.Equal("?ids[0]=3&ids[1]=7", HttpHelper.BuildCustomUri("x", "127.0.0.1", new QueryObject("ids", new List<int> { 3, 7 })).Query);
         }
 
+        [Fact]
+        public void Query_writes_dates_enums_guids_and_doubles_as_values_whatever_the_culture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("pt-BR"); // the merchants' machines
+            try
+            {
+                var filter = new { When = new DateTime(2024, 3, 5, 14, 30, 0), Range = DateRangeEnum.Today, Id = new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"), Rate = 1.5 };
+                Assert.Equal("?f.when=05%2f03%2f2024+14%3a30%3a00&f.range=Today&f.id=0f8fad5b-d9cb-469f-a165-70867728950e&f.rate=1.5",
+                    HttpHelper.BuildCustomUri("x", "127.0.0.1", new QueryObject("f", filter)).Query);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+
         static string Range(DateTime from, DateTime to) =>
             from.ToString("dd'/'MM'/'yyyy", CultureInfo.InvariantCulture) + " 00:00:00;" + to.ToString("dd'/'MM'/'yyyy", CultureInfo.InvariantCulture) + " 23:59:59";
 
