@@ -400,10 +400,10 @@ namespace TalbeDex.UI.Windows.Helper
                         error = errorMOD?.Error;
                         log.Warn(error);
                     }
-                    catch (SerializationException se)
+                    catch (Exception se)
                     {
                         log.Warn(se);
-                        // Even when the body cannot be parsed, a 401 must still end the session.
+                        // Even when the body cannot be read or parsed, a 401 must still end the session.
                         // Any other status becomes an ApiException carrying the HTTP status.
                         if (isUnauthorized)
                         {
