@@ -38,7 +38,7 @@ namespace TalbeDex.UI.Windows.Helper
             string filePath = Path.Combine(Constants.TempFolder, $"{DateTime.Now:yyyy-MM-dd HH.mm.ss}.pdf");
 
             // Create & write content to the file
-            using (FileStream sourceStream = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.None, bufferSize: 4096, useAsync: true))
+            using (FileStream sourceStream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None, bufferSize: 4096, useAsync: true))
             {
                 await sourceStream.WriteAsync(data, 0, data.Length);
             };
