@@ -38,7 +38,7 @@ namespace TalbeDex.UI.Windows.Helper
                     // The Run value name must stay identical to the one deleted below, or
                     // disabling autostart will leave a stale entry. The --background argument is
                     // passed on each logon start.
-                    rkApp.SetValue("SaudeApp", $"{command} --background");
+                    rkApp.SetValue("SaudeApp", $"\"{command}\" --background");
                 }
                 else
                 {
@@ -56,16 +56,16 @@ namespace TalbeDex.UI.Windows.Helper
                 // Update.exe and app.ico are expected one folder above the assembly folder, not
                 // beside it.
                 string dirPath = Path.GetDirectoryName(BaseDir);
-                RegistryKey key = root.CreateSubKey(CustomProtocolName);
+                using RegistryKey key = root.CreateSubKey(CustomProtocolName);
                 // An empty "URL Protocol" value is what makes Windows treat this key as a link
                 // scheme.
                 key.SetValue("URL Protocol", "");
 
-                key.CreateSubKey(@"DefaultIcon").SetValue("", Path.Combine(@dirPath, "app.ico"));
+                using (RegistryKey icon = key.CreateSubKey(@"DefaultIcon")) icon.SetValue("", Path.Combine(@dirPath, "app.ico"));
                 // Links using this scheme start the app through Update.exe rather than by running
                 // the assembly path directly.
-                key.CreateSubKey(@"shell\open\command").SetValue("", Path.Combine(dirPath, @"Update.exe --processStart TalbeDex.UI.Windows.exe"));
-                key.CreateSubKey(@"shell\open").SetValue("FriendlyAppName", TemplateHelper.GetTemplate());
+                using (RegistryKey command = key.CreateSubKey(@"shell\open\command")) command.SetValue("", "\"" + Path.Combine(dirPath, "Update.exe") + "\" --processStart TalbeDex.UI.Windows.exe");
+                using (RegistryKey open = key.CreateSubKey(@"shell\open")) open.SetValue("FriendlyAppName", TemplateHelper.GetTemplate());
 
                 _logger.Info("Custom browser protocol added to registry.");
             }
