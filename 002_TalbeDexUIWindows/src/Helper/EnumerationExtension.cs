@@ -29,14 +29,14 @@ namespace TalbeDex.UI.Windows.Helper
                 if (this._enumType == value)
                     return;
 
-                // Nullable enums are accepted. The check uses the underlying enum, but the
-                // original type is what gets stored.
+                // Nullable enums are accepted. The check uses the underlying enum, and the
+                // underlying enum is what gets stored.
                 var enumType = Nullable.GetUnderlyingType(value) ?? value;
 
                 if (enumType.IsEnum == false)
                     throw new ArgumentException("Type must be an Enum.");
 
-                this._enumType = value;
+                this._enumType = enumType;
             }
         }
 
