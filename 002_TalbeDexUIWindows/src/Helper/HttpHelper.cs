@@ -65,7 +65,7 @@ namespace TalbeDex.UI.Windows.Helper
                             {
                                 if (IsPrimitive(subobj.GetType()))
                                 {
-                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                                 }
                                 else
                                 {
@@ -83,7 +83,7 @@ namespace TalbeDex.UI.Windows.Helper
                             {
                                 if (IsPrimitive(subobj.GetType()))
                                 {
-                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                                 }
                                 else
                                 {
@@ -267,7 +267,7 @@ namespace TalbeDex.UI.Windows.Helper
 
             if (IsPrimitive(obj_.Obj.GetType()))
             {
-                return obj_.Parent + "=" + HttpUtility.UrlEncode(obj_.Obj.ToString()) + "&";
+                return obj_.Parent + "=" + HttpUtility.UrlEncode(Convert.ToString(obj_.Obj, CultureInfo.InvariantCulture)) + "&";
             }
 
             var subObjects = obj_.Obj as IEnumerable;
@@ -276,7 +276,7 @@ namespace TalbeDex.UI.Windows.Helper
             {
                 if (IsPrimitive(subobj.GetType()))
                 {
-                    parameters += obj_.Parent + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                    parameters += obj_.Parent + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                 }
                 else
                 {

@@ -56,6 +56,7 @@ namespace TalbeDex.Tests.Rules
                 var filter = new { When = new DateTime(2024, 3, 5, 14, 30, 0), Range = DateRangeEnum.Today, Id = new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"), Rate = 1.5 };
                 Assert.Equal("?f.when=05%2f03%2f2024+14%3a30%3a00&f.range=Today&f.id=0f8fad5b-d9cb-469f-a165-70867728950e&f.rate=1.5",
                     HttpHelper.BuildCustomUri("x", "127.0.0.1", new QueryObject("f", filter)).Query);
+                Assert.Equal("?rates[0]=1.5", HttpHelper.BuildCustomUri("x", "127.0.0.1", new QueryObject("rates", new List<double> { 1.5 })).Query);
             }
             finally { CultureInfo.CurrentCulture = culture; }
         }
