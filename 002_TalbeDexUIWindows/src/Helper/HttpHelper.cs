@@ -65,7 +65,7 @@ namespace TalbeDex.UI.Windows.Helper
                             {
                                 if (IsPrimitive(subobj.GetType()))
                                 {
-                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                                 }
                                 else
                                 {
@@ -83,7 +83,7 @@ namespace TalbeDex.UI.Windows.Helper
                             {
                                 if (IsPrimitive(subobj.GetType()))
                                 {
-                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                                    queryParams += name + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                                 }
                                 else
                                 {
@@ -95,11 +95,15 @@ namespace TalbeDex.UI.Windows.Helper
                         }
                         else if (IsPrimitive(oType))
                         {
-                            queryParams += name + "=" + HttpUtility.UrlEncode(o.ToString(), Encoding.UTF8) + "&";
+                            queryParams += name + "=" + HttpUtility.UrlEncode(Convert.ToString(o, CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
                         }
                         else if (o is decimal)
                         {
                             queryParams += name + "=" + HttpUtility.UrlEncode(((decimal)o).ToString(CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
+                        }
+                        else if (o is DateTime)
+                        {
+                            queryParams += name + "=" + HttpUtility.UrlEncode(((DateTime)o).ToString("dd'/'MM'/'yyyy HH:mm:ss", CultureInfo.InvariantCulture), Encoding.UTF8) + "&";
                         }
                         else
                         {
@@ -113,12 +117,12 @@ namespace TalbeDex.UI.Windows.Helper
         }
 
         /// <summary>
-        /// Leaf values are CLR primitives and string. decimal, DateTime and other structs are not
-        /// leaves.
+        /// Leaf values are CLR primitives, string, enums and Guid. decimal, DateTime and other
+        /// structs are not leaves.
         /// </summary>
         private static bool IsPrimitive(Type cType)
         {
-            if (cType.IsPrimitive || cType == typeof(string) || cType == typeof(double))
+            if (cType.IsPrimitive || cType == typeof(string) || cType == typeof(double) || cType.IsEnum || cType == typeof(Guid))
             {
                 return true;
             }
@@ -263,7 +267,7 @@ namespace TalbeDex.UI.Windows.Helper
 
             if (IsPrimitive(obj_.Obj.GetType()))
             {
-                return obj_.Parent + "=" + HttpUtility.UrlEncode(obj_.Obj.ToString()) + "&";
+                return obj_.Parent + "=" + HttpUtility.UrlEncode(Convert.ToString(obj_.Obj, CultureInfo.InvariantCulture)) + "&";
             }
 
             var subObjects = obj_.Obj as IEnumerable;
@@ -272,7 +276,7 @@ namespace TalbeDex.UI.Windows.Helper
             {
                 if (IsPrimitive(subobj.GetType()))
                 {
-                    parameters += obj_.Parent + "[" + i + "]=" + HttpUtility.UrlEncode(subobj.ToString()) + "&";
+                    parameters += obj_.Parent + "[" + i + "]=" + HttpUtility.UrlEncode(Convert.ToString(subobj, CultureInfo.InvariantCulture)) + "&";
                 }
                 else
                 {
@@ -396,10 +400,10 @@ namespace TalbeDex.UI.Windows.Helper
                         error = errorMOD?.Error;
                         log.Warn(error);
                     }
-                    catch (SerializationException se)
+                    catch (Exception se)
                     {
                         log.Warn(se);
-                        // Even when the body cannot be parsed, a 401 must still end the session.
+                        // Even when the body cannot be read or parsed, a 401 must still end the session.
                         // Any other status becomes an ApiException carrying the HTTP status.
                         if (isUnauthorized)
                         {
