@@ -109,12 +109,16 @@ namespace TalbeDex.UI.Windows.Helper
         }
 
         /// <summary>
-        /// This value sits in the local, unencrypted cache, not in the secure one.
+        /// Kept in the secure cache, as the token is; a copy saved in the local cache is removed.
         /// </summary>
         public string VespaguePass
         {
-            get { return GetUserProperty<string>("VespaguePass"); }
-            set { BlockingSetUserProperty<string>("VespaguePass", value); }
+            get { return GetSecureProperty<string>("VespaguePass"); }
+            set
+            {
+                BlockingSetSecureProperty<string>("VespaguePass", value);
+                Task.Run(async () => await BlobCache.LocalMachine.InvalidateObject<string>("VespaguePass")).Wait();
+            }
         }
 
         public string VespagueUser
