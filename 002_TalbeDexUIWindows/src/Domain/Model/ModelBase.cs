@@ -122,9 +122,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
             PreventShowErrors = true;
             foreach (var field in properties)
             {
-                // Raised without a null check, so this throws when nothing is subscribed to
-                // PropertyChanged.
-                PropertyChanged(this, new PropertyChangedEventArgs(field.Name));
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(field.Name));
             }
             PreventShowErrors = lastPreventShowErrors;
         }
@@ -176,8 +174,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
             vc.MemberName = fieldToValidate_;
             // The count is taken first so only an error added for this one property is returned.
             var savedCount = Errors.Count;
-            // Results are appended to the shared Errors list. Called from the indexer, this can
-            // add the same error again until the next Validate clears it.
+            // Results are appended to the shared Errors list; the indexer takes its own back out.
             Validator.TryValidateProperty(propValue, vc, Errors);
             if (Errors.Count > savedCount)
             {
@@ -202,8 +199,13 @@ namespace TalbeDex.UI.Windows.Domain.Model
             get
             {
                 // IDataErrorInfo entry point used by WPF bindings; while errors are hidden, every
-                // field reports no error.
-                return (PreventShowErrors) ? string.Empty : ValidateProperties(fieldName);
+                // field reports no error. What a query adds to Errors is removed again, so repeated
+                // queries leave the list as the last Validate built it.
+                if (PreventShowErrors) return string.Empty;
+                var savedCount = Errors.Count;
+                var error = ValidateProperties(fieldName);
+                Errors.RemoveRange(savedCount, Errors.Count - savedCount);
+                return error;
             }
         }
     }

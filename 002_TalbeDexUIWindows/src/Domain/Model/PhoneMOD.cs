@@ -37,8 +37,8 @@ namespace TalbeDex.UI.Windows.Domain.Model
             set
             {
                 // Only the underscore mask placeholders are removed, so "(11) 9999_____" becomes
-                // "(11) 9999". A null value throws in Regex.Replace.
-                _phone = Regex.Replace(value, "[_]", string.Empty);
+                // "(11) 9999". A null value is stored as an empty phone.
+                _phone = Regex.Replace(value ?? string.Empty, "[_]", string.Empty);
                 RaisePropertyChanged("Phone");
             }
         }
