@@ -33,9 +33,8 @@ namespace TalbeDex.UI.Windows.Data
             // Without a merchant receipt, LastFourCardDigits keeps its previous value.
             if(transaction.ReceiptMerchant != null)
             {
-                // Group 1 is the four digits after a run of '*'. When only the '-' alternative
-                // matches, this yields an empty string.
-                LastFourCardDigits = Regex.Match(transaction.ReceiptMerchant, @"\d*\*+(\d{4})|\d*\-(\d{4})/g").Groups[1].Value.Trim();
+                // Group 1 is the four digits after a run of '*' or after a '-'.
+                LastFourCardDigits = Regex.Match(transaction.ReceiptMerchant, @"\d*(?:\*+|\-)(\d{4})").Groups[1].Value.Trim();
             }
         }
     }

@@ -122,11 +122,11 @@ namespace TalbeDex.UI.Windows.Data
             ClientName = ecommerceReturnMOD.Receipt.CardOwnerName;
             DocNumber = ecommerceReturnMOD.Receipt.MerchantDocument;
             InstallmentsNumber = int.Parse(ecommerceReturnMOD.Receipt.InstallmentsNumber);
-            // Swaps '.' for ',' before parsing with the current culture. For example, "12.50"
-            // becomes "12,50".
-            InstallmentValue = decimal.Parse(ecommerceReturnMOD.Receipt.InstallmentValue.Replace(".", ","));
+            // The values arrive with a '.' decimal separator. For example, "12.50" becomes 12.50m
+            // on any machine culture.
+            InstallmentValue = decimal.Parse(ecommerceReturnMOD.Receipt.InstallmentValue, CultureInfo.InvariantCulture);
             TransactionNumber = ecommerceReturnMOD.Receipt.TransactionNumber;
-            TransactionValue = decimal.Parse(ecommerceReturnMOD.Receipt.TransactionValue.Replace(".", ","));
+            TransactionValue = decimal.Parse(ecommerceReturnMOD.Receipt.TransactionValue, CultureInfo.InvariantCulture);
             RecurrenceId = ecommerceReturnMOD.Receipt.RecurrenceId;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Globalization;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
@@ -59,7 +60,7 @@ namespace TalbeDex.UI.Windows.Helper
         /// <summary>
         /// Regex to validate email.
         /// </summary>
-        public const string EmailRegex = @"([0-9A-za-z\._\-+])+@(([0-9a-z\-]+[\.])+)([a-z]+)";
+        public const string EmailRegex = @"^([0-9A-Za-z\._\-+])+@(([0-9A-Za-z\-]+[\.])+)([A-Za-z]+)$";
 
         /// <summary>
         /// Regex to validate home phone number.
@@ -99,7 +100,7 @@ namespace TalbeDex.UI.Windows.Helper
         /// <summary>
         /// RegEx to extract last four digits from payment receipt.
         /// </summary>
-        public const string LastFourDigitsFromReceiptRegex = @"\d*\*+(\d{4})|\d*\-(\d{4})/g";
+        public const string LastFourDigitsFromReceiptRegex = @"\d*(?:\*+|\-)(\d{4})";
 
         /// <summary>
         /// Regex to identify valid inputs for cnpj.
@@ -253,8 +254,9 @@ namespace TalbeDex.UI.Windows.Helper
             if (!IsOnlyDigits(cpf))
                 return false;
 
-            // All zeros is rejected explicitly because its check digits work out as valid.
-            if (cpf.Equals("00000000000"))
+            // One digit repeated, as all zeros, is rejected explicitly because its check digits
+            // work out as valid.
+            if (cpf.Equals(new string(cpf[0], length)))
                 return false;
 
             decimal tot;
@@ -551,9 +553,8 @@ namespace TalbeDex.UI.Windows.Helper
         public static ValidationResult IsRecurrenceType(string type)
         {
             RecurrenceType outType;
-            // Enum.TryParse also accepts numeric strings, so any integer text passes even if it is
-            // not a defined member.
-            if (Enum.TryParse(type, out outType))
+            // Enum.TryParse also accepts numeric strings, so the result must be a defined member.
+            if (Enum.TryParse(type, out outType) && Enum.IsDefined(typeof(RecurrenceType), outType))
                 return ValidationResult.Success;
 
             return new ValidationResult(TranslationHelper.GetUIString(MessagesEnum.InvalidRecurrenceType));
@@ -779,7 +780,8 @@ namespace TalbeDex.UI.Windows.Helper
         public static ValidationResult IsDateLast15DaysAndThisMonth(string input)
         {
             DateTime result;
-            if (DateTime.TryParse(input, out result))
+            // Read in the fixed pattern the revenue date is written in, whatever the culture.
+            if (DateTime.TryParseExact(input, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
             {
                 DateTime now = DateTime.Now;
                 if (result.CompareTo(now) <= 0)

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
+using TalbeDex.UI.Windows.Data;
 using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Classes;
@@ -92,6 +95,38 @@ namespace TalbeDex.Tests.Rules
             installment.Value = 0m;
             Assert.False(revenue.IsValid);
             Assert.Equal(new[] { "Installments" }, revenue.Errors.SelectMany(e => e.MemberNames));
+        }
+
+        [Fact]
+        public void Models_clear_their_errors_before_a_view_listens()
+        {
+            var revenue = new RevenueMOD();
+            revenue.ClearInvalid();
+            Assert.True(revenue.PreventShowErrors);
+        }
+
+        [Fact]
+        public void Emails_and_receipt_digits_are_read_whole()
+        {
+            Assert.Equal(ValidationResult.Success, ValidationHelper.IsEmail("Ana.Lima@Example.COM"));
+            Assert.NotEqual(ValidationResult.Success, ValidationHelper.IsEmail("Ana <ana@example.com>"));
+
+            Assert.Equal("5678", Regex.Match("VISA ************5678", ValidationHelper.LastFourDigitsFromReceiptRegex).Groups[1].Value);
+            Assert.Equal("1234", Regex.Match("          123456-1234-12/34", ValidationHelper.LastFourDigitsFromReceiptRegex).Groups[1].Value);
+        }
+
+        [Fact]
+        public void Online_sale_values_are_read_on_any_culture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var receipt = new EcommercePrintReceiptMOD { InstallmentsNumber = "3", InstallmentValue = "12.50", TransactionValue = "37.50" };
+                var data = new TransactionDataDTO(new EcommerceReturnMOD { Receipt = receipt });
+                Assert.Equal(new[] { 12.50m, 37.50m }, new[] { data.InstallmentValue, data.TransactionValue });
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
     }
 }

@@ -76,7 +76,7 @@ namespace TalbeDex.Tests.Sales
                 var start = DateTime.Now.AddSeconds(-1);
                 var revenue = new RevenueMOD { Value = 100m, Date = start.ToString("dd/MM/yyyy HH:mm:ss"), ClientName = "Paulo Revenue" };
                 revenue.InstallmentNumber = 3;
-                Assert.Equal(new[] { 33.33m, 33.33m, 33.33m }, revenue.Installments.Select(i => i.Value));
+                Assert.Equal(new[] { 33.34m, 33.33m, 33.33m }, revenue.Installments.Select(i => i.Value));
                 Assert.Equal(Enumerable.Range(0, 3).Select(m => start.AddMonths(m).ToString()), revenue.Installments.Select(i => i.Date));
 
                 Assert.False(revenue.Validate()); // no revenue configuration chosen
@@ -91,6 +91,36 @@ namespace TalbeDex.Tests.Sales
                 Assert.Equal(100m, revenue.Installments.Single().Value);
                 revenue.Date = start.AddDays(-40).ToString("dd/MM/yyyy HH:mm:ss");
                 Assert.False(revenue.Validate());
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
+        public void RevenueInstallmentsSplitOnAnyCultureAndInput()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                // The default date, then a fresh one, split on a machine that writes dates otherwise.
+                var revenue = new RevenueMOD { Value = 100m };
+                revenue.InstallmentNumber = 3;
+                Assert.Equal(100m, revenue.Installments.Sum(i => i.Value));
+                Assert.All(revenue.Installments, i => Assert.NotNull(i.Date));
+                revenue.ResetInstallments();
+                Assert.Equal(100m, revenue.Installments.Single().Value);
+                revenue.RevenueConfigMOD = new RevenueConfigMOD();
+                Assert.True(revenue.Validate());
+
+                // 0 while the number is retyped, then a cleared date, leave the form standing.
+                revenue.InstallmentNumber = 0;
+                Assert.Empty(revenue.Installments);
+                revenue.InstallmentNumber = 6;
+                Assert.Equal(100m, revenue.Installments.Sum(i => i.Value));
+                revenue.Date = "";
+                revenue.InstallmentNumber = 7;
+                revenue.Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+                Assert.Equal(100m, revenue.Installments.Sum(i => i.Value));
             }
             finally { CultureInfo.CurrentCulture = culture; }
         }

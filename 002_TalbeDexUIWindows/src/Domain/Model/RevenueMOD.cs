@@ -29,11 +29,10 @@ namespace TalbeDex.UI.Windows.Domain.Model
         private RevenueConfigMOD _revenueConfigMOD;
 
         /// <summary>
-        /// Default date uses the current culture's format, while UpdateInstallments parses with a
-        /// fixed "dd/MM/yyyy HH:mm:ss" pattern, so the two only agree where the culture renders
-        /// dates that way.
+        /// Default date in the fixed "dd/MM/yyyy HH:mm:ss" pattern that UpdateInstallments parses,
+        /// whatever the current culture.
         /// </summary>
-        private string _date = DateTime.Now.ToString();
+        private string _date = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
         private int? _paymentBrand;
 
@@ -191,7 +190,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
         /// </summary>
         public void ResetInstallments()
         {
-            Date = DateTime.Now.ToString();
+            Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             Installments.ElementAt(0).Value = decimal.Zero;
             Installments.ElementAt(0).Date = "";
             InstallmentNumber = 1;
@@ -199,14 +198,18 @@ namespace TalbeDex.UI.Windows.Domain.Model
 
         public void UpdateInstallments()
         {
-            // Every installment gets the same rounded share, so the sum can differ from Value by
-            // cents, e.g. 100.00 / 3 gives 33.33 each, 99.99 in total. InstallmentNumber of 0
-            // would divide by zero.
+            // With no installments (a number of 0 while it is typed) there is nothing to split.
+            if (InstallmentNumber < 1) return;
+
+            // Every installment gets the same rounded share, and the first one takes the cents
+            // left over, e.g. 100.00 / 3 gives 33.34, 33.33 and 33.33.
             decimal installmentValue = decimal.Divide(Value, InstallmentNumber);
             installmentValue = decimal.Round(installmentValue, 2, MidpointRounding.AwayFromZero);
 
-            // Throws FormatException if _date is not exactly in "dd/MM/yyyy HH:mm:ss".
-            var startDate = DateTime.ParseExact(_date, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            // A date not in "dd/MM/yyyy HH:mm:ss", as a cleared date field leaves it, keeps the
+            // installments as they are until a date is chosen.
+            DateTime startDate;
+            if (!DateTime.TryParseExact(_date, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out startDate)) return;
 
             for (int i = 0; i < InstallmentNumber; i++)
             {
@@ -216,6 +219,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
                 // the month's last day, e.g. 31/01 then 28/02 or 29/02.
                 startDate = startDate.AddMonths(1);
             }
+            Installments[0].Value += Value - installmentValue * InstallmentNumber;
         }
 
     }
