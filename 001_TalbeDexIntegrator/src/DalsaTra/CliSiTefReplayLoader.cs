@@ -77,7 +77,7 @@ namespace TalbeDex.Integrator.DalsaTra
                     }
                     else
                     {
-                        var key_value = line0.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                        var key_value = line0.Split(new string[] { "=" }, 2, StringSplitOptions.RemoveEmptyEntries);
                         if (key_value[0].Contains("buffer"))
                         {
                             if (key_value.Length > 1)
@@ -100,7 +100,7 @@ namespace TalbeDex.Integrator.DalsaTra
             {
                 // A non-empty buffer gets a trailing NUL so consumers that read up to the first
                 // NUL stop there. A lone NUL is kept as it is.
-                if (aux.Length > 1)
+                if (aux.Length > 1 || aux[0] != '\0')
                     dictionary.Add("buffer", aux.ToString() + "\0");
                 else
                     dictionary.Add("buffer", aux.ToString());

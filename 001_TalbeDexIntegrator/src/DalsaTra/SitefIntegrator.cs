@@ -558,7 +558,7 @@ namespace TalbeDex.Integrator.DalsaTra
                 case MessageEnum.CancelTransactionValue:
                 case MessageEnum.PreAuthorizationValue:
                 case MessageEnum.ValueToCancel:
-                    value = transaction.Value.ToString();
+                    value = transaction.Value.ToString("0.00", CultureInfo.CreateSpecificCulture("pt-BR"));
                     break;
 
                 case MessageEnum.AwaitingDocNumber:
@@ -822,7 +822,7 @@ namespace TalbeDex.Integrator.DalsaTra
             ReturnValue = cardNumber.Replace(" ", string.Empty);
             CardExpirationDate = expireDate;
             CardCVV = securityCode;
-            if (cardNumber.Length > 0)
+            if (cardNumber.Length >= 4)
             {
                 // This stores the last four digits of the number as received, before the spaces
                 // are removed.

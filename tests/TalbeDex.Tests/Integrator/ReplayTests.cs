@@ -174,6 +174,18 @@ namespace TalbeDex.Tests.Integrator
             Assert.Contains("confirma=1", Log.ToString());
         }
 
+        [Fact] // the amount the library asks for goes as the start's amount does, in pt-BR, whatever the machine's culture
+        public void CancelAmountSentWithComma()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Use("cancel");
+            _on[AwaitingAbortConfirmation] = () => I.Notify(AbortOptionEnum.Yes);
+            try { Is(Run(() => I.CancelTransaction(Data(new CancelTransactionData()), this)), OperationStatusEnum.Success, IntegratorResultEnum.ResultOperationSuccessful); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            Assert.Contains("buffer=12,50,", Log.ToString());
+        }
+
         [Fact]
         public void ReprintVoucher()
         {
@@ -214,6 +226,18 @@ namespace TalbeDex.Tests.Integrator
             var r = Run(() => I.ApproveTransaction(Sale(), this));
             Is(r, OperationStatusEnum.Success, IntegratorResultEnum.ResultOperationSuccessful);
             Assert.Equal("000045", r.Transaction.DocNumber);
+        }
+
+        [Fact] // a recorded buffer with "=" in it replays whole, not up to the "="
+        public void BufferWithEqualsSignReplaysWhole()
+        {
+            Use("credit");
+            File.WriteAllText("sitef-replay.log", File.ReadAllText("sitef-replay.log").Replace("VIA CLIENTE CIELO", "VIA CLIENTE ====== CIELO"));
+            _on[AwaitingSecurityCode] = () => I.Notify("123");
+            _on[AwaitingConfirmationOption] = () => I.Notify(ConfirmationEnum.Yes);
+            var r = Run(() => I.ApproveTransaction(Sale(), this));
+            Is(r, OperationStatusEnum.Success, IntegratorResultEnum.ResultOperationSuccessful);
+            Assert.Equal("VIA CLIENTE ====== CIELO VISA CREDITO R$ 12,50 AUT A1B2C3", r.Transaction.ReceiptCustomer);
         }
 
         [Fact] // S3: the payment-type menu threw on the DTO's acquirer before the request's
