@@ -131,6 +131,7 @@ namespace TalbeDex.UI.Windows.Services
             try
             {
                 PixTransactionMOD currentPixTransaction = await GetCurrentPixTransactionAsync();
+                _errorCount = 0;
 
                 if (currentPixTransaction.IsStatusFinal)
                 {

@@ -59,5 +59,29 @@ namespace TalbeDex.Tests.Sales
             var receipt = Run(Get<IPixServiceREP>().GetPixTransactionReceiptAsync(Run(Get<IUserREP>().GetAccessTokenAsync()).Response.AccessToken, data.PixTransactionId));
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(receipt.Response, 0, 4));
         }
+
+        [Fact] // three failures, each followed by a check that went through, are not three in a row
+        public void PollGoesOnAfterFailuresThatAreNotConsecutive()
+        {
+            Start(_api);
+            var poll = (PixTransactionStatusService)Get<IPixTransactionStatusService>();
+            string id = Guid.NewGuid().ToString();
+            Run(new HttpClient().GetStringAsync(HttpHelper.BuildCustomUri("venda", Settings.Default.EvoMerchantWebHost, new QueryObject("uniqueId", id), new QueryObject("value", "1250")).Uri));
+            _ = poll.PollPixTransactionStatus(id, this);
+            string token = PropertiesHelper.TokenStatic;
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    // A refused access token, then one that is taken: the sale is still open.
+                    PropertiesHelper.TokenStatic = "refused";
+                    Run(poll.CheckPixTransactionStatus());
+                    PropertiesHelper.TokenStatic = token;
+                    Run(poll.CheckPixTransactionStatus());
+                }
+            }
+            finally { PropertiesHelper.TokenStatic = token; }
+            Assert.Null(_final);
+        }
     }
 }
