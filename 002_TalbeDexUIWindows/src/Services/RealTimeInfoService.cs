@@ -86,7 +86,14 @@ namespace TalbeDex.UI.Windows.Services
                     // The update URL is the server's base URL, then the template's application
                     // directory, then "/" and the remote version.
                     var updateURL = $"{response.Response.AutoUpdateURL}{TemplateHelper.GetTemplate().GetApplicationDirectory()}/{remoteVersion.ToString()}";
-                    UpdateApplication(updateURL, remoteVersion);
+                    try
+                    {
+                        await UpdateApplication(updateURL, remoteVersion);
+                    }
+                    catch (Exception e)
+                    {
+                        log.Error("Erro ao atualizar para a versão " + remoteVersion, e);
+                    }
                 }
                 // This is not awaited, so the upload runs alongside the interval update and its
                 // failures do not reach this method.
@@ -103,8 +110,8 @@ namespace TalbeDex.UI.Windows.Services
         }
 
         /// <summary>
-        /// Copies app.log to app.log.save, uploads the copy, then deletes it. Any copy or delete
-        /// error is logged instead of thrown.
+        /// Copies app.log to app.log.save, uploads the copy, then deletes it. Any copy, upload or
+        /// delete error is logged instead of thrown.
         /// </summary>
         private async void SendFile()
         {
@@ -123,16 +130,16 @@ namespace TalbeDex.UI.Windows.Services
                         File.Delete(logFilePath);                        
                     }
                 }
-                catch
+                catch (Exception e)
                 {
-                    log.Fatal("Erro ao realizar copia ou remoção do arquivo app.log.save");
+                    log.Fatal("Erro ao realizar copia, envio ou remoção do arquivo app.log.save", e);
                 }
 
 
             }
         }
 
-        private async void UpdateApplication(string updateURL, Version remoteVersion)
+        private async Task UpdateApplication(string updateURL, Version remoteVersion)
         {
             log.Info("Iniciando atualização");
             

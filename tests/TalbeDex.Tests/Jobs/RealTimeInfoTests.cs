@@ -10,6 +10,7 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using log4net.Appender;
+using log4net.Core;
 using log4net.Repository.Hierarchy;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
@@ -69,6 +70,9 @@ namespace TalbeDex.Tests.Jobs
 
                 Assert.False(Tick(current));
                 Assert.True(Tick("9.9.9.9"));
+                // The tick ends once its install has, so the next one finds the version installed and starts no second install.
+                Assert.True(offered);
+                Assert.False(Tick("9.9.9.9"));
                 Boot.Until(() => offered, "NewAvailableVersionMessage");
                 Boot.Until(() => { lock (_api.Store.Lock) return _api.Store.Logs.Any(l => (string)l["Kind"] == "file" && ((string)l["Text"]).Contains("jobsA log line")); }, "log upload");
             }
@@ -82,6 +86,30 @@ namespace TalbeDex.Tests.Jobs
                 if (Directory.Exists(Path.Combine(root, "app-9.9.9.9"))) Directory.Delete(Path.Combine(root, "app-9.9.9.9"), true);
                 File.Delete(Path.Combine(root, "packages", "TalbeDex-9.9.9.9-full.nupkg"));
                 if (!hadLog) File.Delete(log);
+            }
+        }
+
+        [Fact] // an update whose server can't be reached is logged by the tick, not thrown where no one catches it
+        public void UnreachableUpdateIsLogged()
+        {
+            var service = SimpleIoc.Default.GetInstance<IRealTimeInfoService>();
+            var realTime = _api.Store.Config["realTime"];
+            var logger = (Logger)LogManager.GetLogger(service.GetType()).Logger;
+            var events = new MemoryAppender();
+            logger.AddAppender(events);
+            logger.Repository.Configured = true;
+            try
+            {
+                realTime["AutoUpdateURL"] = "http://127.0.0.1:1/";
+                realTime["RemoteVersion"] = "9.9.9.8";
+                ((Task)service.GetType().GetMethod("PerformAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null)).Wait();
+                Assert.Contains(events.PopAllEvents(), e => e.Level == Level.Error && e.ExceptionObject is HttpRequestException);
+            }
+            finally
+            {
+                logger.RemoveAppender(events);
+                realTime["RemoteVersion"] = null;
+                realTime["AutoUpdateURL"] = "";
             }
         }
     }
