@@ -30,6 +30,10 @@ namespace TalbeDex.UI.Windows.Services
         private int _restartRequested;
         private bool _processingTransaction;
         private string _deferredMessageKey;
+        /// <summary>
+        /// Guards the sale flag and the deferred key, which the sale's end and a worker thread share.
+        /// </summary>
+        private readonly object _deferLock = new object();
 
         /// <summary>
         /// The container builds the service through this constructor; the other one accepts a
@@ -51,16 +55,19 @@ namespace TalbeDex.UI.Windows.Services
             Messenger.Default.Register<BeginTransactionMessage>(this, message => _processingTransaction = true);
             Messenger.Default.Register<EndTransactionMessage>(this, message =>
             {
-                _processingTransaction = false;
-
-                //A sessao expirou no meio da venda. Reinicia agora, com a venda ja concluida
-                //e o resultado ainda exibido no popup que esta aberto.
-                if(_deferredMessageKey != null)
+                lock (_deferLock)
                 {
-                    var messageKey = _deferredMessageKey;
-                    _deferredMessageKey = null;
-                    log.Info("Venda finalizada. Executando reinicio adiado por sessao invalida.");
-                    Restart(messageKey);
+                    _processingTransaction = false;
+
+                    //A sessao expirou no meio da venda. Reinicia agora, com a venda ja concluida
+                    //e o resultado ainda exibido no popup que esta aberto.
+                    if(_deferredMessageKey != null)
+                    {
+                        var messageKey = _deferredMessageKey;
+                        _deferredMessageKey = null;
+                        log.Info("Venda finalizada. Executando reinicio adiado por sessao invalida.");
+                        Restart(messageKey);
+                    }
                 }
             });
         }
@@ -76,13 +83,16 @@ namespace TalbeDex.UI.Windows.Services
 
             //Reiniciar no meio de uma venda interrompe o fechamento da transacao.
             //Adia o reinicio para o fim da venda.
-            if(_processingTransaction)
+            lock (_deferLock)
             {
-                log.Info("Sessao invalida durante uma venda. Reinicio adiado para o fim da venda.");
-                // Only the latest message key is kept if the session expires again during the same
-                // sale.
-                _deferredMessageKey = messageKey;
-                return;
+                if(_processingTransaction)
+                {
+                    log.Info("Sessao invalida durante uma venda. Reinicio adiado para o fim da venda.");
+                    // Only the latest message key is kept if the session expires again during the same
+                    // sale.
+                    _deferredMessageKey = messageKey;
+                    return;
+                }
             }
 
             Restart(messageKey);
