@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using TalbeDex.UI.Windows.Data;
+using TalbeDex.UI.Windows.Domain.Model;
+using TalbeDex.UI.Windows.Domain.Repository;
+using TalbeDex.UI.Windows.Domain.Repository.Response;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Enums;
+using TalbeDex.UI.Windows.Properties;
 using TalbeDex.UI.Windows.ViewModel.Helpers;
 using Xunit;
 using static TalbeDex.Tests.Sales.Program;
@@ -46,6 +52,44 @@ namespace TalbeDex.Tests.Sales
             Assert.Equal(printed.Number, Assert.Single(shown).TransactionNumber);
             Assert.Equal(11, printed.Status);
             Assert.Empty(properties.PendingTransactions);
+        }
+
+        [Fact] // a close and a cancel that can't reach the server settle nothing, so they stay for the next visit
+        public void UnreachedCloseAndCancelStayPending()
+        {
+            Start(_api);
+            TalbeDexApi.Transaction preApproved = Sale(9), approved = Sale(1);
+            var properties = Get<IPropertiesHelper>();
+            properties.PendingTransactions = new List<BufferDataDTO> { Close(preApproved, TransactionBufferStatus.APROVADA), Close(approved, TransactionBufferStatus.CANCELADA) };
+
+            Run(new OffLineBuffer(new CutOff(), properties).ResolvePendencies());
+            Assert.Equal(new[] { preApproved.Number, approved.Number }, properties.PendingTransactions.Select(p => p.Transaction.TransactionNumber));
+
+            Run(Get<IOfflineBuffer>().ResolvePendencies());
+            Assert.Equal(new[] { 1, 5 }, new[] { preApproved.Status, approved.Status });
+            Assert.Empty(properties.PendingTransactions);
+        }
+
+        /// <summary>The program's repository, with the server unreachable (a closed port) for the close and the cancel.</summary>
+        class CutOff : ITransactionREP
+        {
+            readonly ITransactionREP _rep = Get<ITransactionREP>();
+
+            static async Task<T> Unreached<T>(Func<Task<T>> call)
+            {
+                int port = Settings.Default.Port;
+                Settings.Default["Port"] = 1;
+                try { return await call(); }
+                finally { Settings.Default["Port"] = port; }
+            }
+
+            public Task<RequestResponse<TransactionReturnMOD>> CloseTransactionAsync(CloseTransactionDTO closeTransaction) => Unreached(() => _rep.CloseTransactionAsync(closeTransaction));
+            public Task<RequestResponse<TransactionMOD>> CancelTransactionAsync(ReceiptTransactionDataDTO cancelTransaction) => Unreached(() => _rep.CancelTransactionAsync(cancelTransaction));
+            public Task<RequestResponse<TransactionMOD>> GetTransactionDetails(string transactionNumber) => _rep.GetTransactionDetails(transactionNumber);
+            public Task<RequestResponse<List<TransactionMOD>>> GetTransactionListAsync(SearchTransactionMOD requestInfo, int start, int limit, string direction, string sort) => throw new NotSupportedException();
+            public Task<RequestResponse<TransactionReturnMOD>> OpenTransactionAsync(OpenTransactionDTO newTransaction) => throw new NotSupportedException();
+            public Task<RequestResponse<TransactionMOD>> PreApproveTransactionAsync(ReceiptTransactionDataDTO nsuDTO) => throw new NotSupportedException();
+            public Task<RequestResponse<PaymentBrandsInstallmentsValuesMOD>> GetPaymentBrandsInstallmentsValue(string saleValue) => throw new NotSupportedException();
         }
     }
 }

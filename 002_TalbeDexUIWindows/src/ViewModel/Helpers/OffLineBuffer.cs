@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using log4net;
@@ -141,11 +142,14 @@ namespace TalbeDex.UI.Windows.ViewModel.Helpers
                     var cancelationData = new ReceiptTransactionDataDTO();
                     cancelationData.Update(t.Transaction);
                     var cancelResult = await _transactionREP.CancelTransactionAsync(cancelationData);
-                    // The error is only logged; the entry is still removed below.
+                    // An error the server answered with is only logged and the entry is removed
+                    // below; without an answer nothing was settled, so the entry is kept for a
+                    // later run.
                     if (cancelResult.Error != null)
                     {
                         log.Error("Erro ao fechar pendencia no servidor. Transacao " + transaction.TransactionNumber +
                             " pode estar inconsistente");
+                        if ((cancelResult.Error.GetBaseException() as WebException)?.Response == null) continue;
                     }
                 }
                 else
@@ -156,9 +160,10 @@ namespace TalbeDex.UI.Windows.ViewModel.Helpers
                     var closeError = await _transactionREP.CloseTransactionAsync(closeData).ContinueWith(task => task.Exception);
                     if (closeError != null)
                     {
-                        // The error is only logged; the entry is still removed below.
+                        // As for the cancel, only a close the server never answered keeps the entry.
                         log.Error("Erro ao fechar pendencia no servidor. Transacao " + transaction.TransactionNumber +
                             " pode estar inconsistente");
+                        if ((closeError.InnerException.GetBaseException() as WebException)?.Response == null) continue;
                     }
                 }
 
