@@ -309,13 +309,13 @@ namespace TalbeDex.UI.Windows
 
 			foreach (var file in directory.GetFiles ())
 			{
-				// Read-only files would otherwise refuse deletion.
-				file.IsReadOnly = false;
 				try
 				{
+					// Read-only files would otherwise refuse deletion.
+					file.IsReadOnly = false;
 					file.Delete ();
 				}
-				catch (IOException)
+				catch (Exception)
 				{
 					_logger.Warn ($"Não foi possível apagar o arquivo temporário: {file.FullName}");
 				}
