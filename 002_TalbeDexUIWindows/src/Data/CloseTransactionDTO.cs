@@ -47,7 +47,7 @@ namespace TalbeDex.UI.Windows.Data
                 // string.
                 ClientNameFromReceipt = Regex.Match(transactionResult.ReceiptMerchant, @"TRANSACAO AUTORIZADA COM SENHA\s*(.*?)\s{2,}").Groups[1].Value.Trim();
                 // Only the masked "****1234" form fills group 1. Otherwise the result is empty.
-                LastFourCardDigits = Regex.Match(transactionResult.ReceiptMerchant, @"\d*\*+(\d{4})|\d*\-(\d{4})/g").Groups[1].Value.Trim();
+                LastFourCardDigits = Regex.Match(transactionResult.ReceiptMerchant, @"\d*(?:\*+|\-)(\d{4})").Groups[1].Value.Trim();
             }
 
             TransactionStatusId = ((int)status).ToString();
@@ -88,7 +88,7 @@ namespace TalbeDex.UI.Windows.Data
             if (transaction.MerchantVoucher != null)
             {
                 ClientNameFromReceipt = Regex.Match(transaction.MerchantVoucher, @"TRANSACAO AUTORIZADA COM SENHA\s*(.*?)\s{2,}").Groups[1].Value.Trim();
-                LastFourCardDigits = Regex.Match(transaction.MerchantVoucher, @"\d*\*+(\d{4})|\d*\-(\d{4})/g").Groups[1].Value.Trim();
+                LastFourCardDigits = Regex.Match(transaction.MerchantVoucher, @"\d*(?:\*+|\-)(\d{4})").Groups[1].Value.Trim();
             }
             ComprovanteCliente = transaction.ClientVoucher;
             ComprovanteEstab = transaction.MerchantVoucher;

@@ -305,9 +305,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             }
             catch (Exception ex)
             {
-                // Only network and retry failures become a message dialog; any other exception is
-                // rethrown from an async void method.
-                if (ex is System.Net.WebException || ex is RetryException)
+                // An expired session goes back to login. Network, retry and server failures become
+                // a message dialog; any other exception is rethrown from an async void method.
+                if (HttpHelper.HandleUnauthorizedError(ex))
+                    return;
+                if (ex is System.Net.WebException || ex is RetryException || ex is ApiException || ex.InnerException is System.Net.WebException)
                 {
                     await DialogCoordinator.ShowMessageAsync(this, TranslationHelper.GetUIString(MessagesEnum.Error), TranslationHelper.GetUIString(ex.Message));
                     return;

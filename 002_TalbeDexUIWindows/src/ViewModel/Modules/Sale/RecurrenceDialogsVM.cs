@@ -273,8 +273,16 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             await CloseSelectActionDialogAsync();
             // The PDF is built from the transaction's id and client name, so a null transaction
             // data here throws.
-            string file = await Helper.DocumentHelper.generateRecurrenceContractPdf(_transactionData.RecurrenceId, _transactionData.ClientName);
-            _printHelper.PrintPdfDocument(file);
+            // A failed PDF or print is shown in a message rather than left to crash the program.
+            try
+            {
+                string file = await Helper.DocumentHelper.generateRecurrenceContractPdf(_transactionData.RecurrenceId, _transactionData.ClientName);
+                _printHelper.PrintPdfDocument(file);
+            }
+            catch (Exception e)
+            {
+                await DialogCoordinator.ShowMessageAsync(context, TranslationHelper.GetUIString(MessagesEnum.Error), TranslationHelper.GetUIString(e.Message));
+            }
         }
 
         private async void ShowRecurrenceContractDialogAsync()
