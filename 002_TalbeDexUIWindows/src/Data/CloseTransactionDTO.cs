@@ -46,7 +46,7 @@ namespace TalbeDex.UI.Windows.Data
                 // or more whitespace characters. If there is no match, the result is an empty
                 // string.
                 ClientNameFromReceipt = Regex.Match(transactionResult.ReceiptMerchant, @"TRANSACAO AUTORIZADA COM SENHA\s*(.*?)\s{2,}").Groups[1].Value.Trim();
-                // Only the masked "****1234" form fills group 1. Otherwise the result is empty.
+                // Group 1 is the four digits after a run of '*' or after a '-'.
                 LastFourCardDigits = Regex.Match(transactionResult.ReceiptMerchant, @"\d*(?:\*+|\-)(\d{4})").Groups[1].Value.Trim();
             }
 
