@@ -386,7 +386,9 @@ namespace TalbeDex.UI.Windows.Helper
             }
 
             string error;
-            switch (e.Status)
+            // On .NET a refused connection comes as UnknownError, with an HttpRequestException
+            // that names it a connection error; it is read as the ConnectFailure it was.
+            switch (e.InnerException is System.Net.Http.HttpRequestException { HttpRequestError: System.Net.Http.HttpRequestError.ConnectionError } ? WebExceptionStatus.ConnectFailure : e.Status)
             {
                 case WebExceptionStatus.ProtocolError:
                     HttpWebResponse httpResponse = e.Response as HttpWebResponse;

@@ -78,6 +78,15 @@ namespace TalbeDex.Tests.Api
             }
         }
 
+        [Fact] // the sale's and the cancellation's setup call, with the server unreachable: a communication error, which asks for a retry
+        public void UnreachableServerAsksForARetry()
+        {
+            int port = Settings.Default.Port;
+            Settings.Default["Port"] = 1;
+            try { Assert.IsType<RetryException>(Assert.ThrowsAny<Exception>(() => Run(new UserREP().GetSetupDataAsync(false)))); }
+            finally { Settings.Default["Port"] = port; }
+        }
+
         [Fact] // J32: the crash report App.UnhandledException sends
         public void CrashReportReachesGraylog()
         {
