@@ -97,6 +97,9 @@ namespace TalbeDex.UI.Windows.Helper
             log.Debug("Getting cognito credentials ...");
 
             var capsule = await _amazonCognitoREP.GetCognitoTokenAsync();
+            // A failed token call, an expired session among them, reaches ReceivePendingMessages' catches.
+            if (capsule.Error != null)
+                throw capsule.Error;
             CognitoTokenMOD cognitoToken = capsule.Response;
 
             log.Debug("Token expiration: " + cognitoToken.tokenExpiration);

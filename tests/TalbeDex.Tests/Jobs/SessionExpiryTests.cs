@@ -5,9 +5,11 @@ using System.Reflection;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
+using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Helper.Messages;
 using TalbeDex.UI.Windows.Services;
+using TalbeDex.UI.Windows.ViewModel.Helpers;
 using TalbeDex.UI.Windows.ViewModel.Modules.History;
 using Xunit;
 
@@ -59,6 +61,13 @@ namespace TalbeDex.Tests.Jobs
                 Tick();
                 Assert.Empty(restarts);
                 Messenger.Default.Send(new EndTransactionMessage());
+                Assert.Equal(new[] { AppRestartService.SessionExpiredMessageKey }, restarts);
+
+                // The remote sales' queue poll, which first asks for the queue's credentials.
+                restarts = UseRestartService();
+                var notifications = new NotificationsHelper(SimpleIoc.Default.GetInstance<IAmazonCognitoREP>(), SimpleIoc.Default.GetInstance<IRemoteTransactionBuffer>(),
+                    SimpleIoc.Default.GetInstance<IPropertiesHelper>(), SimpleIoc.Default.GetInstance<IAppRestartService>());
+                ((Task)typeof(NotificationsHelper).GetMethod("ReceivePendingMessages", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notifications, null)).Wait();
                 Assert.Equal(new[] { AppRestartService.SessionExpiredMessageKey }, restarts);
             }
             finally
