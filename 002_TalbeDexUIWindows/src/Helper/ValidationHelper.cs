@@ -762,9 +762,8 @@ namespace TalbeDex.UI.Windows.Helper
         public static ValidationResult IsDate(string input)
         {
             DateTime outDate;
-            // Parsing follows the current culture, so the same text can pass or fail on different
-            // machines.
-            if (DateTime.TryParse(input, out outDate))
+            // Read in the fixed pattern the installment dates are written in, whatever the culture.
+            if (DateTime.TryParseExact(input, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out outDate))
             {
                 return ValidationResult.Success;
             }

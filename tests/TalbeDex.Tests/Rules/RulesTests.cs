@@ -103,7 +103,7 @@ namespace TalbeDex.Tests.Rules
             // [RecursiveValidate]: the revenue is valid only while each installment is.
             var revenue = new RevenueMOD { RevenueConfigMOD = new RevenueConfigMOD(), Value = 100m };
             var installment = revenue.Installments[0];
-            installment.Date = DateTime.Now.ToString();
+            installment.Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             Assert.False(revenue.IsValid); // the installment has no value yet
             installment.Value = 100m;
             Assert.True(revenue.IsValid);

@@ -99,7 +99,7 @@ namespace TalbeDex.Tests.Sales
                 var revenue = new RevenueMOD { Value = 100m, Date = start.ToString("dd/MM/yyyy HH:mm:ss"), ClientName = "Paulo Revenue" };
                 revenue.InstallmentNumber = 3;
                 Assert.Equal(new[] { 33.34m, 33.33m, 33.33m }, revenue.Installments.Select(i => i.Value));
-                Assert.Equal(Enumerable.Range(0, 3).Select(m => start.AddMonths(m).ToString()), revenue.Installments.Select(i => i.Date));
+                Assert.Equal(Enumerable.Range(0, 3).Select(m => start.AddMonths(m).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)), revenue.Installments.Select(i => i.Date));
 
                 Assert.False(revenue.Validate()); // no revenue configuration chosen
                 revenue.RevenueConfigMOD = Run(Get<IUserREP>().GetSetupDataAsync(false)).Response.RevenueConfigs.First(c => c.RevenueCategory == 1);

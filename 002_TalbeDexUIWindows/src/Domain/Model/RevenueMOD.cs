@@ -214,7 +214,7 @@ namespace TalbeDex.UI.Windows.Domain.Model
             for (int i = 0; i < InstallmentNumber; i++)
             {
                 Installments[i].Value = installmentValue;
-                Installments[i].Date = startDate.ToString();
+                Installments[i].Date = startDate.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 // Each following installment falls one calendar month later; AddMonths clamps to
                 // the month's last day, e.g. 31/01 then 28/02 or 29/02.
                 startDate = startDate.AddMonths(1);
