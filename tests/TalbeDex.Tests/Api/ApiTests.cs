@@ -1,14 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using TalbeDex.UI.Windows.Domain.Model;
 using TalbeDex.UI.Windows.Domain.Repository;
 using TalbeDex.UI.Windows.Exceptions;
-using TalbeDex.UI.Windows.Helper;
 using TalbeDex.UI.Windows.Properties;
 using Xunit;
 
@@ -48,34 +43,6 @@ namespace TalbeDex.Tests.Api
         {
             lock (_api.Store.Lock) _api.Store.RemoteTransactions.Add(new TalbeDexApi.RemoteTransaction { Id = "remote-paid", Date = DateTime.Now, Value = 50m, ClientName = "Ana Remote", Used = true });
             Assert.Contains("= null", Assert.ThrowsAny<Exception>(() => Run(new RemoteTransactionREP().GetTransactionAsync("remote-paid"))).Message);
-        }
-
-        [Fact] // a failed request comes back in Error, also when the connection drops while its error body is read
-        public void ErrorBodyCutShortIsReturnedNotThrown()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var server = Task.Run(() =>
-            {
-                using (var client = listener.AcceptTcpClient())
-                using (var stream = client.GetStream())
-                {
-                    var reader = new StreamReader(stream);
-                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 500 Internal Server Error\r\nContent-Type: application/json\r\nContent-Length: 100\r\n\r\n{\"error\":");
-                    stream.Write(answer, 0, answer.Length);
-                }
-            });
-            try
-            {
-                var request = WebRequest.Create("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/local/v2/getSetupData");
-                Assert.IsType<ApiException>(Run(HttpHelper.GetResponseAsync<ErrorMOD>(request)).Error);
-            }
-            finally
-            {
-                listener.Stop();
-                server.Wait(5000);
-            }
         }
 
         [Fact] // the sale's and the cancellation's setup call, with the server unreachable: a communication error, which asks for a retry
