@@ -25,7 +25,7 @@ namespace TalbeDex.Tests.Api
 
         private static T Run<T>(Task<T> task) => task.GetAwaiter().GetResult();
 
-        [Fact] // J20: VoucherDialogsVM's calls, after its e-mail and phone dialogs (which need WPF)
+        [Fact] // VoucherDialogsVM's calls, after its e-mail and phone dialogs (which need WPF)
         public void ReceiptByEmailAndSms()
         {
             var sale = new TalbeDexApi.Transaction { Number = _api.Store.NextNumber(), Date = DateTime.Now, ReceiptClient = "VIA CLIENTE" };
@@ -38,7 +38,7 @@ namespace TalbeDex.Tests.Api
                     _api.Store.Outbox.Where(o => (string)o["TransactionNumber"] == sale.Number).Select(o => o["Kind"] + " " + o["To"]));
         }
 
-        [Fact] // issue 9 item 4: an empty answer is an error, not a null remote sale
+        [Fact] // an empty answer is an error, not a null remote sale
         public void PaidRemoteSaleIsAnError()
         {
             lock (_api.Store.Lock) _api.Store.RemoteTransactions.Add(new TalbeDexApi.RemoteTransaction { Id = "remote-paid", Date = DateTime.Now, Value = 50m, ClientName = "Ana Remote", Used = true });
@@ -54,7 +54,7 @@ namespace TalbeDex.Tests.Api
             finally { Settings.Default["Port"] = port; }
         }
 
-        [Fact] // J32: the crash report App.UnhandledException sends
+        [Fact] // the crash report App.UnhandledException sends
         public void CrashReportReachesGraylog()
         {
             var log = new LogMOD { Date = DateTime.Now.ToShortDateString(), Level = log4net.Core.Level.Fatal.Value, UserName = ApiFixture.User, Logger = "tests", Message = "crash report", StackTrace = "at Somewhere()" };

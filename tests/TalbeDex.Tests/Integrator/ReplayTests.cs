@@ -92,10 +92,10 @@ namespace TalbeDex.Tests.Integrator
             Assert.Contains("paramAdic=[DadosSubAdquirencia=0013PV*LOJA TESTE0212PORTO ALEGRE];[TipoComunicacaoExterna=TLSGWP];[TokenRegistro=TOKEN123];", Log.ToString());
         }
 
-        [Fact] // S7: the replay answered 0 ("no pin pad")
+        [Fact] // the replay answered 0 ("no pin pad")
         public void VerifyPinPad() => Assert.Equal(OperationStatusEnum.Success, Use("credit").VerifyPinPad().Status);
 
-        [Fact] // S2: the amount was written in the current culture and read as invariant
+        [Fact] // the amount was written in the current culture and read as invariant
         public void CreditSale()
         {
             var culture = CultureInfo.CurrentCulture;
@@ -218,7 +218,7 @@ namespace TalbeDex.Tests.Integrator
             Assert.Equal("000123", r.Transaction.ReferenceNumber);
         }
 
-        [Fact] // S1: the loader split lines on "\r\n" only; the integrator writes "\n"
+        [Fact] // the loader split lines on "\r\n" only; the integrator writes "\n"
         public void S1_OwnLogReplays()
         {
             Credit(true);
@@ -240,7 +240,7 @@ namespace TalbeDex.Tests.Integrator
             Assert.Equal("VIA CLIENTE ====== CIELO VISA CREDITO R$ 12,50 AUT A1B2C3", r.Transaction.ReceiptCustomer);
         }
 
-        [Fact] // S3: the payment-type menu threw on the DTO's acquirer before the request's
+        [Fact] // the payment-type menu threw on the DTO's acquirer before the request's
         public void S3_PaymentTypeMenuFallsBackToRequestAcquirer()
         {
             Use("paytype");
@@ -248,7 +248,7 @@ namespace TalbeDex.Tests.Integrator
             Assert.Contains("buffer=1,", Log.ToString());
         }
 
-        [Fact] // S5: a failed start went on to ContinuaFuncao and reported its -9
+        [Fact] // a failed start went on to ContinuaFuncao and reported its -9
         public void S5_StartFailureIsReported()
         {
             var r = new SitefIntegrator(new NoLink(), null).ApproveTransaction(Sale(), this);
@@ -256,7 +256,7 @@ namespace TalbeDex.Tests.Integrator
             Assert.StartsWith("-5:", r.GatewayMessage);
         }
 
-        [Fact] // S6: TransactionResult threw when no card-network field came
+        [Fact] // TransactionResult threw when no card-network field came
         public void S6_ReprintWithoutCardNetwork()
         {
             Use("reprint-no132");

@@ -15,7 +15,7 @@ using static TalbeDex.Tests.Sales.Program;
 namespace TalbeDex.Tests.Sales
 {
     /// <summary>
-    /// J6, J18, J19: what SaleDialogsVM, CancelDialogsVM and DetailsVM hand the server and the integrator.
+    /// What SaleDialogsVM, CancelDialogsVM and DetailsVM hand the server and the integrator.
     /// SaleDialogsVM itself can't be loaded (its type needs PresentationFramework), so its steps are taken here in its order.
     /// </summary>
     [Collection("api")]
@@ -68,7 +68,7 @@ namespace TalbeDex.Tests.Sales
             Assert.Equal(new object[] { 1, "000045", "411111" }, new object[] { t.Status, t.Nsu, t.CardBin });
             Assert.StartsWith("VIA CLIENTE", t.ReceiptClient);
 
-            // J19: DetailsVM's reprint, through ReprintDialogsVM, then updateTransactionReceipts.
+            // DetailsVM's reprint, through ReprintDialogsVM, then updateTransactionReceipts.
             var details = Run(Get<ITransactionREP>().GetTransactionDetails(t.Number)).Response;
             System.IO.File.Copy(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data", "reprint.log"), "sitef-replay.log", true);
             var reprint = Run(ReprintDialogsVM.Create(details).GetIntegratorReceipt());
@@ -78,7 +78,7 @@ namespace TalbeDex.Tests.Sales
             Run(Get<IReceiptREP>().UpdateTransactionReceipts(receipt));
             Assert.Equal("VIA ESTABELECIMENTO (REIMPRESSAO)", t.ReceiptMerchant);
 
-            // J18: the integrator's cancellation result goes to cancelPinpadTransaction.
+            // The integrator's cancellation result goes to cancelPinpadTransaction.
             System.IO.File.Copy(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Data", "cancel.log"), "sitef-replay.log", true);
             var cancel = Run(Task.Run(() => _integrator.CancelTransaction(new CancelTransactionData { ReferenceNumber = t.Number, Value = t.InterestValue, DocNumber = t.Nsu, Date = t.Date, Acquirer = data.Acquirer }, this)));
             Assert.Equal(OperationStatusEnum.Success, cancel.Status);

@@ -14,7 +14,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J11 the catalog sale's amounts and J12 their split, J13 the revenue form.</summary>
+    /// <summary>The catalog sale's amounts and their split, the revenue form.</summary>
     [Collection("api")]
     public class CatalogRevenueTests
     {
@@ -27,7 +27,7 @@ namespace TalbeDex.Tests.Sales
             Start(_api);
             var navigation = Navigation();
             var catalog = SimpleIoc.Default.GetInstanceWithoutCaching<CatalogVM>();
-            catalog.CatalogItemQuery = "gel"; // typed before the catalog has loaded (issue 9 item 10)
+            catalog.CatalogItemQuery = "gel"; // typed before the catalog has loaded
             var items = Run(Get<ICatalogREP>().GetCatalog()).CatalogItems;
             // The items as Initialize leaves them (its filter view needs PresentationFramework).
             foreach (var item in items) { var copy = item.Copy(); copy.EditableValue = item.Value; catalog.CatalogItems.Add(copy); }
@@ -51,7 +51,7 @@ namespace TalbeDex.Tests.Sales
                 .Invoke(page, new object[] { sale.CatalogItemValues, sale.OtherValues, sale.Discount });
             Assert.Equal(new object[] { items[0].Value.Value + 7.5m + 3m - 4m, 4m, 2 }, new object[] { page.Value, page.NewTransactionMOD.Discount, page.NewTransactionMOD.CatalogItemValues.Count });
 
-            // J12: InitializeAsync asks for the items' split, which goes out with the sale it opens.
+            // InitializeAsync asks for the items' split, which goes out with the sale it opens.
             var split = CardSaleTests.Visa();
             split.SplitPaymentsData = Run(Get<ISplitPaymentDataREP>().GetSplitPaymentData(page.CatalogItemValues));
             string number = CardSaleTests.Open(split).TransactionNumber;
@@ -104,7 +104,7 @@ namespace TalbeDex.Tests.Sales
                 Assert.False(revenue.Validate()); // no revenue configuration chosen
                 revenue.RevenueConfigMOD = Run(Get<IUserREP>().GetSetupDataAsync(false)).Response.RevenueConfigs.First(c => c.RevenueCategory == 1);
                 Assert.True(revenue.Validate());
-                // J13: StartRevenue's request (the dialogs after it need PresentationFramework).
+                // StartRevenue's request (the dialogs after it need PresentationFramework).
                 string id = Run(Get<IRevenueREP>().AddRevenue(revenue)).Response.RevenueId;
                 var stored = _api.Store.Revenues.Single(r => r.Id == id);
                 Assert.Equal(new object[] { "Paulo Revenue", 100m, 33.33m, 3 }, new object[] { stored.ClientName, stored.Value, stored.Installments[2].Value, stored.Installments.Count });

@@ -13,14 +13,14 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>The sale page's setup step (J6).</summary>
+    /// <summary>The sale page's setup step.</summary>
     [Collection("api")]
     public class NewSaleTests
     {
         readonly ApiFixture _api;
         public NewSaleTests(ApiFixture api) { _api = api; }
 
-        [Fact] // issue 9 item 6: no category-3 revenue configuration
+        [Fact] // no category-3 revenue configuration
         public void OpensWithoutCategory3RevenueConfig()
         {
             Start(_api);

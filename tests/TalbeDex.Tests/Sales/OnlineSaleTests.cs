@@ -11,7 +11,7 @@ using static TalbeDex.Tests.Sales.Program;
 namespace TalbeDex.Tests.Sales
 {
     /// <summary>
-    /// J9, J10: the online sale. EcommerceDialogVM can't be loaded here (its Initialize and OnFinishRecurrence need
+    /// The online sale. EcommerceDialogVM can't be loaded here (its Initialize and OnFinishRecurrence need
     /// PresentationFramework, and OnFinishRecurrence holds the approved/declined choice), so their steps are taken in their order.
     /// </summary>
     [Collection("api")]

@@ -15,7 +15,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J28: the pending list the sale page settles on each visit.</summary>
+    /// <summary>The pending list the sale page settles on each visit.</summary>
     [Collection("api")]
     public class PendingTests
     {
@@ -36,7 +36,7 @@ namespace TalbeDex.Tests.Sales
             Transaction = new TransactionBufferDataDTO { TransactionNumber = t.Number, Status = status, Nsu = "000123", AuthorizationNumber = "654321", Date = DateTime.Now, MerchantVoucher = "VIA ESTABELECIMENTO", ClientVoucher = "VIA CLIENTE" }
         };
 
-        [Fact] // issue 9 item 7: a close the server refuses neither stops the others nor leaves the list unsaved
+        [Fact] // a close the server refuses neither stops the others nor leaves the list unsaved
         public void PendingCloseAndCancelResolved()
         {
             Start(_api);

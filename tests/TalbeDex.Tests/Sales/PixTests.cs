@@ -14,7 +14,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J8: the Pix status poll and the approved page's receipt; the test stands where NewSaleVM (the feedback, whose dialogs need WPF) stands.</summary>
+    /// <summary>The Pix status poll and the approved page's receipt; the test stands where NewSaleVM (the feedback, whose dialogs need WPF) stands.</summary>
     [Collection("api")]
     public class PixTests : IShowPixTransactionFeedback
     {

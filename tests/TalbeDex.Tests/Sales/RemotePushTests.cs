@@ -23,7 +23,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J22: a remote sale pushed through the queue, buffered and resolved.</summary>
+    /// <summary>A remote sale pushed through the queue, buffered and resolved.</summary>
     [Collection("api")]
     public class RemotePushTests
     {

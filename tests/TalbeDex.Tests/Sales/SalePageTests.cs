@@ -12,7 +12,7 @@ using static TalbeDex.Tests.Sales.Program;
 
 namespace TalbeDex.Tests.Sales
 {
-    /// <summary>J14 the "to receive" list, J15 catastrophe mode.</summary>
+    /// <summary>The "to receive" list, catastrophe mode.</summary>
     [Collection("api")]
     public class SalePageTests
     {
