@@ -111,8 +111,6 @@ namespace TalbeDex.Integrator.DalsaTra
 
         private static Dictionary<string, string> GetInitialGroupOfParameters(string iniciaFuncao)
         {
-            var dictionary = new Dictionary<string, string>();
-
             var lines = iniciaFuncao.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
             return GetGroupOfParameters(lines);

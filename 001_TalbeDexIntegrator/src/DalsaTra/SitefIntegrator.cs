@@ -399,7 +399,6 @@ namespace TalbeDex.Integrator.DalsaTra
         {
             var fieldEnum = (FieldTypeEnum)tipoCampo;
             communicationData.UpdateIntegratorState(fieldEnum, bufferContent, tamMinimo, tamMaximo);
-            String messageValue = communicationData.CurrentMessageValue;
             log.Info(communicationData.CurrentMessage.ToString());
 
             // Field codes that are not in FieldTypeEnum are still used to update state, but they
@@ -1129,8 +1128,7 @@ namespace TalbeDex.Integrator.DalsaTra
             {
                 return string.Empty;
             }
-            var stringBuilderTls = "[TipoComunicacaoExterna=TLSGWP];[TokenRegistro=" + tlsToken + "];";
-            return stringBuilderTls;
+            return "[TipoComunicacaoExterna=TLSGWP];[TokenRegistro=" + tlsToken + "];";
         }
 
         private String FillSubMerchantAdditionalParams(InitData data)

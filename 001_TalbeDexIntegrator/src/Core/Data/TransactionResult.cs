@@ -53,11 +53,9 @@ namespace TalbeDex.Integrator.Core.Data
             DocNumber = response.NsuSitef;
             Acquirer = (int)response.Acquirer;
 
-            var x = Acquirer;
-
             // For acquirers 2 (Rede) and 8 (Banrisul) the document number comes from DocNumber
             // instead of NsuSitef.
-            if (x.Equals(2) || Acquirer.Equals(8))
+            if (Acquirer.Equals(2) || Acquirer.Equals(8))
             {
                 DocNumber = response.DocNumber;
             }
