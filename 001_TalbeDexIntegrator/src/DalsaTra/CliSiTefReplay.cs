@@ -61,7 +61,7 @@ namespace TalbeDex.Integrator.DalsaTra
             log.Info(string.Format("IniciaFuncaoSiTefInterativo: funcao={0}, valor={1}, cupom={2}, dataFiscal={3}, horaFiscal={4}, operador={5}, paramAdic={6}", funcao, valor, cupom, dataFiscal, horaFiscal, operador, paramAdic));
             // Returns 10000 so the caller goes on to the ContinuaFuncao loop, as it would with the
             // live client.
-            return 10000;
+            return (int)ReturnCodeEnum.Continue;
         }
 
         public int ObtemQuantidadeTransacoesPendentes(string dataFiscal, string cupomFiscal)

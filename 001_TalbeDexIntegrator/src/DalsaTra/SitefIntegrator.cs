@@ -100,7 +100,7 @@ namespace TalbeDex.Integrator.DalsaTra
                     // This blocks until the host calls one of the Notify methods with the print
                     // result. ReturnValue "1" means printing failed.
                     Monitor.Wait();
-                    short operacao = 1; //confirmacao
+                    short operacao = (short)FinalizeEnum.Confirm;
                     // ReturnValue is compared as the string "1". The Notify overloads that take an
                     // int or a decimal store boxed numbers, and those never compare equal to this
                     // string.
@@ -110,7 +110,7 @@ namespace TalbeDex.Integrator.DalsaTra
                         log.Warn(_error);
                         // On a print failure the sale is finalised with 0, which undoes it in the
                         // library. Otherwise 1 confirms it.
-                        operacao = 0; //desfaz
+                        operacao = (short)FinalizeEnum.Reverse;
                     }
                     // Confirmation or undo happens only after the receipt outcome is known. Until
                     // this call, the transaction stays pending in the library.
@@ -168,7 +168,7 @@ namespace TalbeDex.Integrator.DalsaTra
                     VerifyPinPad();
                 }
             } while (retorno == -1);
-            if (retorno != 10000)
+            if (retorno != (int)ReturnCodeEnum.Continue)
                 return retorno;
             Continua = 0;
 
@@ -181,7 +181,7 @@ namespace TalbeDex.Integrator.DalsaTra
             // The library returns 10000 while it still needs the host to act on a command; any
             // other code ends the dialogue and is handed back as the workflow result, where 0
             // means the function completed.
-            while (retorno == 10000)
+            while (retorno == (int)ReturnCodeEnum.Continue)
             {
                 // The library writes a NUL-terminated ASCII string into the fixed buffer.
                 // Everything from the first NUL onward is left over from earlier, longer contents
@@ -258,7 +258,7 @@ namespace TalbeDex.Integrator.DalsaTra
                         reporter.ReportProgress(new IntegratorState { State = IntegratorStateEnum.OperationSuccessPrintFailed, Transaction = transactionResult });
                         Monitor.Wait();
                     }
-                    _clisitef.FinalizaTransacaoSiTefInterativo(1, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
+                    _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
                 }
 
                 return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build();
@@ -909,7 +909,7 @@ namespace TalbeDex.Integrator.DalsaTra
         {
             if (_clisitef.ObtemQuantidadeTransacoesPendentes(transaction.GetFiscalDate(), transaction.ReferenceNumber) > 0)
             {
-                _clisitef.FinalizaTransacaoSiTefInterativo(1, transaction.ReferenceNumber, transaction.GetFiscalDate(), null);
+                _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, transaction.ReferenceNumber, transaction.GetFiscalDate(), null);
                 return new IntegratorResult.Builder().addSuccess().build();
             }
             else
@@ -1039,7 +1039,7 @@ namespace TalbeDex.Integrator.DalsaTra
                             reporter.ReportProgress(new IntegratorState { State = IntegratorStateEnum.OperationSuccessPrintFailed, Transaction = transactionResult });
                             Monitor.Wait();
                         }
-                        _clisitef.FinalizaTransacaoSiTefInterativo(1, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
+                        _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
                     }
                     else if (isPrintable)
                     {

@@ -53,9 +53,9 @@ namespace TalbeDex.Integrator.Core.Data
             DocNumber = response.NsuSitef;
             Acquirer = (int)response.Acquirer;
 
-            // For acquirers 2 (Rede) and 8 (Banrisul) the document number comes from DocNumber
+            // For the Rede and Banrisul acquirers the document number comes from DocNumber
             // instead of NsuSitef.
-            if (Acquirer.Equals(2) || Acquirer.Equals(8))
+            if (Acquirer.Equals((int)AcquirerEnum.Rede) || Acquirer.Equals((int)AcquirerEnum.Banrisul))
             {
                 DocNumber = response.DocNumber;
             }
