@@ -295,7 +295,7 @@ namespace TalbeDex.Integrator.DalsaTra
                 case CommandEnum.RemoveMenuTitle:
                     // After a menu title is removed, later menus must not be matched against a
                     // stale title in AutomaticMenuChoices.
-                    communicationData.PreviousMessage = (MessageEnum?)null;
+                    communicationData.PreviousMessage = null;
                     communicationData.PreviousMessageValue = String.Empty;
                     break;
                 case CommandEnum.ShowMessageAwaitYesOrNoConfirmation:
