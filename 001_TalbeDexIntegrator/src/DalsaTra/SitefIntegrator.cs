@@ -991,7 +991,7 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                     transactionResult = new TransactionResult(_transactionOutDTO, _transaction);
                 }
-                return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build(); ;
+                return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build();
             }
         }
 
