@@ -83,8 +83,8 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                     // For a non-menu sale, the card type's SitefCardTypeOptionsAttribute chooses
                     // which library function is started.
-                    var value1 = transaction.CardType.GetAttribute<SitefCardTypeOptionsAttribute>();
-                    funcao = value1.function;
+                    var cardTypeOptions = transaction.CardType.GetAttribute<SitefCardTypeOptionsAttribute>();
+                    funcao = cardTypeOptions.function;
                 }
 
                 var result = ExecuteWorkflow(reporter, value, funcao);
@@ -186,13 +186,13 @@ namespace TalbeDex.Integrator.DalsaTra
                 // The library writes a NUL-terminated ASCII string into the fixed buffer.
                 // Everything from the first NUL onward is left over from earlier, longer contents
                 // and is ignored.
-                String valueMasked = Encoding.ASCII.GetString(buffer);
-                var buffMasked = valueMasked.Split('\0')[0];
+                String bufferText = Encoding.ASCII.GetString(buffer);
+                var bufferContent = bufferText.Split('\0')[0];
                 try
                 {
                     // Buffer info must be processed before the command, because TreatCommand
                     // relies on CurrentMessage, PreviousMessage and State as updated here.
-                    TreatBufferInfo(tipoCampo, buffMasked, communicationData, tamanhoMinimo, tamanhoMaximo);
+                    TreatBufferInfo(tipoCampo, bufferContent, communicationData, tamanhoMinimo, tamanhoMaximo);
                     TreatCommand(_transaction, reporter, (CommandEnum)comando, buffer, communicationData);
                 }
                 catch (IntegratorException e)
@@ -743,7 +743,7 @@ namespace TalbeDex.Integrator.DalsaTra
         /// the message. If the formatter throws, the exception is swallowed and the plain ToString
         /// text is sent. A null answer becomes an empty string.
         /// </summary>
-        private byte[] ConvertFromAutomation(Object returnValue, FieldTypeEnum fieldTypeEnum, MessageEnum messageValue)
+        private byte[] ConvertFromAutomation(Object returnValue, FieldTypeEnum fieldTypeEnum, MessageEnum message)
         {
             if (returnValue == null)
             {
@@ -764,9 +764,9 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                 }
             }
-            else if (Enum.IsDefined(typeof(MessageEnum), messageValue) && messageValue.GetAttribute<FormatAttribute>() != null)
+            else if (Enum.IsDefined(typeof(MessageEnum), message) && message.GetAttribute<FormatAttribute>() != null)
             {
-                String methodName = messageValue.GetAttribute<FormatAttribute>().Method;
+                String methodName = message.GetAttribute<FormatAttribute>().Method;
                 MethodInfo method = typeof(SitefConverters).GetMethod(methodName);
                 Object[] parameters = { returnValue };
                 try
@@ -1098,8 +1098,8 @@ namespace TalbeDex.Integrator.DalsaTra
             var clientInitialize = (ClientInitializeEnum) retorno;
             if (Enum.IsDefined(typeof (ClientInitializeEnum), clientInitialize))
             {
-                var returnValue = clientInitialize.GetAttribute<ResultAttribute>();
-                result = new IntegratorResult.Builder().addMessage(returnValue.Result.ToString()).addStatus(returnValue.Status).build();
+                var resultAttribute = clientInitialize.GetAttribute<ResultAttribute>();
+                result = new IntegratorResult.Builder().addMessage(resultAttribute.Result.ToString()).addStatus(resultAttribute.Status).build();
             }
             log.Warn(result);
             return result;
