@@ -28,11 +28,11 @@ namespace TalbeDex.Integrator.DalsaTra
             // member 3 when it is defined. Otherwise the result is Other.
             if ( Int32.TryParse( value.Substring( 0, 2 ), out int iCardType ) )
             {
-                var enumType = (PaymentMethodEnum)iCardType;
+                var cardType = (PaymentMethodEnum)iCardType;
 
-                if ( Enum.IsDefined( typeof( PaymentMethodEnum ), enumType ) )
+                if ( Enum.IsDefined( typeof( PaymentMethodEnum ), cardType ) )
                 {
-                    return enumType;
+                    return cardType;
                 }
             }
 
