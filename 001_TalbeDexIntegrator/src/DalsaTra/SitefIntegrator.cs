@@ -83,8 +83,8 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                     // For a non-menu sale, the card type's SitefCardTypeOptionsAttribute chooses
                     // which library function is started.
-                    var value1 = transaction.CardType.GetAttribute<SitefCardTypeOptionsAttribute>();
-                    funcao = value1.function;
+                    var cardTypeOptions = transaction.CardType.GetAttribute<SitefCardTypeOptionsAttribute>();
+                    funcao = cardTypeOptions.function;
                 }
 
                 var result = ExecuteWorkflow(reporter, value, funcao);
@@ -100,7 +100,7 @@ namespace TalbeDex.Integrator.DalsaTra
                     // This blocks until the host calls one of the Notify methods with the print
                     // result. ReturnValue "1" means printing failed.
                     Monitor.Wait();
-                    short operacao = 1; //confirmacao
+                    short operacao = (short)FinalizeEnum.Confirm;
                     // ReturnValue is compared as the string "1". The Notify overloads that take an
                     // int or a decimal store boxed numbers, and those never compare equal to this
                     // string.
@@ -110,7 +110,7 @@ namespace TalbeDex.Integrator.DalsaTra
                         log.Warn(_error);
                         // On a print failure the sale is finalised with 0, which undoes it in the
                         // library. Otherwise 1 confirms it.
-                        operacao = 0; //desfaz
+                        operacao = (short)FinalizeEnum.Reverse;
                     }
                     // Confirmation or undo happens only after the receipt outcome is known. Until
                     // this call, the transaction stays pending in the library.
@@ -168,7 +168,7 @@ namespace TalbeDex.Integrator.DalsaTra
                     VerifyPinPad();
                 }
             } while (retorno == -1);
-            if (retorno != 10000)
+            if (retorno != (int)ReturnCodeEnum.Continue)
                 return retorno;
             Continua = 0;
 
@@ -181,18 +181,18 @@ namespace TalbeDex.Integrator.DalsaTra
             // The library returns 10000 while it still needs the host to act on a command; any
             // other code ends the dialogue and is handed back as the workflow result, where 0
             // means the function completed.
-            while (retorno == 10000)
+            while (retorno == (int)ReturnCodeEnum.Continue)
             {
                 // The library writes a NUL-terminated ASCII string into the fixed buffer.
                 // Everything from the first NUL onward is left over from earlier, longer contents
                 // and is ignored.
-                String valueMasked = Encoding.ASCII.GetString(buffer);
-                var buffMasked = valueMasked.Split('\0')[0];
+                String bufferText = Encoding.ASCII.GetString(buffer);
+                var bufferContent = bufferText.Split('\0')[0];
                 try
                 {
                     // Buffer info must be processed before the command, because TreatCommand
                     // relies on CurrentMessage, PreviousMessage and State as updated here.
-                    TreatBufferInfo(tipoCampo, buffMasked, communicationData, tamanhoMinimo, tamanhoMaximo);
+                    TreatBufferInfo(tipoCampo, bufferContent, communicationData, tamanhoMinimo, tamanhoMaximo);
                     TreatCommand(_transaction, reporter, (CommandEnum)comando, buffer, communicationData);
                 }
                 catch (IntegratorException e)
@@ -258,7 +258,7 @@ namespace TalbeDex.Integrator.DalsaTra
                         reporter.ReportProgress(new IntegratorState { State = IntegratorStateEnum.OperationSuccessPrintFailed, Transaction = transactionResult });
                         Monitor.Wait();
                     }
-                    _clisitef.FinalizaTransacaoSiTefInterativo(1, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
+                    _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
                 }
 
                 return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build();
@@ -295,7 +295,7 @@ namespace TalbeDex.Integrator.DalsaTra
                 case CommandEnum.RemoveMenuTitle:
                     // After a menu title is removed, later menus must not be matched against a
                     // stale title in AutomaticMenuChoices.
-                    communicationData.PreviousMessage = (MessageEnum?)null;
+                    communicationData.PreviousMessage = null;
                     communicationData.PreviousMessageValue = String.Empty;
                     break;
                 case CommandEnum.ShowMessageAwaitYesOrNoConfirmation:
@@ -399,7 +399,6 @@ namespace TalbeDex.Integrator.DalsaTra
         {
             var fieldEnum = (FieldTypeEnum)tipoCampo;
             communicationData.UpdateIntegratorState(fieldEnum, bufferContent, tamMinimo, tamMaximo);
-            String messageValue = communicationData.CurrentMessageValue;
             log.Info(communicationData.CurrentMessage.ToString());
 
             // Field codes that are not in FieldTypeEnum are still used to update state, but they
@@ -744,7 +743,7 @@ namespace TalbeDex.Integrator.DalsaTra
         /// the message. If the formatter throws, the exception is swallowed and the plain ToString
         /// text is sent. A null answer becomes an empty string.
         /// </summary>
-        private byte[] ConvertFromAutomation(Object returnValue, FieldTypeEnum fieldTypeEnum, MessageEnum messageValue)
+        private byte[] ConvertFromAutomation(Object returnValue, FieldTypeEnum fieldTypeEnum, MessageEnum message)
         {
             if (returnValue == null)
             {
@@ -765,9 +764,9 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                 }
             }
-            else if (Enum.IsDefined(typeof(MessageEnum), messageValue) && messageValue.GetAttribute<FormatAttribute>() != null)
+            else if (Enum.IsDefined(typeof(MessageEnum), message) && message.GetAttribute<FormatAttribute>() != null)
             {
-                String methodName = messageValue.GetAttribute<FormatAttribute>().Method;
+                String methodName = message.GetAttribute<FormatAttribute>().Method;
                 MethodInfo method = typeof(SitefConverters).GetMethod(methodName);
                 Object[] parameters = { returnValue };
                 try
@@ -910,7 +909,7 @@ namespace TalbeDex.Integrator.DalsaTra
         {
             if (_clisitef.ObtemQuantidadeTransacoesPendentes(transaction.GetFiscalDate(), transaction.ReferenceNumber) > 0)
             {
-                _clisitef.FinalizaTransacaoSiTefInterativo(1, transaction.ReferenceNumber, transaction.GetFiscalDate(), null);
+                _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, transaction.ReferenceNumber, transaction.GetFiscalDate(), null);
                 return new IntegratorResult.Builder().addSuccess().build();
             }
             else
@@ -992,7 +991,7 @@ namespace TalbeDex.Integrator.DalsaTra
                 {
                     transactionResult = new TransactionResult(_transactionOutDTO, _transaction);
                 }
-                return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build(); ;
+                return new IntegratorResult.Builder().addRetorno(result, "").addTransaction(transactionResult).build();
             }
         }
 
@@ -1040,7 +1039,7 @@ namespace TalbeDex.Integrator.DalsaTra
                             reporter.ReportProgress(new IntegratorState { State = IntegratorStateEnum.OperationSuccessPrintFailed, Transaction = transactionResult });
                             Monitor.Wait();
                         }
-                        _clisitef.FinalizaTransacaoSiTefInterativo(1, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
+                        _clisitef.FinalizaTransacaoSiTefInterativo((short)FinalizeEnum.Confirm, _transaction.ReferenceNumber, _transaction.GetFiscalDate(), null);
                     }
                     else if (isPrintable)
                     {
@@ -1099,8 +1098,8 @@ namespace TalbeDex.Integrator.DalsaTra
             var clientInitialize = (ClientInitializeEnum) retorno;
             if (Enum.IsDefined(typeof (ClientInitializeEnum), clientInitialize))
             {
-                var returnValue = clientInitialize.GetAttribute<ResultAttribute>();
-                result = new IntegratorResult.Builder().addMessage(returnValue.Result.ToString()).addStatus(returnValue.Status).build();
+                var resultAttribute = clientInitialize.GetAttribute<ResultAttribute>();
+                result = new IntegratorResult.Builder().addMessage(resultAttribute.Result.ToString()).addStatus(resultAttribute.Status).build();
             }
             log.Warn(result);
             return result;
@@ -1129,8 +1128,7 @@ namespace TalbeDex.Integrator.DalsaTra
             {
                 return string.Empty;
             }
-            var stringBuilderTls = "[TipoComunicacaoExterna=TLSGWP];[TokenRegistro=" + tlsToken + "];";
-            return stringBuilderTls;
+            return "[TipoComunicacaoExterna=TLSGWP];[TokenRegistro=" + tlsToken + "];";
         }
 
         private String FillSubMerchantAdditionalParams(InitData data)
