@@ -277,7 +277,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         {
             // Paging stops at two hundred rows, which is five pages of forty. Past that, the view
             // shows the limit state and makes no more requests.
-            if (TransactionList.Count >= 200)
+            if (TransactionList.Count >= PaginationHelper.ResultsLimit)
             {
                 ViewState = "GRIDLIMIT";
                 return;
@@ -291,7 +291,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             ViewState = "UPDATINGGRID";
             var searchVersion = _searchVersion;
-            var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
             if (response.Error != null)
             {
@@ -317,7 +317,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             _gridResultsStart = 0;
             var searchVersion = ++_searchVersion;
 
-            var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            var response = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
             if (response.Error != null)
             {
@@ -357,9 +357,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         {
             // The offset moves on only after a full page of forty, for example 0 to 40 to 80. A
             // shorter page means the search is exhausted, so the offset is left where it is.
-            if (transactionList.Count == 40)
+            if (transactionList.Count == PaginationHelper.ResultsInterval)
             {
-                _gridResultsStart = _gridResultsStart + 40;
+                _gridResultsStart = _gridResultsStart + PaginationHelper.ResultsInterval;
             }
 
             // A new list is built and assigned so the setter raises the change notice. Adding rows

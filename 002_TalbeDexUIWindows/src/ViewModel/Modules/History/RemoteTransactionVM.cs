@@ -189,7 +189,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         private async void UpdateTransactions()
         {
             // Stops at 200 rows, 5 pages of 40, and shows the limit state instead.
-            if (TransactionList.Count >= 200)
+            if (TransactionList.Count >= PaginationHelper.ResultsLimit)
             {
                 ViewState = "GRIDLIMIT";
                 return;
@@ -203,7 +203,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             ViewState = "UPDATINGGRID";
 
             int searchVersion = _searchVersion;
-            RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion)
                 return;
 
@@ -226,7 +226,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             TransactionList.Clear();
             _gridResultsStart = 0;
             int searchVersion = ++_searchVersion;
-            RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            RequestResponse<List<RemoteTransactionMOD>> result = await _transactionREP.GetTransactionListAsync(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion)
                 return;
 
@@ -265,8 +265,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         {
             // Only a full page advances the offset; e.g. 40 rows move it to 40, while a 25-row
             // page leaves it at 0 so Count (25) no longer equals it and paging stops.
-            if (transactionList.Count == 40)
-                _gridResultsStart += 40;
+            if (transactionList.Count == PaginationHelper.ResultsInterval)
+                _gridResultsStart += PaginationHelper.ResultsInterval;
 
             // A new list is assigned, not the old one mutated, so the setter raises change
             // notification for the grid.

@@ -175,7 +175,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // Hard cap of 200 rows: the grid stops asking for more pages and shows the limit state
             // instead.
-            if (RevenueList.Count >= 200)
+            if (RevenueList.Count >= PaginationHelper.ResultsLimit)
             {
                 ViewState = "GRIDLIMIT";
                 return;
@@ -192,7 +192,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // This passes the field _searchMOD rather than the SearchMOD property, so it relies on
             // PrepareSearch having created the search model first.
-            var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, 40, Direction, Sort);
+            var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
@@ -217,7 +217,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             RevenueList.Clear();
             _gridResultsStart = 0;
             var searchVersion = ++_searchVersion;
-            var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, 40, Direction, Sort);
+            var r = await _revenueREP.Find(_searchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
@@ -255,9 +255,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // The offset moves ahead only on a full page of 40; a shorter page leaves it behind
             // the list count, which blocks further paging in UpdateRevenues.
-            if (revenueList.Count == 40)
+            if (revenueList.Count == PaginationHelper.ResultsInterval)
             {
-                _gridResultsStart += 40;
+                _gridResultsStart += PaginationHelper.ResultsInterval;
             }
             // A new list is built and assigned instead of adding to the old one, so the setter
             // raises RevenueList change and the grid rebinds.

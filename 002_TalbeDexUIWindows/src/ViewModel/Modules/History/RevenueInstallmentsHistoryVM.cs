@@ -169,7 +169,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         {
 
             // Hard cap of 200 rows: no more pages are fetched and the grid shows its limit state.
-            if (InstallmentsList.Count >= 200)
+            if (InstallmentsList.Count >= PaginationHelper.ResultsLimit)
             {
                 ViewState = "GRIDLIMIT";
                 return;
@@ -184,7 +184,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             ViewState = "UPDATINGGRID";
 
             var searchVersion = _searchVersion;
-            var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
@@ -209,7 +209,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             InstallmentsList.Clear();
             _gridResultsStart = 0;
             var searchVersion = ++_searchVersion;
-            var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, 40, Direction, Sort);
+            var r = await _revenueInstallmentsREP.Find(SearchMOD, _gridResultsStart, PaginationHelper.ResultsInterval, Direction, Sort);
             if (searchVersion != _searchVersion) return;
 
             if (r.Error != null)
@@ -249,9 +249,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // Only a full page of 40 moves the offset; a shorter page means the end was reached
             // and leaves the offset behind the list count.
-            if (installmentsList.Count == 40)
+            if (installmentsList.Count == PaginationHelper.ResultsInterval)
             {
-                _gridResultsStart += 40;
+                _gridResultsStart += PaginationHelper.ResultsInterval;
             }
             // Assigning a new list, rather than adding to the current one, makes the setter raise
             // InstallmentsList change so the grid rebinds.
