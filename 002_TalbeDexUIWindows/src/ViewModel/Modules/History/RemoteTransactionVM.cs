@@ -270,12 +270,12 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 
             // A new list is assigned, not the old one mutated, so the setter raises change
             // notification for the grid.
-            List<RemoteTransactionMOD> t2 = new List<RemoteTransactionMOD>();
-            t2.AddRange(TransactionList);
+            List<RemoteTransactionMOD> newTransactionList = new List<RemoteTransactionMOD>();
+            newTransactionList.AddRange(TransactionList);
 
-            t2.AddRange(transactionList);
+            newTransactionList.AddRange(transactionList);
 
-            TransactionList = t2;
+            TransactionList = newTransactionList;
             ViewState = "NORMAL";
         }
 
