@@ -332,9 +332,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
 
         private void saveAlwaysMinimize()
         {
-            AlwaysMinimizeSettings log = new AlwaysMinimizeSettings();
-            log.AlwaysMinimize = this.AlwaysMinimize;
-            _propertiesHelper.AlwaysMinimizeSettings = log;
+            AlwaysMinimizeSettings settings = new AlwaysMinimizeSettings();
+            settings.AlwaysMinimize = this.AlwaysMinimize;
+            _propertiesHelper.AlwaysMinimizeSettings = settings;
         }
     }
 }
