@@ -141,8 +141,7 @@ namespace TalbeDex.UI.Windows.ViewModel
             SimpleIoc.Default.Register<IIntegrator>(() =>
             {
                 var propertiesHelper = ServiceLocator.Current.GetInstance<IPropertiesHelper>();
-                var integratorInstance = IntegratorManager.Instance.GetIntegrator(propertiesHelper.Integrator);
-                return integratorInstance;
+                return IntegratorManager.Instance.GetIntegrator(propertiesHelper.Integrator);
             });
 
             // Sends Splat's logging to log4net, naming each logger by the type's full name.

@@ -376,8 +376,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
             {
                 // SelectedSupplier is null until the supplier list has loaded with at least one
                 // supplier, so SupplierId would throw and fall into the error dialog below.
-                var receiptPath = await DocumentHelper.generateSplitReceiptPdf(Details.TransactionNumber, SelectedSupplier.SupplierId);
-                ReceiptPath = receiptPath;
+                ReceiptPath = await DocumentHelper.generateSplitReceiptPdf(Details.TransactionNumber, SelectedSupplier.SupplierId);
                 MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.SHOW_RECEIPT_FLYOUT, null));
             }
             catch (Exception ex)
