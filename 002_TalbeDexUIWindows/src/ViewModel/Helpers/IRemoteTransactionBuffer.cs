@@ -4,13 +4,13 @@ using TalbeDex.UI.Windows.Data;
 namespace TalbeDex.UI.Windows.ViewModel.Helpers
 {
     /// <summary>
-    /// Local buffer for remote sales, keyed by transaction id.
+    /// Local buffer for remote sales, keyed by message id.
     /// </summary>
     public interface IRemoteTransactionBuffer
     {
         void SaveOrUpdate(RemoteTransactionDataDTO transaction);
 
-        void Delete(string transactionId);
+        void Delete(string messageId);
 
         /// <summary>
         /// Returns the buffered remote sales.
