@@ -59,7 +59,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.History
         public ICommand OnTryAgainClick { get; private set; }
 
         public override NavigationPageType PageType => NavigationPageType.TopLevel;
-        public static new string MainWindowHeader => TranslationHelper.GetUIString(MessagesEnum.RemoteOperations);
+        public static string MainWindowHeader => TranslationHelper.GetUIString(MessagesEnum.RemoteOperations);
 
         public string ViewState
         {
