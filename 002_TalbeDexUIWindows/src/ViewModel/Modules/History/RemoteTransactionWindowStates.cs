@@ -1,7 +1,7 @@
 namespace TalbeDex.UI.Windows.ViewModel.Modules.History
 {
     /// <summary>
-    /// Declared in the History namespace though the file sits in RemoteTransaction.
+    /// View state names of the remote transactions screen.
     /// </summary>
     public static class RemoteTransactionWindowStates
     {
