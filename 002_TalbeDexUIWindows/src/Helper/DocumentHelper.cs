@@ -111,9 +111,7 @@ namespace TalbeDex.UI.Windows.Helper
         {
             // The repository builds and saves the file itself and returns its path. This method
             // adds no error check of its own.
-            string downloadFolderFilePath = await _ecommerceREP.GenerateSplitReceipt(transactionNumber, supplierId);
-
-            return downloadFolderFilePath;
+            return await _ecommerceREP.GenerateSplitReceipt(transactionNumber, supplierId);
         }
 
         /// <summary>
@@ -126,9 +124,7 @@ namespace TalbeDex.UI.Windows.Helper
             byte[] line = Convert.FromBase64String(response.Response.Content);
 
             // Write the data to file.
-            string downloadFolderFilePath = await WriteBytesToPdfFile(line, fileName);
-
-            return downloadFolderFilePath;
+            return await WriteBytesToPdfFile(line, fileName);
         }
 
         public static async Task<string> WriteBytesToPdfFile(byte[] fileBytes, string fileName)

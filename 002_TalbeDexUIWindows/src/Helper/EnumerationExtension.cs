@@ -44,14 +44,12 @@ namespace TalbeDex.UI.Windows.Helper
         {
             // The result has one ComboboxItem per defined value, in the order Enum.GetValues
             // returns them, which is by underlying value.
-            var enumValues = Enum.GetValues(EnumType)
+            return Enum.GetValues(EnumType)
             .Cast<object>().Select(enumValue => new ComboboxItem
             {
                 Value = enumValue,
                 Desc = GetDescription(enumValue)
             }).ToArray();
-
-            return enumValues;
         }
 
         private string GetDescription(object value)

@@ -43,8 +43,7 @@ namespace TalbeDex.UI.Windows.Helper
                 recurrenceDates.RecurrenceEnd = dateNow.AddDays(daysCount).ToString(DateShortYear);
             }
 
-            string recurrenceExpiration = dateExpirationFormated.ToString(DateShortYear);
-            recurrenceDates.RecurrenceExpiration = recurrenceExpiration;
+            recurrenceDates.RecurrenceExpiration = dateExpirationFormated.ToString(DateShortYear);
 
             return recurrenceDates;
         }

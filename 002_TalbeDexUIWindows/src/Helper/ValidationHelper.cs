@@ -379,8 +379,7 @@ namespace TalbeDex.UI.Windows.Helper
         private static int GetCnpjCharValue(char c)
         {
             // A character's value is its code minus '0', so digits give 0-9 and 'A' gives 17.
-            var charValue = char.ToUpper(c) - '0';
-            return charValue;
+            return char.ToUpper(c) - '0';
         }
 
         /// <summary>

@@ -111,8 +111,7 @@ namespace TalbeDex.UI.Windows.Services
         private async Task<PixTransactionMOD> GetCurrentPixTransactionAsync()
         {
             string accessToken = await GetAccessTokenAsync();
-            var currentPixTransaction = await GetPixTransactionAsync(accessToken);
-            return currentPixTransaction;
+            return await GetPixTransactionAsync(accessToken);
         }
 
         public async Task CheckPixTransactionStatus()
