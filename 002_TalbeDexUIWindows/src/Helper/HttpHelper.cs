@@ -412,8 +412,8 @@ namespace TalbeDex.UI.Windows.Helper
                             return new UnauthorizedAccessException(httpResponse.StatusDescription, e);
                         }
 
-                        return new ApiException(se.Message, ((HttpWebResponse)e.Response).StatusDescription,
-                            ((HttpWebResponse) e.Response).StatusCode);
+                        return new ApiException(se.Message, httpResponse.StatusDescription,
+                            httpResponse.StatusCode);
                     }
 
                     if (isUnauthorized || MessagesEnum.MerchantTerminalNotFound.ToString().Equals(error))

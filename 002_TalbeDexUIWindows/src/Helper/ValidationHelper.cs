@@ -185,7 +185,7 @@ namespace TalbeDex.UI.Windows.Helper
 
             // The current month still counts as valid, so a card ending this month passes.
             if (year == DateTime.Today.Year)
-                return (Convert.ToInt32(month) >= DateTime.Today.Month);
+                return (month >= DateTime.Today.Month);
 
             return false;
         }
