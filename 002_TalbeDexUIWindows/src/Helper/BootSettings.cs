@@ -61,7 +61,7 @@ namespace TalbeDex.UI.Windows.Helper
                 // scheme.
                 key.SetValue("URL Protocol", "");
 
-                using (RegistryKey icon = key.CreateSubKey(@"DefaultIcon")) icon.SetValue("", Path.Combine(@dirPath, "app.ico"));
+                using (RegistryKey icon = key.CreateSubKey(@"DefaultIcon")) icon.SetValue("", Path.Combine(dirPath, "app.ico"));
                 // Links using this scheme start the app through Update.exe rather than by running
                 // the assembly path directly.
                 using (RegistryKey command = key.CreateSubKey(@"shell\open\command")) command.SetValue("", "\"" + Path.Combine(dirPath, "Update.exe") + "\" --processStart TalbeDex.UI.Windows.exe");
