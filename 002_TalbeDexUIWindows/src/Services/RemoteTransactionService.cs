@@ -63,7 +63,7 @@ namespace TalbeDex.UI.Windows.Services
             Messenger.Default.Register<BeginTransactionMessage>(this, message => { processingTransaction = true; });
             Messenger.Default.Register<EndTransactionMessage>(this, message => { processingTransaction = false; });
 
-            Messenger.Default.Register<NewRemoteTransactionMessage>(this, message => { OnNewRemoteTrasaction(message.TransactionData); });
+            Messenger.Default.Register<NewRemoteTransactionMessage>(this, message => { OnNewRemoteTransaction(message.TransactionData); });
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace TalbeDex.UI.Windows.Services
 
         private MainVM MainVM => (MainVM)ServiceLocator.Current.GetInstance<INavigationFrame>();
 
-        private async void OnNewRemoteTrasaction(RemoteTransactionDataDTO transaction)
+        private async void OnNewRemoteTransaction(RemoteTransactionDataDTO transaction)
         {
             // Ha uma transacao em andamento (ou outra remota sendo resolvida).
             // Nao processe para nao interromper a transacao atual. Liga o timer,
