@@ -376,13 +376,13 @@ namespace TalbeDex.UI.Windows.Helper
         /// becomes UnauthorizedAccessException so HandleUnauthorizedError can send the user to
         /// login.
         /// </summary>
-        private static async Task<Exception> HandleWebExceptionAsync(Exception e1)
+        private static async Task<Exception> HandleWebExceptionAsync(Exception exception)
         {
-            WebException e = e1 as WebException;
+            WebException e = exception as WebException;
             if (e == null)
             {
-                log.Fatal(e1);
-                return e1;
+                log.Fatal(exception);
+                return exception;
             }
 
             string error;
