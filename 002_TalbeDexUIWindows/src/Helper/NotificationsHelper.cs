@@ -96,11 +96,11 @@ namespace TalbeDex.UI.Windows.Helper
         {
             log.Debug("Getting cognito credentials ...");
 
-            var capsule = await _amazonCognitoREP.GetCognitoTokenAsync();
+            var tokenResponse = await _amazonCognitoREP.GetCognitoTokenAsync();
             // A failed token call, an expired session among them, reaches ReceivePendingMessages' catches.
-            if (capsule.Error != null)
-                throw capsule.Error;
-            CognitoTokenMOD cognitoToken = capsule.Response;
+            if (tokenResponse.Error != null)
+                throw tokenResponse.Error;
+            CognitoTokenMOD cognitoToken = tokenResponse.Response;
 
             log.Debug("Token expiration: " + cognitoToken.tokenExpiration);
 
