@@ -121,10 +121,10 @@ namespace TalbeDex.UI.Windows.Helper
         private static async Task<string> WritePdfFile(RequestResponse<EncodedResponseMOD> response, string fileName)
         {
             // Convert the Base64 UUEncoded input into binary output.
-            byte[] line = Convert.FromBase64String(response.Response.Content);
+            byte[] data = Convert.FromBase64String(response.Response.Content);
 
             // Write the data to file.
-            return await WriteBytesToPdfFile(line, fileName);
+            return await WriteBytesToPdfFile(data, fileName);
         }
 
         public static async Task<string> WriteBytesToPdfFile(byte[] fileBytes, string fileName)
