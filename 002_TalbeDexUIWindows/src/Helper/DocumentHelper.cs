@@ -111,9 +111,7 @@ namespace TalbeDex.UI.Windows.Helper
         {
             // The repository builds and saves the file itself and returns its path. This method
             // adds no error check of its own.
-            string downloadFolderFilePath = await _ecommerceREP.GenerateSplitReceipt(transactionNumber, supplierId);
-
-            return downloadFolderFilePath;
+            return await _ecommerceREP.GenerateSplitReceipt(transactionNumber, supplierId);
         }
 
         /// <summary>
@@ -123,12 +121,10 @@ namespace TalbeDex.UI.Windows.Helper
         private static async Task<string> WritePdfFile(RequestResponse<EncodedResponseMOD> response, string fileName)
         {
             // Convert the Base64 UUEncoded input into binary output.
-            byte[] line = Convert.FromBase64String(response.Response.Content);
+            byte[] data = Convert.FromBase64String(response.Response.Content);
 
             // Write the data to file.
-            string downloadFolderFilePath = await WriteBytesToPdfFile(line, fileName);
-
-            return downloadFolderFilePath;
+            return await WriteBytesToPdfFile(data, fileName);
         }
 
         public static async Task<string> WriteBytesToPdfFile(byte[] fileBytes, string fileName)

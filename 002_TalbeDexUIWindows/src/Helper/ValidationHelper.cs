@@ -185,7 +185,7 @@ namespace TalbeDex.UI.Windows.Helper
 
             // The current month still counts as valid, so a card ending this month passes.
             if (year == DateTime.Today.Year)
-                return (Convert.ToInt32(month) >= DateTime.Today.Month);
+                return (month >= DateTime.Today.Month);
 
             return false;
         }
@@ -379,8 +379,7 @@ namespace TalbeDex.UI.Windows.Helper
         private static int GetCnpjCharValue(char c)
         {
             // A character's value is its code minus '0', so digits give 0-9 and 'A' gives 17.
-            var charValue = char.ToUpper(c) - '0';
-            return charValue;
+            return char.ToUpper(c) - '0';
         }
 
         /// <summary>
