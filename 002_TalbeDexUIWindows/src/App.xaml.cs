@@ -268,12 +268,12 @@ namespace TalbeDex.UI.Windows
 		{
 			// A null opts, as from a call after login, means default options, so the window is
 			// shown.
-			CommandLineOptions _opts = opts ?? new CommandLineOptions ();
+			CommandLineOptions options = opts ?? new CommandLineOptions ();
 			_logger.Info ("Iniciando aplicacao com os argumentos:");
-			_logger.Info (_opts);
+			_logger.Info (options);
 
             MainWindow = new View.Modules.Main.MainWindow ();
-            if (!_opts.Background)
+            if (!options.Background)
                 MainWindow.Show ();
 		}
 
