@@ -29,7 +29,7 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
             _propertiesHelper = ServiceLocator.Current.GetInstance<IPropertiesHelper>();
             // Tray click handlers and the notification helper are wired only when function MER_08
             // is present; without it ShowTaskBarNotification still uses uiTaskBar.
-            if (_propertiesHelper.Functions.Any(function => function.Code == "MER_08"))
+            if (_propertiesHelper.Functions.Any(function => function.Code == FunctionCodes.VerOperacoesRemotas))
             {
                 var serviceTransactionRemote = ServiceLocator.Current.GetInstance<IRemoteTransactionService>();
 
