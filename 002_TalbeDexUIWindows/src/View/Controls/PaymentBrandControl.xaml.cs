@@ -33,16 +33,16 @@ namespace TalbeDex.UI.Windows.View.Controls
         /// </summary>
         private static void OnSelectedPaymentBrandPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var obj = d as PaymentBrandControl;
-            if (obj != null)
+            var control = d as PaymentBrandControl;
+            if (control != null)
             {
                 if (e.NewValue == null)
                 {
-                    obj.RadioPbList.UnselectAll();
+                    control.RadioPbList.UnselectAll();
                 }
                 else
                 {
-                    obj.RadioPbList.SelectedItem = e.NewValue;
+                    control.RadioPbList.SelectedItem = e.NewValue;
                 }
             }
         }

@@ -33,9 +33,9 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
             };
         }
 
-        public void NotificationMessage(NotificationMessage<NotificationMessageEnum> obj)
+        public void NotificationMessage(NotificationMessage<NotificationMessageEnum> message)
         {
-            switch (obj.Content)
+            switch (message.Content)
             {
                 case NotificationMessageEnum.LOGIN:
                     NavigateToMainWindow();

@@ -73,9 +73,9 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
         }
 
 
-        private void NotificationMessage(NotificationMessage<NotificationMessageEnum> obj)
+        private void NotificationMessage(NotificationMessage<NotificationMessageEnum> message)
         {
-            switch (obj.Content)
+            switch (message.Content)
             {
                 case NotificationMessageEnum.CLOSE_DIALOG:
                     CloseDialog();
@@ -84,7 +84,7 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
                     CloseReceiptFlyout();
                     break;
                 case NotificationMessageEnum.SHOW_BOTTOM_FLYOUT:
-                    ShowBottomFlyout(obj.Notification);
+                    ShowBottomFlyout(message.Notification);
                     break;
                 case NotificationMessageEnum.SHOW_RECEIPT_FLYOUT:
                     ShowReceiptFlyout();
@@ -150,7 +150,7 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
             }
         }
 
-        private void ShowStepsDialog(CustomDialogMessage<BaseMetroDialog> obj)
+        private void ShowStepsDialog(CustomDialogMessage<BaseMetroDialog> message)
         {
             lock (this)
             {
@@ -158,17 +158,17 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
                 // title into the open one.
                 if (currentDialog == null)
                 {
-                    DialogManager.ShowMetroDialogAsync(this, obj.Message);
-                    currentDialog = obj.Message;
+                    DialogManager.ShowMetroDialogAsync(this, message.Message);
+                    currentDialog = message.Message;
                 }
                 else
                 {
                     // The content leaves its own dialog first: WPF refuses an element that still
                     // has another logical parent.
-                    var content = obj.Message.Content;
-                    obj.Message.Content = null;
+                    var content = message.Message.Content;
+                    message.Message.Content = null;
                     currentDialog.Content = content;
-                    currentDialog.Title = obj.Message.Title;
+                    currentDialog.Title = message.Message.Title;
                     currentDialog.UpdateLayout();
                 }
             }
