@@ -31,7 +31,7 @@ namespace TalbeDex.UI.Windows.View.Controls.DocumentField
             var textBoxInputRegExBehavior = new TextBoxInputRegExBehavior();
             // The behavior's MaxLength of 14 matches the fourteen slots of the company mask, so
             // either mask's raw value fits.
-            textBoxInputRegExBehavior.RegularExpression = "^[A-Z0-9]*$";
+            textBoxInputRegExBehavior.RegularExpression = ValidationHelper.CnpjCharactersRegex;
             textBoxInputRegExBehavior.MaxLength = 14;
             // Separators are stripped before the pattern and length checks, so formatted text
             // passes the same rules as raw text.
