@@ -105,14 +105,14 @@ namespace TalbeDex.UI.Windows.View.Modules.Main
             uiPassword.Focus();
         }
 
-        private void uiVisiblePassword_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        private void uiShowPassword_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             ShowPassword();
             // Marking the event handled keeps the press from reaching controls underneath.
             e.Handled = true;
         }
 
-        private void uiVisiblePassword_PreviewMouseUp(object sender, MouseButtonEventArgs e)
+        private void uiShowPassword_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
             HidePassword();
             e.Handled = true;
