@@ -64,7 +64,7 @@ namespace TalbeDex.UI.Windows.Helper
 
             // Polling starts only when the "MER_08" function is present. Otherwise no timer is
             // created, and a later call to Start checks again.
-            if (_propertiesHelper.Functions.Any(function => function.Code == "MER_08"))
+            if (_propertiesHelper.Functions.Any(function => function.Code == Enums.FunctionCodes.VerOperacoesRemotas))
             {
                 // Polling runs every 10 seconds. With IsReentrant set to false, a slow receive is
                 // not overlapped by the next tick.

@@ -160,7 +160,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
             // An empty function list grants history, so merchants with no functions still see it.
             // Inserted at index 1 so it sits right after the sale page, ahead of the revenue
             // pages.
-            if (!_propertiesHelper.Functions.Any() || _propertiesHelper.Functions.Any(function => function.Code == "MER_01"))
+            if (!_propertiesHelper.Functions.Any() || _propertiesHelper.Functions.Any(function => function.Code == FunctionCodes.VerExportarOperacao))
             {
                 PagesList.Insert(1, new NavigatePage(HistoryVM.MainWindowHeader, () =>
                     _navigationService.NavigateTo<HistoryVM>()));
@@ -168,7 +168,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
 
             // MER_08 gates remote requests; the same code decides whether closing offers the
             // minimize dialog.
-            if (_propertiesHelper.Functions.Any(function => function.Code == "MER_08"))
+            if (_propertiesHelper.Functions.Any(function => function.Code == FunctionCodes.VerOperacoesRemotas))
             {
                 PagesList.Add(new NavigatePage(RemoteTransactionVM.MainWindowHeader, () =>
                     _navigationService.NavigateTo<RemoteTransactionVM>()));
@@ -260,7 +260,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Main
 
             // Terminals that take remote requests are offered minimize instead, so they keep
             // receiving them.
-            if (HasFunction("MER_08"))
+            if (HasFunction(FunctionCodes.VerOperacoesRemotas))
             {
                 ShowClosingDialog();
                 return;
