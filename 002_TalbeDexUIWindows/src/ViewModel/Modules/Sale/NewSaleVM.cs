@@ -1180,12 +1180,12 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
             this.TransactionCategoryMOD = setup.TransactionCategory;
             // A merchant without a category-3 config gets null here.
-            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).FirstOrDefault();
-            OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 6).ToList();
-            CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 1).ToList();
-            CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 2).ToList();
-            HealthInsuranceList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 4).ToList();
-            BankSlipList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 5).ToList();
+            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.SaudeService).FirstOrDefault();
+            OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.OtherProcessor).ToList();
+            CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.Cash).ToList();
+            CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.Check).ToList();
+            HealthInsuranceList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.HealthInsurance).ToList();
+            BankSlipList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.BankSlip).ToList();
             // This is true only when the category-3 config exists and every other category list is
             // empty.
             IsSaudeOnly = SaudeRevenueConfig != null && OtherProcessorList.Count == 0 && CashList.Count == 0 && CheckList.Count == 0 && HealthInsuranceList.Count == 0 && BankSlipList.Count == 0;

@@ -394,11 +394,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             string recurrenceInfo = null;
             // Type 1 is monthly and type 2 is a fixed day interval, e.g. 15 days gives the "every
             // N days" text with 15; any other type leaves the frequency text null.
-            if (EcommerceAttributes.RecurrenceAttributesMOD.RecurrenceType == 1M)
+            if (EcommerceAttributes.RecurrenceAttributesMOD.RecurrenceType == (int)RecurrenceType.MONTHLY)
             {
                 recurrenceInfo = TranslationHelper.GetUIString(MessagesEnum.Monthly);
             }
-            else if (EcommerceAttributes.RecurrenceAttributesMOD.RecurrenceType == 2M)
+            else if (EcommerceAttributes.RecurrenceAttributesMOD.RecurrenceType == (int)RecurrenceType.FLEXIBLE)
             {
                 recurrenceInfo = string.Format(TranslationHelper.GetUIString(MessagesEnum.EveryAfterDays), EcommerceAttributes.RecurrenceAttributesMOD.DaysBetweenRecurrences);
             }
