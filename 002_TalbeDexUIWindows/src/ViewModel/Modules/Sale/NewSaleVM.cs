@@ -995,8 +995,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 {
                     try
                     {
-                        List<SplitPaymentDataMOD> splitPaymentsData = await _splitPaymentDataREP.GetSplitPaymentData(CatalogItemValues);
-                        SplitPaymentsData = splitPaymentsData;
+                        SplitPaymentsData = await _splitPaymentDataREP.GetSplitPaymentData(CatalogItemValues);
                         NewTransactionMOD.SplitPaymentsData = SplitPaymentsData;
                     }
                     catch
@@ -1010,11 +1009,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
                 // A missing token gives a null config, which leaves Pix not activated without
                 // showing an error.
-                var accessToken = await GetAccessTokenAsync();
-                AccessToken = accessToken;
+                AccessToken = await GetAccessTokenAsync();
 
-                var pixMerchantConfig = await GetPixMerchantConfigAsync(AccessToken);
-                PixMerchantConfig = pixMerchantConfig;
+                PixMerchantConfig = await GetPixMerchantConfigAsync(AccessToken);
                 SetPixOptionVisibility();
                 SetShowPixNextDayLiquidationMessage();
 
@@ -1708,8 +1705,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
             try
             {
-                RequestResponse<PixMerchantConfigMOD> loadPixMerchantConfigResult = await _pixServiceREP.GetPixMerchantConfigAsync(accessToken);
-                RequestResponse<PixMerchantConfigMOD> response = loadPixMerchantConfigResult;
+                RequestResponse<PixMerchantConfigMOD> response = await _pixServiceREP.GetPixMerchantConfigAsync(accessToken);
                 if (response.Error != null || response.Response == null)
                 {
                     await HandleGetPixMerchantConfigError(response.Error);
@@ -1799,8 +1795,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async Task OpenBrowserAndSyncPixActivation()
         {
-            RequestResponse<UserTokenMOD> tokenRequest = await _userREP.GetUserTokenAsync();
-            var tokenResponse = tokenRequest;
+            RequestResponse<UserTokenMOD> tokenResponse = await _userREP.GetUserTokenAsync();
             // On a token error the browser is not opened and activation stops.
             if (tokenResponse.Error != null)
             {

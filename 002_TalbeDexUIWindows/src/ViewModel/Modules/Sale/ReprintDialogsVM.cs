@@ -63,9 +63,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                     DocNumber = TransactionData.DocNumber
                 };
 
-                var integratorResult = await Task.Run(() => { return _integrator.ReprintVoucher(integratorReprintData, reporter); });
-
-                return integratorResult;
+                return await Task.Run(() => { return _integrator.ReprintVoucher(integratorReprintData, reporter); });
             });
         }
 
