@@ -1806,9 +1806,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 return;
             }
 
-            var queryObject = new QueryObject("token", tokenResponse.Response.UserToken);
-            var queryObject1 = new QueryObject("url", "merchant");
-            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject, queryObject1).Uri.ToString()) { UseShellExecute = true });
+            var tokenQuery = new QueryObject("token", tokenResponse.Response.UserToken);
+            var urlQuery = new QueryObject("url", "merchant");
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", tokenQuery, urlQuery).Uri.ToString()) { UseShellExecute = true });
             await DialogCoordinator.ShowMessageAsync(
                 this,
                 TranslationHelper.GetUIString(MessagesEnum.PixActivationSyncDialogTitle),
@@ -1935,13 +1935,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         private void OnCatastropheConfirmSelected()
         {
             // The sale value uses the invariant culture so the decimal separator is always a dot.
-            var queryObject = new QueryObject("saleValue", NewTransactionMOD.Value.ToString(CultureInfo.InvariantCulture));
-            var builder = HttpHelper.BuildCustomUri("merchant", queryObject);
-            var queryObject1 = new QueryObject("url", builder.Path + builder.Query);
+            var saleValueQuery = new QueryObject("saleValue", NewTransactionMOD.Value.ToString(CultureInfo.InvariantCulture));
+            var builder = HttpHelper.BuildCustomUri("merchant", saleValueQuery);
+            var urlQuery = new QueryObject("url", builder.Path + builder.Query);
             // The token is the URL that came with the catastrophe response.
-            var queryObject2 = new QueryObject("token", _catastropheURL);
+            var tokenQuery = new QueryObject("token", _catastropheURL);
 
-            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject2, queryObject1).Uri.ToString()) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", tokenQuery, urlQuery).Uri.ToString()) { UseShellExecute = true });
             ClearSale();
             MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
         }

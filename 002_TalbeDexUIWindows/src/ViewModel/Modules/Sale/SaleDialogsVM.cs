@@ -300,10 +300,10 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 CloseTransactionData.ReturnMessage = closeMessage;
 
                 log.Info(">>CloseTransactionAsync");
-                var response2 = await _transactionREP.CloseTransactionAsync(CloseTransactionData);
+                var closeResponse = await _transactionREP.CloseTransactionAsync(CloseTransactionData);
                 log.Info("<<CloseTransactionAsync");
 
-                TransactionData.SupplierPayments = response2.Response.SupplierPayments;
+                TransactionData.SupplierPayments = closeResponse.Response.SupplierPayments;
                 // Reached only when closing succeeded; an exception thrown earlier jumps to the
                 // catch block and the buffered entry is kept.
                 _offlineBuffer.Delete(TransactionBufferData.TransactionNumber);
@@ -549,13 +549,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         {
             // Spaces are removed before validation and sending, so a formatted number like "4111
             // 1111 1111 1111" goes out as 16 digits.
-            var str = SaleAttributesMOD.CardNumber.RemoveAllSpaces();
+            var cardNumber = SaleAttributesMOD.CardNumber.RemoveAllSpaces();
 
-            if (ValidationHelper.IsCardNumber(str) != ValidationResult.Success)
+            if (ValidationHelper.IsCardNumber(cardNumber) != ValidationResult.Success)
                 return;
 
             IsBusy = true;
-            _integrator.NotifyCardData(str, null, null);
+            _integrator.NotifyCardData(cardNumber, null, null);
         }
 
         private void OnCardNumberCancelSelected()
@@ -566,9 +566,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private void OnExpirationDateSendSelected()
         {
-            var str = SaleAttributesMOD.ExpirationDate;
+            var expirationDate = SaleAttributesMOD.ExpirationDate;
 
-            if (ValidationHelper.IsExpirationDate(str) != ValidationResult.Success)
+            if (ValidationHelper.IsExpirationDate(expirationDate) != ValidationResult.Success)
                 return;
 
             IsBusy = true;
@@ -602,9 +602,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private void OnLastFourSendSelected()
         {
-            var str = SaleAttributesMOD.LastFour;
+            var lastFour = SaleAttributesMOD.LastFour;
 
-            if (ValidationHelper.IsLastFour(str) != ValidationResult.Success)
+            if (ValidationHelper.IsLastFour(lastFour) != ValidationResult.Success)
                 return;
 
             IsBusy = true;

@@ -106,9 +106,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
             // An installment number of zero is the case that gets recurrence dialogs; for any
             // other value RecurrenceDialogs stays null, so the recurrence dates dialog must not be
             // reached.
-            bool installmentFlag = newTransactionMOD.InstallmentNumber == 0;
-            this.EcommerceData.Update(ecommerceAttributesMOD, installmentFlag);
-            if (installmentFlag)
+            bool isRecurrence = newTransactionMOD.InstallmentNumber == 0;
+            this.EcommerceData.Update(ecommerceAttributesMOD, isRecurrence);
+            if (isRecurrence)
             {
                 this.RecurrenceDialogs = RecurrenceDialogsVM.Create(newTransactionMOD, ecommerceAttributesMOD);
                 this.RecurrenceDialogs.context = context;
@@ -130,14 +130,14 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale.Recurrence
                     if(result != MessageDialogResult.Affirmative) return;
                 }
 
-                RequestResponse<RiskMOD> RiskResponse = await _ecommerceREP.VerifyRisk(this.NewTransactionMOD.Value, this.NewTransactionMOD.InstallmentNumber);
+                RequestResponse<RiskMOD> riskResponse = await _ecommerceREP.VerifyRisk(this.NewTransactionMOD.Value, this.NewTransactionMOD.InstallmentNumber);
 
                 
 
                 // A risky result hands control to the risky dialog, whose send or cancel command
                 // decides whether the transaction runs; returning here keeps it from running
                 // twice.
-                if (RiskResponse.Response.Risky.Equals("true"))
+                if (riskResponse.Response.Risky.Equals("true"))
                 {
                     ShowRiskyDialogAsync();
                     return;
