@@ -249,7 +249,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = (BaseMetroDialog)new TextDialog((object)this);
+                var objTextDialog = new TextDialog(this);
                 objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 ErrorMessage = TranslationHelper.GetUIString(exc.Message);
 
@@ -290,7 +290,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = (BaseMetroDialog)new TextDialog((object)this);
+                var objTextDialog = new TextDialog(this);
                 objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 // The raw exception message goes into ErrorMessage, which the TextDialog built
                 // with this view model shows.
@@ -329,19 +329,19 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         /// </summary>
         private async Task ShowVoucherSelectActionDialogAsync()
         {
-            var dialog = (BaseMetroDialog)new SendOrPrintMenuDialog(VoucherDialogs);
+            var dialog = new SendOrPrintMenuDialog(VoucherDialogs);
             await DialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 
         private async void ShowRecurrenceSelectActionDialogAsync()
         {
-            var dialog = (BaseMetroDialog)new SendOrPrintMenuDialog(RecurrenceDialogs);
+            var dialog = new SendOrPrintMenuDialog(RecurrenceDialogs);
             await DialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 
         private async void ShowRecurrenceDatesDialogAsync()
         {
-            var dialog = (BaseMetroDialog)new RecurrenceDatesDialog(RecurrenceDialogs);
+            var dialog = new RecurrenceDatesDialog(RecurrenceDialogs);
             await DialogCoordinator.ShowMetroDialogAsync(this, dialog);
         }
 
@@ -359,7 +359,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             // The form state is set before the dialog is sent so it opens on the form rather than
             // on a busy view left over from an earlier run.
             ViewState = CardStates.DialogForm;
-            var objTextDialog = (BaseMetroDialog)new GenerateReceiptDialog((object)this);
+            var objTextDialog = new GenerateReceiptDialog(this);
             MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
         }
         private void CloseReceiptDialog()
@@ -390,7 +390,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = (BaseMetroDialog)new TextDialog(this);
+                var objTextDialog = new TextDialog(this);
                 objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 // Unlike the split receipt path, the exception message is used as a translation
                 // key here.
