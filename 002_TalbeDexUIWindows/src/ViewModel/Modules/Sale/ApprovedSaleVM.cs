@@ -249,11 +249,11 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = new TextDialog(this);
-                objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
+                var errorDialog = new TextDialog(this);
+                errorDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 ErrorMessage = TranslationHelper.GetUIString(exc.Message);
 
-                MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
+                MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(errorDialog, null, this, null));
             }
         }
 
@@ -290,13 +290,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = new TextDialog(this);
-                objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
+                var errorDialog = new TextDialog(this);
+                errorDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 // The raw exception message goes into ErrorMessage, which the TextDialog built
                 // with this view model shows.
                 ErrorMessage = exc.Message;
 
-                MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
+                MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(errorDialog, null, this, null));
             }
             CanContinue = true;
         }
@@ -359,8 +359,8 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             // The form state is set before the dialog is sent so it opens on the form rather than
             // on a busy view left over from an earlier run.
             ViewState = CardStates.DialogForm;
-            var objTextDialog = new GenerateReceiptDialog(this);
-            MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
+            var receiptDialog = new GenerateReceiptDialog(this);
+            MessengerInstance.Send(new CustomDialogMessage<BaseMetroDialog>(receiptDialog, null, this, null));
         }
         private void CloseReceiptDialog()
         {
@@ -390,13 +390,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
             }
             catch (Exception exc)
             {
-                var objTextDialog = new TextDialog(this);
-                objTextDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
+                var errorDialog = new TextDialog(this);
+                errorDialog.Title = TranslationHelper.GetUIString(MessagesEnum.Error);
                 // Unlike the split receipt path, the exception message is used as a translation
                 // key here.
                 ErrorMessage = TranslationHelper.GetUIString(exc.Message);
 
-                this.MessengerInstance.Send<CustomDialogMessage<BaseMetroDialog>>(new CustomDialogMessage<BaseMetroDialog>(objTextDialog, null, this, null));
+                this.MessengerInstance.Send<CustomDialogMessage<BaseMetroDialog>>(new CustomDialogMessage<BaseMetroDialog>(errorDialog, null, this, null));
             }
 
         }
