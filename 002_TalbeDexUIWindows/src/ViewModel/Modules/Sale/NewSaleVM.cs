@@ -995,8 +995,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 {
                     try
                     {
-                        List<SplitPaymentDataMOD> splitPaymentsData = await _splitPaymentDataREP.GetSplitPaymentData(CatalogItemValues);
-                        SplitPaymentsData = splitPaymentsData;
+                        SplitPaymentsData = await _splitPaymentDataREP.GetSplitPaymentData(CatalogItemValues);
                         NewTransactionMOD.SplitPaymentsData = SplitPaymentsData;
                     }
                     catch
@@ -1010,11 +1009,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
                 // A missing token gives a null config, which leaves Pix not activated without
                 // showing an error.
-                var accessToken = await GetAccessTokenAsync();
-                AccessToken = accessToken;
+                AccessToken = await GetAccessTokenAsync();
 
-                var pixMerchantConfig = await GetPixMerchantConfigAsync(AccessToken);
-                PixMerchantConfig = pixMerchantConfig;
+                PixMerchantConfig = await GetPixMerchantConfigAsync(AccessToken);
                 SetPixOptionVisibility();
                 SetShowPixNextDayLiquidationMessage();
 
@@ -1180,12 +1177,12 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
             this.TransactionCategoryMOD = setup.TransactionCategory;
             // A merchant without a category-3 config gets null here.
-            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 3).FirstOrDefault();
-            OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 6).ToList();
-            CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 1).ToList();
-            CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 2).ToList();
-            HealthInsuranceList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 4).ToList();
-            BankSlipList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == 5).ToList();
+            SaudeRevenueConfig = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.SaudeService).FirstOrDefault();
+            OtherProcessorList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.OtherProcessor).ToList();
+            CashList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.Cash).ToList();
+            CheckList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.Check).ToList();
+            HealthInsuranceList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.HealthInsurance).ToList();
+            BankSlipList = setup.RevenueConfigs.Where(revenueConfig => revenueConfig.RevenueCategory == (int)RevenueCategoryEnum.BankSlip).ToList();
             // This is true only when the category-3 config exists and every other category list is
             // empty.
             IsSaudeOnly = SaudeRevenueConfig != null && OtherProcessorList.Count == 0 && CashList.Count == 0 && CheckList.Count == 0 && HealthInsuranceList.Count == 0 && BankSlipList.Count == 0;
@@ -1708,8 +1705,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
             try
             {
-                RequestResponse<PixMerchantConfigMOD> loadPixMerchantConfigResult = await _pixServiceREP.GetPixMerchantConfigAsync(accessToken);
-                RequestResponse<PixMerchantConfigMOD> response = loadPixMerchantConfigResult;
+                RequestResponse<PixMerchantConfigMOD> response = await _pixServiceREP.GetPixMerchantConfigAsync(accessToken);
                 if (response.Error != null || response.Response == null)
                 {
                     await HandleGetPixMerchantConfigError(response.Error);
@@ -1799,8 +1795,7 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
 
         private async Task OpenBrowserAndSyncPixActivation()
         {
-            RequestResponse<UserTokenMOD> tokenRequest = await _userREP.GetUserTokenAsync();
-            var tokenResponse = tokenRequest;
+            RequestResponse<UserTokenMOD> tokenResponse = await _userREP.GetUserTokenAsync();
             // On a token error the browser is not opened and activation stops.
             if (tokenResponse.Error != null)
             {
@@ -1811,9 +1806,9 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
                 return;
             }
 
-            var queryObject = new QueryObject("token", tokenResponse.Response.UserToken);
-            var queryObject1 = new QueryObject("url", "merchant");
-            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject, queryObject1).Uri.ToString()) { UseShellExecute = true });
+            var tokenQuery = new QueryObject("token", tokenResponse.Response.UserToken);
+            var urlQuery = new QueryObject("url", "merchant");
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", tokenQuery, urlQuery).Uri.ToString()) { UseShellExecute = true });
             await DialogCoordinator.ShowMessageAsync(
                 this,
                 TranslationHelper.GetUIString(MessagesEnum.PixActivationSyncDialogTitle),
@@ -1940,13 +1935,13 @@ namespace TalbeDex.UI.Windows.ViewModel.Modules.Sale
         private void OnCatastropheConfirmSelected()
         {
             // The sale value uses the invariant culture so the decimal separator is always a dot.
-            var queryObject = new QueryObject("saleValue", NewTransactionMOD.Value.ToString(CultureInfo.InvariantCulture));
-            var builder = HttpHelper.BuildCustomUri("merchant", queryObject);
-            var queryObject1 = new QueryObject("url", builder.Path + builder.Query);
+            var saleValueQuery = new QueryObject("saleValue", NewTransactionMOD.Value.ToString(CultureInfo.InvariantCulture));
+            var builder = HttpHelper.BuildCustomUri("merchant", saleValueQuery);
+            var urlQuery = new QueryObject("url", builder.Path + builder.Query);
             // The token is the URL that came with the catastrophe response.
-            var queryObject2 = new QueryObject("token", _catastropheURL);
+            var tokenQuery = new QueryObject("token", _catastropheURL);
 
-            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", queryObject2, queryObject1).Uri.ToString()) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(HttpHelper.BuildCustomUri("/local/v2/loginToken", tokenQuery, urlQuery).Uri.ToString()) { UseShellExecute = true });
             ClearSale();
             MessengerInstance.Send(new NotificationMessage<NotificationMessageEnum>(NotificationMessageEnum.CLOSE_DIALOG, null));
         }
