@@ -14,9 +14,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<CognitoTokenMOD>> GetCognitoTokenAsync()
         {
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getCognitoToken").Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<CognitoTokenMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getCognitoToken").Uri);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<CognitoTokenMOD>(request);
         }
     }
 }

@@ -12,10 +12,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public async Task<CatalogMOD> GetCatalog()
         {
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getCatalog").Uri);
-            _request.Method = "GET";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getCatalog").Uri);
+            request.Method = "GET";
 
-            var requestResult = await HttpHelper.GetResponseAsync<CatalogMOD>(_request);
+            var requestResult = await HttpHelper.GetResponseAsync<CatalogMOD>(request);
             if (requestResult.Error != null)
             {
                 throw requestResult.Error;

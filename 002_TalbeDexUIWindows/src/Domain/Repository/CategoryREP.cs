@@ -14,9 +14,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<List<CategoryOptionMOD>>> GetTransactionCategoryOptionsAsync()
         {
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getTransactionCategoryOptions").Uri);
-            _request.Method = "GET";
-            return HttpHelper.GetResponseAsync<List<CategoryOptionMOD>>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getTransactionCategoryOptions").Uri);
+            request.Method = "GET";
+            return HttpHelper.GetResponseAsync<List<CategoryOptionMOD>>(request);
         }
     }
 }

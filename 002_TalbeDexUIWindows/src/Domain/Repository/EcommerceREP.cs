@@ -21,28 +21,28 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             QueryObject param1 = new QueryObject("recurId", recurId);
             QueryObject param2 = new QueryObject("clientEmail", email);
-            var _request =
+            var request =
                 WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendRecurrenceContractByEmail", param1, param2).Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<ErrorMOD>(_request);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<ErrorMOD>(request);
 
         }
 
         public Task<RequestResponse<EncodedResponseMOD>> GenerateRecurrenceContract(string recurId)
         {
             QueryObject param1 = new QueryObject("recurId", recurId);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/recurrencePdfContract", param1).Uri);
-            _request.Method = "GET";
-            return  HttpHelper.GetResponseAsync<EncodedResponseMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/recurrencePdfContract", param1).Uri);
+            request.Method = "GET";
+            return  HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
 
         }
 
         public Task<RequestResponse<EncodedResponseMOD>> GenerateEcommerceReceipt(string transactionNumber)
         {
             QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getReceiptPDF", param1).Uri);
-            _request.Method = "GET";
-            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getReceiptPDF", param1).Uri);
+            request.Method = "GET";
+            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
         }
 
         /// <summary>
@@ -73,9 +73,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public async Task<RequestResponse<EcommerceReturnMOD>> NewEcommerceTransaction(EcommerceTransactionDTO eCommerceTransactionDTO)
         {
             QueryObject param1 = new QueryObject("eCommerceTransactionDto", eCommerceTransactionDTO);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/newTransaction", param1).Uri);
-            _request.Method = "POST";
-            var requestResult = await HttpHelper.GetResponseAsync<EcommerceReturnMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/newTransaction", param1).Uri);
+            request.Method = "POST";
+            var requestResult = await HttpHelper.GetResponseAsync<EcommerceReturnMOD>(request);
             if (requestResult.Error != null) {
                 throw requestResult.Error;
             }   
@@ -89,10 +89,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             // e.g. 1234.5 is sent as "1234.5" and never "1234,5".
             QueryObject param1 = new QueryObject("value", value.ToString(CultureInfo.GetCultureInfo("en-US")));
             QueryObject param2 = new QueryObject("installmentsNumber", installmentsNumber.ToString());
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/verifyRisk",  param1, param2).Uri);
-            _request.Method = "POST";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/verifyRisk",  param1, param2).Uri);
+            request.Method = "POST";
 
-            var requestResult = await HttpHelper.GetResponseAsync<RiskMOD>(_request);
+            var requestResult = await HttpHelper.GetResponseAsync<RiskMOD>(request);
             // As with new transactions, errors are thrown rather than returned in the wrapper.
             if (requestResult.Error != null) {
                 throw requestResult.Error;

@@ -32,17 +32,17 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             QueryObject param1 = new QueryObject("token", token);
             QueryObject param2 = new QueryObject("fileName", Path.GetFileName(path));
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendLogFile", param1, param2).Uri);
-            _request.Method = "POST";
-            _request.ContentType = "text/plain";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendLogFile", param1, param2).Uri);
+            request.Method = "POST";
+            request.ContentType = "text/plain";
 
             using (var file = File.OpenRead(path))
-            using (var body = await _request.GetRequestStreamAsync())
+            using (var body = await request.GetRequestStreamAsync())
             {
                 await file.CopyToAsync(body);
             }
 
-            return await HttpHelper.GetResponseAsync<ErrorMOD>(_request);
+            return await HttpHelper.GetResponseAsync<ErrorMOD>(request);
         }
 
         /// <summary>
@@ -64,16 +64,16 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             };
             byte[] data = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(gelf));
 
-            var _request = WebRequest.Create(new Uri(new Uri(_graylogUrl), "gelf"));
-            _request.Method = "POST";
-            _request.ContentType = "application/json";
+            var request = WebRequest.Create(new Uri(new Uri(_graylogUrl), "gelf"));
+            request.Method = "POST";
+            request.ContentType = "application/json";
 
-            using (var body = await _request.GetRequestStreamAsync())
+            using (var body = await request.GetRequestStreamAsync())
             {
                 await body.WriteAsync(data, 0, data.Length);
             }
 
-            return await HttpHelper.GetResponseAsync<object>(_request);
+            return await HttpHelper.GetResponseAsync<object>(request);
         }
     }
 }

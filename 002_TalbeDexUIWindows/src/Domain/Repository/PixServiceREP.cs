@@ -16,15 +16,15 @@ namespace TalbeDex.UI.Windows.Domain.Repository
     {
         public Task<RequestResponse<PixMerchantConfigMOD>> GetPixMerchantConfigAsync(string accessToken)
         {
-            var _request = CreateRequest("local/v2/pix/merchant-config", accessToken);
-            return HttpHelper.GetResponseAsync<PixMerchantConfigMOD>(_request);
+            var request = CreateRequest("local/v2/pix/merchant-config", accessToken);
+            return HttpHelper.GetResponseAsync<PixMerchantConfigMOD>(request);
         }
 
         public Task<RequestResponse<PixTransactionMOD>> GetPixTransactionAsync(string accessToken, string transactionId)
         {
             QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var _request = CreateRequest("local/v2/pix/transaction", accessToken, param1);
-            return HttpHelper.GetResponseAsync<PixTransactionMOD>(_request);
+            var request = CreateRequest("local/v2/pix/transaction", accessToken, param1);
+            return HttpHelper.GetResponseAsync<PixTransactionMOD>(request);
         }
 
         /// <summary>
@@ -33,16 +33,16 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public Task<RequestResponse<byte[]>> GetPixTransactionReceiptAsync(string accessToken, string transactionId)
         {
             QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var _request = CreateRequest("local/v2/pix/transaction-receipt", accessToken, param1);
-            return HttpHelper.GetFileResponseAsync(_request);
+            var request = CreateRequest("local/v2/pix/transaction-receipt", accessToken, param1);
+            return HttpHelper.GetFileResponseAsync(request);
         }
 
         private static WebRequest CreateRequest(string path, string accessToken, params QueryObject[] query)
         {
-            var _request = WebRequest.Create(HttpHelper.BuildCustomUri(path, Settings.Default.EvoApiHost, query).Uri);
-            _request.Method = "GET";
-            _request.Headers[HttpRequestHeader.Authorization] = "Bearer " + accessToken;
-            return _request;
+            var request = WebRequest.Create(HttpHelper.BuildCustomUri(path, Settings.Default.EvoApiHost, query).Uri);
+            request.Method = "GET";
+            request.Headers[HttpRequestHeader.Authorization] = "Bearer " + accessToken;
+            return request;
         }
     }
 }

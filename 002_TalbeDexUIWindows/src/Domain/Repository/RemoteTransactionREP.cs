@@ -22,9 +22,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             QueryObject param3 = new QueryObject("limit", limit.ToString());
             QueryObject param4 = new QueryObject("direction", direction);
             QueryObject param5 = new QueryObject("sort", sort);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPendingRemoteTransactions", param1, param2, param3, param4, param5).Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<List<RemoteTransactionMOD>>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPendingRemoteTransactions", param1, param2, param3, param4, param5).Uri);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<List<RemoteTransactionMOD>>(request);
         }
 
         /// <summary>
@@ -34,10 +34,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public Task<RequestResponse<bool>> CancelTransactionAsync(string transactionId)
         {
             QueryObject param1 = new QueryObject("transactionID", transactionId);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/cancelRemoteTransaction", param1).Uri);
-            _request.Method = "POST";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/cancelRemoteTransaction", param1).Uri);
+            request.Method = "POST";
             // The bool result and any error both arrive in the wrapper. Nothing is thrown here.
-            return HttpHelper.GetResponseAsync<bool>(_request);
+            return HttpHelper.GetResponseAsync<bool>(request);
         }
 
         /// <summary>
@@ -47,9 +47,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public async Task<RemoteTransactionMOD> GetTransactionAsync(string transactionId)
         {
             QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getRemoteTransaction", param1).Uri);
-            _request.Method = "GET";
-            var requestResult = await HttpHelper.GetResponseAsync<RemoteTransactionMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getRemoteTransaction", param1).Uri);
+            request.Method = "GET";
+            var requestResult = await HttpHelper.GetResponseAsync<RemoteTransactionMOD>(request);
             if (requestResult.Error != null)
             {
                 throw requestResult.Error;

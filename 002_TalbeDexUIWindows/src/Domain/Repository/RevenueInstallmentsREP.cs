@@ -24,9 +24,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             QueryObject param3 = new QueryObject("limit", limit.ToString());
             QueryObject param4 = new QueryObject("dir", direction);
             QueryObject param5 = new QueryObject("sort", sort);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/revenueInstallment/", param1, param2, param3, param4, param5).Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<List<Data.RevenueInstallmentDto>>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/revenueInstallment/", param1, param2, param3, param4, param5).Uri);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<List<Data.RevenueInstallmentDto>>(request);
         }
     }
 }

@@ -17,9 +17,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public Task<RequestResponse<EncodedResponseMOD>> generateReceipt(RevenueReceiptMOD receiptMod)
         {
             QueryObject param1 = new QueryObject("receiptDto", receiptMod);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", param1).Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", param1).Uri);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
         }
     }
 }

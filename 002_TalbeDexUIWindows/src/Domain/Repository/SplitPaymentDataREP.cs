@@ -19,10 +19,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             // The whole item list is passed as a single query parameter of a GET request.
             QueryObject param1 = new QueryObject("catalogItemValues", CatalogItemValues);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPaymentDataFromCatalogItemValues", param1).Uri);
-            _request.Method = "GET";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPaymentDataFromCatalogItemValues", param1).Uri);
+            request.Method = "GET";
             
-            var requestResult =  await HttpHelper.GetResponseAsync<List<SplitPaymentDataMOD>>(_request);
+            var requestResult =  await HttpHelper.GetResponseAsync<List<SplitPaymentDataMOD>>(request);
             if (requestResult.Error != null) {
                 throw requestResult.Error;
             }

@@ -15,10 +15,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public async Task<List<SupplierMOD>> getSuppliers(string transactionNumber)
         {
             QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getSuppliers", param1).Uri);
-            _request.Method = "GET";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getSuppliers", param1).Uri);
+            request.Method = "GET";
 
-            var requestResult = await HttpHelper.GetResponseAsync<List<SupplierMOD>>(_request);
+            var requestResult = await HttpHelper.GetResponseAsync<List<SupplierMOD>>(request);
             if (requestResult.Error != null)
             {
                 throw requestResult.Error;

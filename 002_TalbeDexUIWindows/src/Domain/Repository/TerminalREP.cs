@@ -19,9 +19,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             QueryObject param1 = new QueryObject("currentVersion", localVersion);
             QueryObject param2 = new QueryObject("updatedVersion", updatedVersion);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/checkRealTimeInfo", param1, param2).Uri);
-            _request.Method = "GET";
-            return HttpHelper.GetResponseAsync<RealTimeInfoDTO>(_request);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/checkRealTimeInfo", param1, param2).Uri);
+            request.Method = "GET";
+            return HttpHelper.GetResponseAsync<RealTimeInfoDTO>(request);
         }
 
         /// <summary>
@@ -30,10 +30,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<ErrorMOD>> SetOfflineAsync()
         {
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/setTerminalOffline").Uri);
-            _request.Method = "POST";
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/setTerminalOffline").Uri);
+            request.Method = "POST";
 
-            return HttpHelper.GetResponseAsync<ErrorMOD>(_request);
+            return HttpHelper.GetResponseAsync<ErrorMOD>(request);
         }
     }
 }
