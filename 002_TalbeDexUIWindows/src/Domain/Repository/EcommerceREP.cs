@@ -19,10 +19,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
     {
         public Task<RequestResponse<ErrorMOD>> SendRecurrenceContractByEmail(string recurId, string email)
         {
-            QueryObject param1 = new QueryObject("recurId", recurId);
-            QueryObject param2 = new QueryObject("clientEmail", email);
+            QueryObject query1 = new QueryObject("recurId", recurId);
+            QueryObject query2 = new QueryObject("clientEmail", email);
             var request =
-                WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendRecurrenceContractByEmail", param1, param2).Uri);
+                WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendRecurrenceContractByEmail", query1, query2).Uri);
             request.Method = "POST";
             return HttpHelper.GetResponseAsync<ErrorMOD>(request);
 
@@ -30,8 +30,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
 
         public Task<RequestResponse<EncodedResponseMOD>> GenerateRecurrenceContract(string recurId)
         {
-            QueryObject param1 = new QueryObject("recurId", recurId);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/recurrencePdfContract", param1).Uri);
+            QueryObject query1 = new QueryObject("recurId", recurId);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/recurrencePdfContract", query1).Uri);
             request.Method = "GET";
             return  HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
 
@@ -39,8 +39,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
 
         public Task<RequestResponse<EncodedResponseMOD>> GenerateEcommerceReceipt(string transactionNumber)
         {
-            QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getReceiptPDF", param1).Uri);
+            QueryObject query1 = new QueryObject("transactionNumber", transactionNumber);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getReceiptPDF", query1).Uri);
             request.Method = "GET";
             return HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
         }
@@ -51,9 +51,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<string> GenerateSplitReceipt(string transactionNumber, string supplierId)
         {
-            QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
-            QueryObject param2 = new QueryObject("supplierId", supplierId);
-            UriBuilder uri = HttpHelper.BuildDefaultUri("local/v2/getReceiptSplitPDF", param1, param2);
+            QueryObject query1 = new QueryObject("transactionNumber", transactionNumber);
+            QueryObject query2 = new QueryObject("supplierId", supplierId);
+            UriBuilder uri = HttpHelper.BuildDefaultUri("local/v2/getReceiptSplitPDF", query1, query2);
 
             // The file name uses the transaction number and the supplier, so split receipts for
             // different suppliers of one transaction go to their own paths.
@@ -72,8 +72,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public async Task<RequestResponse<EcommerceReturnMOD>> NewEcommerceTransaction(EcommerceTransactionDTO eCommerceTransactionDTO)
         {
-            QueryObject param1 = new QueryObject("eCommerceTransactionDto", eCommerceTransactionDTO);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/newTransaction", param1).Uri);
+            QueryObject query1 = new QueryObject("eCommerceTransactionDto", eCommerceTransactionDTO);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/newTransaction", query1).Uri);
             request.Method = "POST";
             var requestResult = await HttpHelper.GetResponseAsync<EcommerceReturnMOD>(request);
             if (requestResult.Error != null) {
@@ -87,9 +87,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             // en-US formatting keeps a dot as the decimal separator whatever the machine culture,
             // e.g. 1234.5 is sent as "1234.5" and never "1234,5".
-            QueryObject param1 = new QueryObject("value", value.ToString(CultureInfo.GetCultureInfo("en-US")));
-            QueryObject param2 = new QueryObject("installmentsNumber", installmentsNumber.ToString());
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/verifyRisk",  param1, param2).Uri);
+            QueryObject query1 = new QueryObject("value", value.ToString(CultureInfo.GetCultureInfo("en-US")));
+            QueryObject query2 = new QueryObject("installmentsNumber", installmentsNumber.ToString());
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/verifyRisk",  query1, query2).Uri);
             request.Method = "POST";
 
             var requestResult = await HttpHelper.GetResponseAsync<RiskMOD>(request);

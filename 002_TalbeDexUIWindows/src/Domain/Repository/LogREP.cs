@@ -30,9 +30,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public async Task<RequestResponse<ErrorMOD>> SendFileAsync(string path, string token)
         {
-            QueryObject param1 = new QueryObject("token", token);
-            QueryObject param2 = new QueryObject("fileName", Path.GetFileName(path));
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendLogFile", param1, param2).Uri);
+            QueryObject query1 = new QueryObject("token", token);
+            QueryObject query2 = new QueryObject("fileName", Path.GetFileName(path));
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/sendLogFile", query1, query2).Uri);
             request.Method = "POST";
             request.ContentType = "text/plain";
 

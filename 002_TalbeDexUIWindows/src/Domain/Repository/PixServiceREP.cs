@@ -22,8 +22,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
 
         public Task<RequestResponse<PixTransactionMOD>> GetPixTransactionAsync(string accessToken, string transactionId)
         {
-            QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var request = CreateRequest("local/v2/pix/transaction", accessToken, param1);
+            QueryObject query1 = new QueryObject("transactionId", transactionId);
+            var request = CreateRequest("local/v2/pix/transaction", accessToken, query1);
             return HttpHelper.GetResponseAsync<PixTransactionMOD>(request);
         }
 
@@ -32,8 +32,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<byte[]>> GetPixTransactionReceiptAsync(string accessToken, string transactionId)
         {
-            QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var request = CreateRequest("local/v2/pix/transaction-receipt", accessToken, param1);
+            QueryObject query1 = new QueryObject("transactionId", transactionId);
+            var request = CreateRequest("local/v2/pix/transaction-receipt", accessToken, query1);
             return HttpHelper.GetFileResponseAsync(request);
         }
 

@@ -17,12 +17,12 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<List<RemoteTransactionMOD>>> GetTransactionListAsync(SearchRemoteTransactionMOD requestInfo, int start, int limit, string direction, string sort)
         {
-            QueryObject param1 = new QueryObject("searchInputDTO", requestInfo);
-            QueryObject param2 = new QueryObject("start", start.ToString());
-            QueryObject param3 = new QueryObject("limit", limit.ToString());
-            QueryObject param4 = new QueryObject("direction", direction);
-            QueryObject param5 = new QueryObject("sort", sort);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPendingRemoteTransactions", param1, param2, param3, param4, param5).Uri);
+            QueryObject query1 = new QueryObject("searchInputDTO", requestInfo);
+            QueryObject query2 = new QueryObject("start", start.ToString());
+            QueryObject query3 = new QueryObject("limit", limit.ToString());
+            QueryObject query4 = new QueryObject("direction", direction);
+            QueryObject query5 = new QueryObject("sort", sort);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPendingRemoteTransactions", query1, query2, query3, query4, query5).Uri);
             request.Method = "POST";
             return HttpHelper.GetResponseAsync<List<RemoteTransactionMOD>>(request);
         }
@@ -33,8 +33,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<bool>> CancelTransactionAsync(string transactionId)
         {
-            QueryObject param1 = new QueryObject("transactionID", transactionId);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/cancelRemoteTransaction", param1).Uri);
+            QueryObject query1 = new QueryObject("transactionID", transactionId);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/cancelRemoteTransaction", query1).Uri);
             request.Method = "POST";
             // The bool result and any error both arrive in the wrapper. Nothing is thrown here.
             return HttpHelper.GetResponseAsync<bool>(request);
@@ -46,8 +46,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public async Task<RemoteTransactionMOD> GetTransactionAsync(string transactionId)
         {
-            QueryObject param1 = new QueryObject("transactionId", transactionId);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getRemoteTransaction", param1).Uri);
+            QueryObject query1 = new QueryObject("transactionId", transactionId);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getRemoteTransaction", query1).Uri);
             request.Method = "GET";
             var requestResult = await HttpHelper.GetResponseAsync<RemoteTransactionMOD>(request);
             if (requestResult.Error != null)

@@ -19,12 +19,12 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         {
             // start and limit page the results. The sort direction goes under the key "dir",
             // unlike the remote-transaction search, which uses "direction".
-            QueryObject param1 = new QueryObject("searchDto", searchMOD);
-            QueryObject param2 = new QueryObject("start", start.ToString());
-            QueryObject param3 = new QueryObject("limit", limit.ToString());
-            QueryObject param4 = new QueryObject("dir", direction);
-            QueryObject param5 = new QueryObject("sort", sort);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/revenueInstallment/", param1, param2, param3, param4, param5).Uri);
+            QueryObject query1 = new QueryObject("searchDto", searchMOD);
+            QueryObject query2 = new QueryObject("start", start.ToString());
+            QueryObject query3 = new QueryObject("limit", limit.ToString());
+            QueryObject query4 = new QueryObject("dir", direction);
+            QueryObject query5 = new QueryObject("sort", sort);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/revenueInstallment/", query1, query2, query3, query4, query5).Uri);
             request.Method = "POST";
             return HttpHelper.GetResponseAsync<List<Data.RevenueInstallmentDto>>(request);
         }

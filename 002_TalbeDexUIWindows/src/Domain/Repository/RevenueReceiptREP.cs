@@ -16,8 +16,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<EncodedResponseMOD>> generateReceipt(RevenueReceiptMOD receiptMod)
         {
-            QueryObject param1 = new QueryObject("receiptDto", receiptMod);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", param1).Uri);
+            QueryObject query1 = new QueryObject("receiptDto", receiptMod);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", query1).Uri);
             request.Method = "POST";
             return HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
         }

@@ -18,8 +18,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         public async Task<List<SplitPaymentDataMOD>> GetSplitPaymentData(List<CatalogItemValueMOD> CatalogItemValues)
         {
             // The whole item list is passed as a single query parameter of a GET request.
-            QueryObject param1 = new QueryObject("catalogItemValues", CatalogItemValues);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPaymentDataFromCatalogItemValues", param1).Uri);
+            QueryObject query1 = new QueryObject("catalogItemValues", CatalogItemValues);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getPaymentDataFromCatalogItemValues", query1).Uri);
             request.Method = "GET";
             
             var requestResult =  await HttpHelper.GetResponseAsync<List<SplitPaymentDataMOD>>(request);

@@ -14,8 +14,8 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public async Task<List<SupplierMOD>> getSuppliers(string transactionNumber)
         {
-            QueryObject param1 = new QueryObject("transactionNumber", transactionNumber);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getSuppliers", param1).Uri);
+            QueryObject query1 = new QueryObject("transactionNumber", transactionNumber);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/getSuppliers", query1).Uri);
             request.Method = "GET";
 
             var requestResult = await HttpHelper.GetResponseAsync<List<SupplierMOD>>(request);

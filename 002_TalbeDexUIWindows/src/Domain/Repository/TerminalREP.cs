@@ -17,9 +17,9 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<RealTimeInfoDTO>> CheckRealTimeInfoAsync(string localVersion, string updatedVersion)
         {
-            QueryObject param1 = new QueryObject("currentVersion", localVersion);
-            QueryObject param2 = new QueryObject("updatedVersion", updatedVersion);
-            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/checkRealTimeInfo", param1, param2).Uri);
+            QueryObject query1 = new QueryObject("currentVersion", localVersion);
+            QueryObject query2 = new QueryObject("updatedVersion", updatedVersion);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("local/v2/checkRealTimeInfo", query1, query2).Uri);
             request.Method = "GET";
             return HttpHelper.GetResponseAsync<RealTimeInfoDTO>(request);
         }
