@@ -29,9 +29,7 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             var request = WebRequest.Create(uri.Uri);
             request.Method = "POST";
 
-            var server_response = HttpHelper.GetResponseAsync<RevenueDto>(request);
-
-            return server_response;
+            return HttpHelper.GetResponseAsync<RevenueDto>(request);
         }
 
         /// <summary>
@@ -49,9 +47,7 @@ namespace TalbeDex.UI.Windows.Domain.Repository
             var request = WebRequest.Create(uri.Uri);
             request.Method = "POST";
 
-            var server_response = HttpHelper.GetResponseAsync<RevenueDto>(request);
-
-            return server_response;
+            return HttpHelper.GetResponseAsync<RevenueDto>(request);
         }
 
         /// <summary>
