@@ -68,11 +68,11 @@ namespace TalbeDex.UI.Windows.Domain.Model
             {
                 if (CvvInexistent)
                 {
-                    return 0.ToString();
+                    return ((int)CvvEnum.Inexistent).ToString();
                 }
                 else if (CvvUnreadable)
                 {
-                    return 1.ToString();
+                    return ((int)CvvEnum.Unreadable).ToString();
                 }
                 return _cvv;
             }
