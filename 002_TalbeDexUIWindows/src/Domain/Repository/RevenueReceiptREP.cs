@@ -16,10 +16,10 @@ namespace TalbeDex.UI.Windows.Domain.Repository
         /// </summary>
         public Task<RequestResponse<EncodedResponseMOD>> generateReceipt(RevenueReceiptMOD receiptMod)
         {
-            QueryObject param1 = new QueryObject("receiptDto", receiptMod);
-            var _request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", param1).Uri);
-            _request.Method = "POST";
-            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(_request);
+            QueryObject query1 = new QueryObject("receiptDto", receiptMod);
+            var request = WebRequest.Create(HttpHelper.BuildDefaultUri("/local/v2/generateReceipts", query1).Uri);
+            request.Method = "POST";
+            return HttpHelper.GetResponseAsync<EncodedResponseMOD>(request);
         }
     }
 }
